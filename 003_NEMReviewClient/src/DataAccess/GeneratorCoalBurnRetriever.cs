@@ -1,0 +1,119 @@
+using System;
+using System.Data;
+using LorneLix.Desktop.Logging;
+using NEM_Review_Client.NRDatabase;
+using NEM_Review_Client.NRDataTypes;
+using NEM_Review_Client.NRDataTypes.InternalTables;
+
+namespace NEM_Review_Client.DataAccess
+{
+    class GeneratorCoalBurnRetriever : GeneratorDataRetriever
+    {
+        #region Construction and registeration
+        static GeneratorCoalBurnRetriever()
+        {
+            DataRetriever.Register(typeof(GeneratorCoalBurnRetriever), NRDataSet.GeneratorCoalBurn);
+        }
+        #endregion
+
+        #region IDataRetriever Members
+
+        /// <summary>
+        /// Retrieves data
+        /// </summary>
+        public override TrendingDataTable RetrieveData(DatabaseEntity identifier, DateTime startDate, DateTime endDate, DateTime startTime, DateTime endTime, Days daysMask, Months monthsMask, PublicHoliday holTreatment, Resolution resolution, Aggregation aggregate, bool negateMask)
+        {
+            // Working copies of the filters; the originals are kept because the local pruning
+            // below still needs them.
+            DateTime retrieveStartTime = startTime;
+            DateTime retrieveEndTime = endTime;
+
+            Days retrieveDaysMask = daysMask;
+            Months retrieveMonthsMask = monthsMask;
+            PublicHoliday retrieveHolTreatment = holTreatment;
+
+            // With negateMask the query fetches every day, month and half-hour in the date range.
+            // The caller's mask is then applied afterwards in code by PruneSettlementDates, not in
+            // SQL.
+            if (negateMask)
+            {
+                retrieveDaysMask = (Days.Weekdays | Days.Weekends);
+                // The end is put one day after the start so midnight reads as the end of the day,
+                // not its start.
+                retrieveEndTime = new DateTime(2000, 1, 2, 0, 0, 0);
+                retrieveHolTreatment = PublicHoliday.NoSats_NoHols_NoSuns;
+                retrieveMonthsMask = Months.JAN | Months.FEB | Months.MAR | Months.APR | Months.MAY | Months.JUN | Months.JUL | Months.AUG | Months.SEP | Months.OCT | Months.NOV | Months.DEC;
+                // Together with the end above, this spans the whole day from the 00:30 period
+                // through midnight.
+                retrieveStartTime = new DateTime(2000, 1, 1, 0, 30, 0);
+            }
+
+            string queryStr;
+
+            // StaticDUID is queried in the same way as DUID: one unit, one row per date, no GROUP
+            // BY.
+            if ((identifier.PrimaryDBType == NRDataTypes.DatabaseObjectTypes.DUID) || (identifier.PrimaryDBType == DatabaseObjectTypes.StaticDUID))
+            {
+                queryStr = "SELECT [Date], ";
+                queryStr += GetColumnSelection("CoalUse", retrieveStartTime, retrieveEndTime);
+                queryStr += " FROM CoalBurn ";
+                queryStr = queryStr + " WHERE Unit_ID = " + identifier.PrimaryDBID.ToString() + " AND " + GetDateRangeCondition(startDate, endDate);
+                if (DoesDateConditionExist(retrieveDaysMask, retrieveMonthsMask, retrieveHolTreatment))
+                {
+                    queryStr = queryStr + " AND " + GetDatesCondition(retrieveDaysMask, retrieveMonthsMask, retrieveHolTreatment);
+                }
+                queryStr += ";";
+            }
+            else if (identifier.PrimaryDBType == NRDataTypes.DatabaseObjectTypes.Station)
+            {
+                // Rows of every unit at the station are summed per date, limited to units of
+                // participant type 3.
+                queryStr = "SELECT [Date], ";
+                queryStr += GetSummedColumnSelection("CoalUse", retrieveStartTime, retrieveEndTime);
+                queryStr += " FROM CoalBurn INNER JOIN Units on CoalBurn.Unit_ID = Units.Unit_ID ";
+                queryStr = queryStr + " WHERE Units.Station_ID = " + identifier.PrimaryDBID.ToString() + " AND " + GetDateRangeCondition(startDate, endDate);
+                if (DoesDateConditionExist(retrieveDaysMask, retrieveMonthsMask, retrieveHolTreatment))
+                {
+                    queryStr = queryStr + " AND " + GetDatesCondition(retrieveDaysMask, retrieveMonthsMask, retrieveHolTreatment);
+                }
+                queryStr += " AND Units.[Class-ParticipantType_ID] = 3";
+                queryStr += " GROUP BY [Date] ;";
+
+            }
+            else
+            {
+                // Every other identifier type is treated as a grouping, built from its
+                // EntityInformation list.
+                queryStr = "SELECT [Date], ";
+                queryStr += GetSummedColumnSelection("CoalUse", retrieveStartTime, retrieveEndTime);
+                queryStr += " FROM CoalBurn INNER JOIN ((Units INNER JOIN Stations ON Units.Station_ID = Stations.Station_ID) INNER JOIN Nodes ON Stations.Node_ID = Nodes.Node_ID) ON CoalBurn.Unit_ID = Units.Unit_ID ";
+                queryStr += " WHERE ";
+                // Each grouping clause ends in " AND ", so the date range must follow directly. An
+                // empty list leaves just the date range after WHERE.
+                queryStr += CreateGroupingConditions(identifier.EntityInformation);
+                queryStr += GetDateRangeCondition(startDate, endDate);
+                if (DoesDateConditionExist(retrieveDaysMask, retrieveMonthsMask, retrieveHolTreatment))
+                {
+                    queryStr = queryStr + " AND " + GetDatesCondition(retrieveDaysMask, retrieveMonthsMask, retrieveHolTreatment);
+                }
+                queryStr += " AND Units.[Class-ParticipantType_ID] = 3";
+                queryStr += " GROUP BY [Date] ;";
+            }
+
+            using (DataTable queryResult = new NEMDataConnector().GetData(queryStr))
+            {
+                if (negateMask)
+                {
+                    // Settlement dates are worked out from the caller's original filters; pruning
+                    // must come before aggregation.
+                    PruneSettlementDates((TrendingDataTable)queryResult, GetSettlementDatesThatFitMask(startDate, endDate, startTime, endTime, daysMask, monthsMask, holTreatment));
+                }
+
+                DataTable workingTable = PerformFullResolutionUisngAggregate(queryResult, resolution, aggregate, startDate, endDate);
+                return (TrendingDataTable)workingTable;
+            }
+        }
+
+        #endregion
+    }
+}

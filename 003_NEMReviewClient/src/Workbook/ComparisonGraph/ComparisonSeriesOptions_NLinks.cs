@@ -1,0 +1,59 @@
+using NEM_Review_Client.NRDataTypes;
+using NEM_Review_Client.Utility.SelectionControl;
+using NEM_Review_Client.Exceptions;
+
+namespace NEM_Review_Client.Workbook.ComparisonGraph
+{
+    /// <summary>
+    /// Comparison-graph variant of the NLinks series options: only one item may be chosen, with no
+    /// grouping and no choice of colour or graph type.
+    /// </summary>
+    class ComparisonSeriesOptions_NLinks : SeriesOptions_NLinks
+    {
+        public override bool SingleSelectionOnly
+        {
+            get
+            {
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Series chosen here are built by ComparisonSeriesBuilder, which shifts each onto the
+        /// graph's shared dates.
+        /// </summary>
+        public override SeriesBuilder GetSeriesBuilder()
+        {
+            return new ComparisonSeriesBuilder(this.graphBuilder);
+        }
+
+        public ComparisonSeriesOptions_NLinks(GraphBuilder graphBuilder) 
+            : base(graphBuilder)
+        {
+        }
+
+        public override bool AllowGrouping
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        public override bool ShowColourSelection
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        public override bool ShowGraphTypeSelection
+        {
+            get
+            {
+                return false;
+            }
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Threading;
+
+
+namespace NEM_Review_Client.Workbook
+{
+    /// <summary>
+    /// Holds a result that is already finished. The wait handle is created unsignalled and never
+    /// set, so waiting on it blocks; check IsCompleted instead.
+    /// </summary>
+    public class CreateCraphAsyncResult : IAsyncResult
+    {
+        Graph asyncState;
+        WaitHandle waitHandle;
+        bool completedSycnhronously;
+        bool isCompleted;
+
+        public CreateCraphAsyncResult(Graph result)
+        {
+            asyncState = result;
+            waitHandle = new AutoResetEvent(false);
+            completedSycnhronously = true;
+            isCompleted = true;
+        }
+
+        #region IAsyncResult Members
+
+        public object AsyncState
+        {
+            get { return asyncState; }
+        }
+
+        public WaitHandle AsyncWaitHandle
+        {
+            get { return waitHandle; }
+        }
+
+        public bool CompletedSynchronously
+        {
+            get { return completedSycnhronously; }
+        }
+
+        public bool IsCompleted
+        {
+            get { return isCompleted; }
+        }
+
+        #endregion
+    }
+}

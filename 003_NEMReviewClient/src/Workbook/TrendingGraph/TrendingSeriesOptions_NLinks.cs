@@ -1,0 +1,34 @@
+using NEM_Review_Client.NRDataTypes;
+
+namespace NEM_Review_Client.Workbook.TrendingGraph
+{
+    /// <summary>
+    /// Interconnector series on trending charts allow more than one selection and no grouping.
+    /// </summary>
+    class TrendingSeriesOptions_NLinks : SeriesOptions_NLinks
+    {
+
+        public override bool SingleSelectionOnly
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        public override SeriesBuilder GetSeriesBuilder()
+        {
+            return new TrendingSeriesBuilder(graphBuilder);
+        }
+
+        public TrendingSeriesOptions_NLinks(GraphBuilder graphBuilder)
+            : base(graphBuilder)
+        {
+        }
+
+        public override bool AllowGrouping
+        {
+            get { return false; }
+        }
+    }
+}
