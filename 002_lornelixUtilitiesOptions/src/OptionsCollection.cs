@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Xsl;
-using System.Xml.Xsl.Runtime;
 using System.Xml.Serialization;
 using System.IO;
 

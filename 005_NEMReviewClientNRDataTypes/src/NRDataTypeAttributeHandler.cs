@@ -243,7 +243,7 @@ namespace NEM_Review_Client.NRDataTypes
 	{
 		private Aggregation[] _validAggregations;
 
-		public ValidAggregationsAttribute(Aggregation[] validAggregations)
+		public ValidAggregationsAttribute(params Aggregation[] validAggregations)
 		{
 			_validAggregations = validAggregations;
 		}

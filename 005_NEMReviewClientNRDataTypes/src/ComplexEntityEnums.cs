@@ -1,0 +1,14 @@
+namespace NEM_Review_Client.NRDataTypes
+{
+    /// <summary>
+    /// Ids of the composite entities that stand for a fixed set of database rows.
+    /// </summary>
+    public static class ComplexEntityEnums
+    {
+        public enum DUID : long
+        {
+            Club = 1,
+            LoadShedding = 2
+        }
+    }
+}
