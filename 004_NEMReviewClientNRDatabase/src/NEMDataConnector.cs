@@ -97,7 +97,7 @@ namespace NEM_Review_Client.NRDatabase
         {
             List<int> unitIDs = new();
             // A Unit entity already names its one unit, so no query is needed.
-            if (de.PrimaryDBType == DatabaseObjectTypes.Unit)
+            if (de.PrimaryDBType == DatabaseObjectTypes.GeneratorUnit)
             {
                 unitIDs.Add((int)de.PrimaryDBID);
             }
@@ -110,39 +110,39 @@ namespace NEM_Review_Client.NRDatabase
 
                 foreach (DatabaseObject dbo in de.EntityInformation)
                 {
-                    if (dbo.ObjectType == DatabaseObjectTypes.Bidder)
+                    if (dbo.ObjectType == DatabaseObjectTypes.GeneratorBidder)
                     {
                         unitQuery += " AND Bidder_ID = " + dbo.ID;
                     }
-                    else if (dbo.ObjectType == DatabaseObjectTypes.FuelType)
+                    else if (dbo.ObjectType == DatabaseObjectTypes.GeneratorFuel)
                     {
                         unitQuery += " AND UnitFuel_ID = " + dbo.ID;
                     }
-                    else if (dbo.ObjectType == DatabaseObjectTypes.NEMMCOClass)
+                    else if (dbo.ObjectType == DatabaseObjectTypes.GeneratorNEMMCOClass)
                     {
                         unitQuery += " AND NEMMCOClass_ID = " + dbo.ID;
                     }
-                    else if (dbo.ObjectType == DatabaseObjectTypes.OEMClass)
+                    else if (dbo.ObjectType == DatabaseObjectTypes.GeneratorOEMTurbineSupplier)
                     {
                         unitQuery += " AND OEM_ID = " + dbo.ID;
                     }
-                    else if (dbo.ObjectType == DatabaseObjectTypes.Owner)
+                    else if (dbo.ObjectType == DatabaseObjectTypes.GeneratorOwner)
                     {
                         unitQuery += " AND Owner_ID = " + dbo.ID;
                     }
-                    else if (dbo.ObjectType == DatabaseObjectTypes.MarketRegion)
+                    else if (dbo.ObjectType == DatabaseObjectTypes.GeneratorRegion)
                     {
                         unitQuery += " AND Region_ID = " + dbo.ID;
                     }
-                    else if (dbo.ObjectType == DatabaseObjectTypes.Station)
+                    else if (dbo.ObjectType == DatabaseObjectTypes.GeneratorStation)
                     {
                         unitQuery += " AND Station_ID = " + dbo.ID;
                     }
-                    else if (dbo.ObjectType == DatabaseObjectTypes.Technology)
+                    else if (dbo.ObjectType == DatabaseObjectTypes.GeneratorTechnology)
                     {
                         unitQuery += " AND GenTech_ID = " + dbo.ID;
                     }
-                    else if (dbo.ObjectType == DatabaseObjectTypes.Trader)
+                    else if (dbo.ObjectType == DatabaseObjectTypes.GeneratorTrader)
                     {
                         unitQuery += " AND Trader_ID = " + dbo.ID;
                     }

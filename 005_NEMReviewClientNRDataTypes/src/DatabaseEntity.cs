@@ -10,6 +10,11 @@ namespace NEM_Review_Client.NRDataTypes
 	/// </summary>
 	public class DatabaseEntity : IComparable, ICloneable
 	{
+		/// <summary>
+		/// IDs of the two facility groups: 0 holds facilities 1 to 5, 1 holds the others.
+		/// </summary>
+		public enum FacilityAggregateState { Thermal, Renewable }
+
 		private List<DatabaseObject> entityInformation;
 		protected int primaryObject;
 		private bool dataExists = true;

@@ -120,10 +120,11 @@ namespace NEM_Review_Client.NRDataTypes
 		public String AllowedModelsAsString()
 		{
 			StringBuilder sb = new StringBuilder();
-			// Lists each enum value that overlaps the mask; a value of zero never matches.
+			// Lists each single-tier value that overlaps the mask; zero and the chart-kind
+			// combinations never match.
 			foreach(Models model in Enum.GetValues(typeof(Models)))
 			{
-				if((AllowedModels & model) != 0)
+				if((AllowedModels & model) != 0 && (model & (model - 1)) == 0)
 				{
 					sb.Append(model.ToString() + ", ");
 				}

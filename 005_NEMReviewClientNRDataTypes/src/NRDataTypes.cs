@@ -4,17 +4,16 @@ using System.ComponentModel;
 namespace NEM_Review_Client.NRDataTypes
 {
     public enum QuartersMode { Quarters, Seasons };
-    public enum PublicHoliday { Leave, Exclude, Include };
+    public enum PublicHoliday { Leave, Exclude, Include, Only };
     /// <summary>
     /// The numeric values do not follow declaration order: NotEquals is 1, Equals is 2, In is 3,
     /// and NotIn follows on as 4.
     /// </summary>
     public enum CheckOnValueOfDBObject { None, Equals = 2, NotEquals = 1, In = 3, NotIn };
     /// <summary>
-    /// Web is fixed at 3, so no member has the values 1 less than Local's successor gap (2); Local
-    /// is 1.
+    /// Local is 1, Network (the shared Access database) follows at 2 and Web is fixed at 3.
     /// </summary>
-    public enum DatabaseType { None, Local, Web = 3 };
+    public enum DatabaseType { None, Local, Network, Web = 3 };
     public enum CloseTabBehavior { HideSavedRemoveNew,HideAll, RemoveAll, AlwaysAsk };
 
     public enum FilterTypes
@@ -30,7 +29,7 @@ namespace NEM_Review_Client.NRDataTypes
     };
 
     /// <summary>
-    /// Point sits at 0x100 rather than the next free bit 0x10, leaving 0x10 to 0x80 unassigned.
+    /// Point sits at 0x100 rather than the next free bit 0x40, leaving 0x40 and 0x80 unassigned.
     /// </summary>
     [Flags]
     public enum GraphTypes
@@ -40,6 +39,8 @@ namespace NEM_Review_Client.NRDataTypes
         Bar         = 0x02,
         Area        = 0x04,
         Scatter     = 0x08,
+        LineStep    = 0x10,
+        StackedLine = 0x20,
         Point       = 0x100
     };
 
@@ -54,7 +55,14 @@ namespace NEM_Review_Client.NRDataTypes
         Bronze      = 0x01,
         Silver      = 0x02,
         Gold        = 0x04,
-        Platinum    = 0x08
+        Platinum    = 0x08,
+        /// <summary>
+        /// The tiers allowed to build each kind of chart, read from the [Models] on its builder.
+        /// </summary>
+        Trending     = Bronze | Silver | Gold | Platinum,
+        Comparison   = Bronze | Silver | Gold | Platinum,
+        Distribution = Bronze | Silver | Gold | Platinum,
+        Scatter      = Bronze | Silver | Gold | Platinum
     };
 
     /// <summary>
@@ -123,6 +131,14 @@ namespace NEM_Review_Client.NRDataTypes
         [ExtraInformation]
         [Unit(Unit.HHV_MJpMWh_sentout)]
         GeneratorHeatRate               = 1048576,
+        /// <summary>
+        /// Kinds the callers test for that no entity loader creates.
+        /// </summary>
+        CID                             = 2097152,
+        MultipleGenerators              = 4194304,
+        FLOW_METER                      = 8388608,
+        GPS_METER                       = 16777216,
+        UNIT_CONTROL_SURFACE            = 33554432,
     };
 
     /// <summary>
@@ -541,8 +557,19 @@ namespace NEM_Review_Client.NRDataTypes
         [TotalUnit(Unit.MWh)]
         [DatabaseVersionRequired("7.3")]
         [Description("The 5 minute SCADA generation for the unit, averaged over the half-hour interval. [i.e. for the period 1000, the average of the 5 minute scada at the points 935, 940, 945, 950, 955, 1000 and 1005].")]
-        UnitMeteredGeneration
+        UnitMeteredGeneration,
         #endregion
+        /// <summary>
+        /// These have no SeriesOption, so no screen offers them and no retriever registers them:
+        /// GENSTATUS is read by the outage chart, Distribution labels distribution bands, and the
+        /// rest are the meter pairs the scatter builder suggests.
+        /// </summary>
+        GENSTATUS, Distribution,
+        VALUE, VALUE_AVERAGE, VALUE_X0_LIMIT, VALUE_X100_LIMIT, DELTA,
+        MIN_LIMIT, MAX_LIMIT, AUTO_MIN_LIMIT, AUTO_MAX_LIMIT,
+        MIN_CAPABILITY, MAX_CAPABILITY, AUTO_MIN_CAPABILITY, AUTO_MAX_CAPABILITY,
+        DELTA_MIN_LIMIT, DELTA_MAX_LIMIT, DELTA_AUTO_MIN_LIMIT, DELTA_AUTO_MAX_LIMIT,
+        DELTA_MIN_CAPABILITY, DELTA_MAX_CAPABILITY, DELTA_AUTO_MIN_CAPABILITY, DELTA_AUTO_MAX_CAPABILITY
     };
 
     public enum Resolution
@@ -588,6 +615,14 @@ namespace NEM_Review_Client.NRDataTypes
         [DisplayName("Everything", "")]
         [ValidAggregations(Aggregation.Max, Aggregation.Mean, Aggregation.Median, Aggregation.Min, Aggregation.Total)]
         Everything,
+        /// <summary>
+        /// Resolutions that callers name but DataTableOperations does not group by.
+        /// </summary>
+        Hourly,
+        FiveMinute,
+        FifteenMinute,
+        OneMinute,
+        SemiYearly,
     }
 
     /// <summary>
@@ -603,6 +638,8 @@ namespace NEM_Review_Client.NRDataTypes
         Total,
         Mean,
         Median,
+        First,
+        Last,
     }
 
     /// <summary>
@@ -613,7 +650,7 @@ namespace NEM_Review_Client.NRDataTypes
     {
         None        = 0x000,
         January     = 0x001,
-        Febuary     = 0x002,
+        February    = 0x002,
         March       = 0x004,
         April       = 0x008,
         May         = 0x010,
@@ -627,7 +664,7 @@ namespace NEM_Review_Client.NRDataTypes
         /// <summary>
         /// The union of all twelve bits is 0xFFF; a mask equal to All means no month filtering.
         /// </summary>
-        All = (January | Febuary | March | April |  May | June | July | August | September | October |November | December)
+        All = (January | February | March | April |  May | June | July | August | September | October |November | December)
     };
 
     /// <summary>

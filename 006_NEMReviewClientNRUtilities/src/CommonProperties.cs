@@ -251,7 +251,7 @@ namespace NEM_Review_Client.NRUtilities
         /// </summary>
         public QuartersMode QuartersMode
         {
-            get { return (QuartersMode)this.Options.GetOption(_quartersmode, QuartersMode.SettlementInterval); }
+            get { return (QuartersMode)this.Options.GetOption(_quartersmode, QuartersMode.Seasons); }
             set {  this.Options.SetOption(_quartersmode, value); }
         }
 
@@ -268,7 +268,7 @@ namespace NEM_Review_Client.NRUtilities
         /// </summary>
         public CloseTabBehavior TabCloseAction
         {
-            get { return (CloseTabBehavior)this.Options.GetOption(_tabcloseaction, CloseTabBehavior.Close); }
+            get { return (CloseTabBehavior)this.Options.GetOption(_tabcloseaction, CloseTabBehavior.HideSavedRemoveNew); }
             set { this.Options.SetOption(_tabcloseaction, value); }
         }
 

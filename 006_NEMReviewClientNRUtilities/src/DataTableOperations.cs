@@ -80,7 +80,7 @@ namespace NEM_Review_Client.NRUtilities
                 return total;
             }
 
-            if (aggregate == Aggregation.Average)
+            if (aggregate == Aggregation.Mean)
             {
                 double total = 0;
                 foreach (TrendingRow row in rows)
@@ -232,7 +232,7 @@ namespace NEM_Review_Client.NRUtilities
         {
             // Half-hour data is returned as the same table instance, with no copy, no aggregation
             // and no halving, even when divideTotalsBy2 is set.
-            if (resolution == Resolution.HalfHour)
+            if (resolution == Resolution.TradingPeriod)
             {
                 return table;
             }
@@ -373,10 +373,10 @@ namespace NEM_Review_Client.NRUtilities
             DateTime toReturn = default(DateTime);
             switch (resolution)
             {
-                case Resolution.Annual:
+                case Resolution.CallendarYear:
                     toReturn = new DateTime(toConvert.Year, 12, 31, 23, 30, 0);
                     break;
-                case Resolution.Daily:
+                case Resolution.Day:
                     toReturn = new DateTime(toConvert.Year, toConvert.Month, toConvert.Day, 23, 30, 0);
                     break;
                 case Resolution.DayOfWeek:
@@ -389,7 +389,7 @@ namespace NEM_Review_Client.NRUtilities
                         toReturn = toReturn.AddDays(1);
                     }
                     break;
-                case Resolution.Financial:
+                case Resolution.FinancialYear:
                     // Financial years run July to June, so a shifted date from July to December
                     // ends on 30 June of the next year.
                     if (toConvert.Month > 6)
@@ -401,11 +401,11 @@ namespace NEM_Review_Client.NRUtilities
                         toReturn = new DateTime(toConvert.Year, 6, 30, 23, 30, 0);
                     }
                     break;
-                case Resolution.Monthly:
+                case Resolution.Month:
                     toReturn = new DateTime(toConvert.Year, toConvert.Month, DateTime.DaysInMonth(toConvert.Year, toConvert.Month), 23, 30, 0);
                     break;
-                case Resolution.SpecificMonth:
-                    // SpecificMonth steps day by day from the first of startOfNaming's month to
+                case Resolution.MonthOfYear:
+                    // MonthOfYear steps day by day from the first of startOfNaming's month to
                     // the first occurrence of the reading's month, then moves to that month's last
                     // day. A month earlier in the year than startOfNaming's is found in the
                     // following year.
@@ -416,13 +416,13 @@ namespace NEM_Review_Client.NRUtilities
                     }
                     toReturn = new DateTime(toReturn.Year, toReturn.Month, DateTime.DaysInMonth(toReturn.Year, toReturn.Month), toReturn.Hour, toReturn.Minute, toReturn.Second);
                     break;
-                case Resolution.Quarterly:
+                case Resolution.Quarter:
                     toReturn = new DateTime(toConvert.Year, toConvert.Month, 1, 23, 30, 0);
-                    // Physical quarters end in March, June, September and December, and the other
+                    // Calendar quarters end in March, June, September and December, and the other
                     // mode ends them in February, May, August and November. For example, a January
-                    // reading ends on 31 March in Physical mode and otherwise on the last day of
+                    // reading ends on 31 March in Quarters mode and otherwise on the last day of
                     // February.
-                    while (quartersMode == QuartersMode.Physical
+                    while (quartersMode == QuartersMode.Quarters
                         ? toReturn.Month != 3 && toReturn.Month != 6 && toReturn.Month != 9 && toReturn.Month != 12
                         : toReturn.Month != 2 && toReturn.Month != 5 && toReturn.Month != 8 && toReturn.Month != 11)
                     {
@@ -440,10 +440,10 @@ namespace NEM_Review_Client.NRUtilities
                         toReturn = toReturn.AddDays(1);
                     }
 					break;
-				case Resolution.HalfHour:
+				case Resolution.TradingPeriod:
 					toReturn = dateTimeFromWithinPeriod;
 					break;
-                case Resolution.Weekly:
+                case Resolution.Week:
                     // A week ends on the day before startOfWeek. A shifted date already on
                     // startOfWeek is stepped forward one day so the search reaches the next week's
                     // start. With a Monday start, a shifted Monday ends on the Sunday six days
@@ -460,8 +460,8 @@ namespace NEM_Review_Client.NRUtilities
                     toReturn = toReturn.AddDays(-1);
 
                     break;
-                case Resolution.Total:
-                    // Total puts everything into one period labelled DateTime.MaxValue.
+                case Resolution.Everything:
+                    // Everything puts everything into one period labelled DateTime.MaxValue.
                     toReturn = DateTime.MaxValue;
                     break;
             }
@@ -491,43 +491,43 @@ namespace NEM_Review_Client.NRUtilities
             DateTime testDate2ToUse = testDate2.AddMinutes(-30);
             switch (resolution)
             {
-                case Resolution.Annual:
+                case Resolution.CallendarYear:
                     return testDate1ToUse.Year == testDate2ToUse.Year;
-                case Resolution.Daily:
+                case Resolution.Day:
                     return testDate1ToUse.Date.Equals(testDate2ToUse.Date);
                 case Resolution.DayOfWeek:
-                    // DayOfWeek, SpecificMonth and TimeOfDay compare only the weekday, month or
+                    // DayOfWeek, MonthOfYear and TimeOfDay compare only the weekday, month or
                     // time of day and ignore the rest of the date. Readings from different weeks,
                     // years or days therefore group together.
                     return testDate1ToUse.DayOfWeek == testDate2ToUse.DayOfWeek;
-                case Resolution.Financial:
+                case Resolution.FinancialYear:
                     // This builds the financial year holding the first date, from 1 July 00:00 to
                     // the next 30 June 23:30, and tests whether the second date falls inside it.
                     DateTime firstFinancialStart = new DateTime(
                         testDate1ToUse.Month < 7 ? testDate1ToUse.Year - 1 : testDate1ToUse.Year, 7, 1, 0, 0, 0);
                     DateTime endTime = firstFinancialStart.AddYears(1).AddMinutes(-30);
                     return testDate2ToUse >= firstFinancialStart && testDate2ToUse <= endTime;
-                case Resolution.Monthly:
+                case Resolution.Month:
                     return testDate1ToUse.Month == testDate2ToUse.Month && testDate2ToUse.Year == testDate1ToUse.Year;
-                case Resolution.SpecificMonth:
+                case Resolution.MonthOfYear:
                     return testDate1ToUse.Month == testDate2ToUse.Month;
-                case Resolution.Quarterly:
+                case Resolution.Quarter:
                     // Unshifted dates are passed because GetPeriodEnd applies its own 30-minute
                     // shift, and startOfNaming is not used for quarters.
                     return GetPeriodEnd(testDate1, testDate1, resolution, quartersMode, startOfWeek) ==
                            GetPeriodEnd(testDate2, testDate2, resolution, quartersMode, startOfWeek);
                 case Resolution.TimeOfDay:
                     return testDate1ToUse.TimeOfDay.Equals(testDate2ToUse.TimeOfDay);
-                case Resolution.HalfHour:
+                case Resolution.TradingPeriod:
                     return testDate1ToUse.Equals(testDate2ToUse);
-                case Resolution.Weekly:
+                case Resolution.Week:
                     // Both dates are walked back to the start of their week and compared by date
                     // only.
                     DateTime firstDate = GetStartOfWeek(testDate1ToUse, startOfWeek);
                     DateTime secondDate = GetStartOfWeek(testDate2ToUse, startOfWeek);
 
                     return firstDate.Date.Equals(secondDate.Date);
-                case Resolution.Total:
+                case Resolution.Everything:
                     return true;
                 default:
                     throw new ArgumentException("Unable to compare dates using that resolution");

@@ -159,7 +159,9 @@ namespace NEM_Review_Client.NRUtilities
             Running,
             Aborted,
             Failed,
-            Completed
+            Completed,
+            Starting,
+            Unknown
         }
     }
 }

@@ -36,6 +36,6 @@ namespace NEM_Review_Client.NRDatabase.Interfaces
         /// Returns whether this IDatabaseStatus can successful connect to the DB it references. Second value is set to the error message if cannot connect.
         /// </summary>
         /// <returns></returns>
-        (bool, string) CanConnect();
+        (bool CanConnect, string FailReason) CanConnect();
     }
 }
