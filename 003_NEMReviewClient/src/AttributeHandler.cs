@@ -9,6 +9,7 @@ using NEM_Review_Client.NRDatabase;
 using NEM_Review_Client.Workbook;
 using NEM_Review_Client.NRUtilities;
 using Serilog;
+using DescriptionAttribute = System.ComponentModel.DescriptionAttribute;
 
 namespace NEM_Review_Client
 {
@@ -87,7 +88,7 @@ namespace NEM_Review_Client
 				return attributes[0].Unit;
 			}
 
-			return Unit.Blank;
+			return Unit.None;
 		}
 
         public static Unit GetUnits(DatabaseObjectTypes objectType)
@@ -100,7 +101,7 @@ namespace NEM_Review_Client
                 return attributes[0].Unit;
             }
 
-            return Unit.Blank;
+            return Unit.None;
         }
 
         public static bool GetDerivedData(NRDataSet dataset)
@@ -126,7 +127,7 @@ namespace NEM_Review_Client
 				return attributes[0].TotalUnit;
 		    }
 
-		    return Unit.Blank;
+		    return Unit.None;
 		}
 
 		/// <summary>

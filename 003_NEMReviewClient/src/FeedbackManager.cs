@@ -7,7 +7,6 @@ using NEM_Review_Client.Utility;
 using NEM_Review_Client.Workbook;
 using LorneLix.Licence;
 using System.Text;
-using LorneLix.Core;
 using LorneLix.Desktop;
 using Serilog;
 

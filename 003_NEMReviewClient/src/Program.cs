@@ -194,19 +194,19 @@ namespace NEM_Review_Client
                 var productName = GRLicence.Product;
                 if (productName.Contains("Gold"))
                 {
-                    return global::NEM_Review_Client.NRDataTypes.Models.NEM_Review_Gold;
+                    return global::NEM_Review_Client.NRDataTypes.Models.Gold;
                 }
                 if (productName.Contains("Silver"))
                 {
-                    return global::NEM_Review_Client.NRDataTypes.Models.NEM_Review_Silver;
+                    return global::NEM_Review_Client.NRDataTypes.Models.Silver;
                 }
                 if (productName.Contains("Bronze"))
                 {
-                    return global::NEM_Review_Client.NRDataTypes.Models.NEM_Review_Bronze;
+                    return global::NEM_Review_Client.NRDataTypes.Models.Bronze;
                 }
                 if (productName.Contains("Platinum"))
                 {
-                    return global::NEM_Review_Client.NRDataTypes.Models.NEM_Review_Platinum;
+                    return global::NEM_Review_Client.NRDataTypes.Models.Platinum;
                 }
 
                 // Any product name without a tier word throws here, and that includes every caller

@@ -7,8 +7,8 @@ namespace NEM_Review_Client.NRDataTypes
     {
         public enum DUID : long
         {
-            Club = 1,
-            LoadShedding = 2
+            Club = 0,
+            LoadShedding = 1
         }
     }
 }

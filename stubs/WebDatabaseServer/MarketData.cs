@@ -238,7 +238,7 @@ namespace WebDatabaseServer
 
             Execute("BEGIN");
             Execute("INSERT INTO PublicHolidays VALUES (@p0)", today.AddDays(-3).ToString("yyyy-MM-dd"));
-            Execute("INSERT INTO MostRecentDate VALUES (@p0)", today.AddDays(-1).ToString("yyyy-MM-dd"));
+            Execute("INSERT INTO MostRecentDate VALUES (@p0)", today.ToString("yyyy-MM-dd"));
             List<string> tables = Select("SELECT name FROM sqlite_master WHERE type = 'table' AND sql LIKE '%48 REAL%'", r => r.GetString(0));
             foreach (string table in tables)
             {

@@ -373,7 +373,7 @@ namespace NEM_Review_Client.Controls
                 case ActionUpdateReportedEventArgs.ActionState.Starting:
                     this.setEnabled(false);
                     break;
-                case ActionUpdateReportedEventArgs.ActionState.Finishing:
+                case ActionUpdateReportedEventArgs.ActionState.Completed:
                     break;
                 case ActionUpdateReportedEventArgs.ActionState.Running:
                     break;
@@ -1254,11 +1254,11 @@ namespace NEM_Review_Client.Controls
             {
                 switch(CommonProperties.GetInstance().TabCloseAction)
                 {
-                    case CloseTabBehavior.Hide:
+                    case CloseTabBehavior.HideAll:
                         return this.hideTab();
-                    case CloseTabBehavior.Remove:
+                    case CloseTabBehavior.RemoveAll:
                         return this.removeTab();
-                    case CloseTabBehavior.Ask:
+                    case CloseTabBehavior.AlwaysAsk:
                         DialogResult res = MessageBox.Show("Do you want to delete the tab forever?", "Close Tab", MessageBoxButtons.YesNoCancel);
                         if (res == DialogResult.Yes)
                         { return this.removeTab(); }
@@ -1266,7 +1266,7 @@ namespace NEM_Review_Client.Controls
                         { return this.hideTab(); }
                         // Cancel in the Ask prompt keeps the tab open.
                         return false;
-                    case CloseTabBehavior.Default:
+                    case CloseTabBehavior.HideSavedRemoveNew:
                     default:
                         if (this._ResearchItem.SavedPreviously)
                         { return this.hideTab(); }

@@ -11,7 +11,6 @@ using NEM_Review_Client.NRUtilities;
 using NEM_Review_Client.Workbook;
 using Serilog;
 using Steema.TeeChart;
-using Steema.TeeChart.Drawing;
 using Steema.TeeChart.Editors;
 
 namespace NEM_Review_Client.Controls
@@ -107,12 +106,12 @@ namespace NEM_Review_Client.Controls
         {
             switch (resolution)
             {
-                case Resolution.Annual:
-                case Resolution.AnnualNEM:
+                case Resolution.CallendarYear:
+                case Resolution.FinancialYear:
                     axisToChange.Increment = Utils.GetDateTimeStep(DateTimeSteps.OneYear);
                     axisToChange.Labels.DateTimeFormat = "yyyy";
                     break;
-                case Resolution.Daily:
+                case Resolution.Day:
                     axisToChange.Increment = Utils.GetDateTimeStep(DateTimeSteps.OneDay);
                     axisToChange.Labels.DateTimeFormat = "dd/MM/yyyy";
                     break;
@@ -121,14 +120,14 @@ namespace NEM_Review_Client.Controls
                     // Hourly labels show only a 12-hour clock time with AM/PM, without the date.
                     axisToChange.Labels.DateTimeFormat = "hh:mm tt";
                     break;
-                case Resolution.WeekOfDay:
+                case Resolution.DayOfWeek:
                     axisToChange.Increment = Utils.GetDateTimeStep(DateTimeSteps.OneDay);
                     axisToChange.Labels.DateTimeFormat = "dddd";
                     // Only this case changes RoundFirstLabel. The other cases leave it as it
                     // already was on the axis.
                     axisToChange.Labels.RoundFirstLabel = false;
                     break;
-                case Resolution.Monthly:
+                case Resolution.Month:
                     axisToChange.Increment = Utils.GetDateTimeStep(DateTimeSteps.OneMonth);
                     axisToChange.Labels.DateTimeFormat = "MMM yyyy";
                     break;
@@ -136,11 +135,11 @@ namespace NEM_Review_Client.Controls
                     axisToChange.Increment = Utils.GetDateTimeStep(DateTimeSteps.OneMonth);
                     axisToChange.Labels.DateTimeFormat = "MMMM";
                     break;
-                case Resolution.Quarterly:
+                case Resolution.Quarter:
                     axisToChange.Increment = Utils.GetDateTimeStep(DateTimeSteps.ThreeMonths);
                     axisToChange.Labels.DateTimeFormat = "MMM/yyyy";
                     break;
-                case Resolution.Weekly:
+                case Resolution.Week:
                     axisToChange.Increment = Utils.GetDateTimeStep(DateTimeSteps.OneWeek);
                     axisToChange.Labels.DateTimeFormat = "dd/MM/yyyy";
                     break;
@@ -151,7 +150,7 @@ namespace NEM_Review_Client.Controls
             }
             // For Weekly, the configured start of week is appended to the title.
             axisToChange.Title.Text = AttributeHandler.GetDisplayName(resolution);
-            if (resolution == Resolution.Weekly)
+            if (resolution == Resolution.Week)
                 axisToChange.Title.Text += " (week starting " + CommonProperties.GetInstance().StartOfWeek + ")";
         }
         #endregion
@@ -169,17 +168,17 @@ namespace NEM_Review_Client.Controls
             periodEnd = settlementDate.Copy(); //Don't screw up the original datatable;
             switch (resolution)
             {
-                case Resolution.Annual:
+                case Resolution.CallendarYear:
                     foreach (DataRow dr in periodEnd.Rows)
                         dr[DataRetriever.DefaultPrimaryKeyCol] =
                             ((DateTime) dr[DataRetriever.DefaultPrimaryKeyCol]).AddYears(-1).AddMinutes(30);
                     break;
-                case Resolution.Daily:
+                case Resolution.Day:
                     foreach (DataRow dr in periodEnd.Rows)
                         dr[DataRetriever.DefaultPrimaryKeyCol] =
                             ((DateTime) dr[DataRetriever.DefaultPrimaryKeyCol]).AddDays(-1).AddMinutes(30);
                     break;
-                case Resolution.Monthly:
+                case Resolution.Month:
                 case Resolution.MonthOfYear:
                     foreach (DataRow dr in periodEnd.Rows)
                         dr[DataRetriever.DefaultPrimaryKeyCol] =

@@ -267,7 +267,7 @@ namespace NEM_Review_Client.Controls
             adeAdvancedDates.Size = new System.Drawing.Size(700, 276);
             adeAdvancedDates.TabIndex = 8;
 
-            relativeDatePicker.DateRangeType = DateRangeType.Absolute;
+            relativeDatePicker.DateRangeType = DateRangeType.Static;
             relativeDatePicker.Location = new System.Drawing.Point(3, 23);
             relativeDatePicker.Name = "relativeDatePicker2";
             relativeDatePicker.RelativeUnits = 1;

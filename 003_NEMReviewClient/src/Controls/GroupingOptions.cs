@@ -668,7 +668,6 @@ namespace NEM_Review_Client.Controls
         #endregion
 
         #region "Custom events"
-        public delegate void GroupAddedDelegate(object sender, GroupEventArgs e);
         GroupAddedDelegate groupAdded;
         /// <summary>
         /// The explicit accessors forward to the private delegate field, which doGroupAdded reads
@@ -691,7 +690,6 @@ namespace NEM_Review_Client.Controls
             }
         }
 
-        public delegate void GroupRemovedDelegate(object sender, EventArgs e);
         GroupRemovedDelegate groupRemoved;
         public event GroupRemovedDelegate GroupRemoved
         {

@@ -93,7 +93,7 @@ namespace NEM_Review_Client.Controls
                         case COMPLETE_CALENDAR_YEARS:
                             return DateRangeType.CompleteCalendarYears;
                         case COMPLETE_FINANCIAL_YEARS:
-                            return DateRangeType.CompleteFinancialYears;
+                            return DateRangeType.CompleteFiscalYears;
                         case COMPLETE_QUARTERS:
                             return DateRangeType.CompleteQuarters;
                         case YEARS:
@@ -110,13 +110,13 @@ namespace NEM_Review_Client.Controls
                 {
                     // Fixed mode reports None, matching the setter, where None selects fixed
                     // dates.
-                    return DateRangeType.None;
+                    return DateRangeType.Static;
                 }
             }
             set
             {
                 // All types use relative dates, except none
-                if (value != DateRangeType.None)
+                if (value != DateRangeType.Static)
                 {
                     // Relative values can only be set if Static Dates are NOT being used
                     rbFixedDates.Checked = false;
@@ -132,7 +132,7 @@ namespace NEM_Review_Client.Controls
                         case DateRangeType.CompleteCalendarYears:
                             cbTimeSpanType.SelectedItem = COMPLETE_CALENDAR_YEARS;
                             break;
-                        case DateRangeType.CompleteFinancialYears:
+                        case DateRangeType.CompleteFiscalYears:
                             cbTimeSpanType.SelectedItem = COMPLETE_FINANCIAL_YEARS;
                             break;
                         case DateRangeType.CompleteQuarters:
@@ -245,7 +245,7 @@ namespace NEM_Review_Client.Controls
 
         public void SetGraphDates(IGraphDates graphDates)
         {
-            if (graphDates.DateRangeType == DateRangeType.None)
+            if (graphDates.DateRangeType == DateRangeType.Static)
             {
                 drpDates.MinValue = graphDates.StartDate;
                 drpDates.MaxValue = graphDates.EndDate;
@@ -265,7 +265,7 @@ namespace NEM_Review_Client.Controls
                     case DateRangeType.CompleteCalendarYears:
                         cbTimeSpanType.SelectedItem = COMPLETE_CALENDAR_YEARS;
                         break;
-                    case DateRangeType.CompleteFinancialYears:
+                    case DateRangeType.CompleteFiscalYears:
                         cbTimeSpanType.SelectedItem = COMPLETE_FINANCIAL_YEARS;
                         break;
                     case DateRangeType.CompleteMonths:

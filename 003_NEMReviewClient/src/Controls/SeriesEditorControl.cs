@@ -102,9 +102,9 @@ namespace NEM_Review_Client.Controls
 				{
 					// The None entry never gets the prefix. When it is the only entry and the
 					// first builder is a trending one, it is shown as "Default".
-					if (nextEnum is Aggregation && (Aggregation)nextEnum == Aggregation.None)
+					if (nextEnum is Aggregation && (Aggregation)nextEnum == Aggregation.RawData)
 					{//making sure the 'Default Aggregation' item on the list isnt the excat same as the other None entries
-						if (enums.Length == 1 && SeriesBuilders != null && SeriesBuilders.Count > 0 && SeriesBuilders[0] is TrendingGraph.TrendingSeriesBuilder)
+						if (enums.Length == 1 && SeriesBuilders != null && SeriesBuilders.Count > 0 && SeriesBuilders[0] is Workbook.TrendingGraph.TrendingSeriesBuilder)
 						{
 							nextDisplayValue = "Default";
 						}
@@ -127,7 +127,7 @@ namespace NEM_Review_Client.Controls
 			}
 
 			//because its not programataly possible to add 'default aggregation, we do it on its own
-			if (enums.GetValue(0) is Aggregation && enums.Length > 1 && SeriesBuilders != null && SeriesBuilders.Count > 0 && SeriesBuilders[0] is TrendingGraph.TrendingSeriesBuilder)
+			if (enums.GetValue(0) is Aggregation && enums.Length > 1 && SeriesBuilders != null && SeriesBuilders.Count > 0 && SeriesBuilders[0] is Workbook.TrendingGraph.TrendingSeriesBuilder)
 			{
 				// For trending builders, "Default" is appended after the enum entries so it can be
 				// chosen like any other aggregation.
@@ -168,7 +168,7 @@ namespace NEM_Review_Client.Controls
 		public void SetResolutionTest(string text)
 		{
 			addedText = text;
-			loadDropDown(icbAggregation, Aggregation.None, text);
+			loadDropDown(icbAggregation, Aggregation.RawData, text);
 		}
 
 		public void RefreshAllSeries()
@@ -206,11 +206,11 @@ namespace NEM_Review_Client.Controls
 				node.SetValue("Resolution", series.Resolution);
                 // For a trending builder on default aggregation, "Default" is shown in place of
                 // its Aggregation value.
-                if (series is TrendingGraph.TrendingSeriesBuilder && (series as TrendingGraph.TrendingSeriesBuilder).IsUsingDefaultAggregation)
+                if (series is Workbook.TrendingGraph.TrendingSeriesBuilder && (series as Workbook.TrendingGraph.TrendingSeriesBuilder).IsUsingDefaultAggregation)
                 {
                     node.SetValue("Aggregation", "Default");
                 }
-                else if (series.Aggregation == Aggregation.None)
+                else if (series.Aggregation == Aggregation.RawData)
                 {
                     node.SetValue("Aggregation", AttributeHandler.GetDisplayName(series.Aggregation));
                 }
@@ -232,11 +232,11 @@ namespace NEM_Review_Client.Controls
 				node.SetValue("Colour", series.Color);
 				node.SetValue("Series Type", series.Type);
 				node.SetValue("Resolution", series.Resolution);
-                if (series is TrendingGraph.TrendingSeriesBuilder && (series as TrendingGraph.TrendingSeriesBuilder).IsUsingDefaultAggregation)
+                if (series is Workbook.TrendingGraph.TrendingSeriesBuilder && (series as Workbook.TrendingGraph.TrendingSeriesBuilder).IsUsingDefaultAggregation)
                 {
                     node.SetValue("Aggregation", "Default");
                 }
-                else if (series.Aggregation == Aggregation.None)
+                else if (series.Aggregation == Aggregation.RawData)
                 {
                     node.SetValue("Aggregation", AttributeHandler.GetDisplayName(series.Aggregation));
                 }
@@ -255,9 +255,9 @@ namespace NEM_Review_Client.Controls
 			tlSeriesBuilders.ShowingEditor += new CancelEventHandler(tlSeriesBuilders_ShowingEditor);
 			tlcResolution.OptionsColumn.AllowEdit = AllowResolutionChange;
 			tlcResolution.Visible = AllowResolutionChange;
-			loadDropDown(icbAggregation, Aggregation.None, addedText);
-            loadDropDown(icbResolution, Resolution.Raw, "");
-            loadDropDown(icbGraphType, GraphTypes.line, "");
+			loadDropDown(icbAggregation, Aggregation.RawData, addedText);
+            loadDropDown(icbResolution, Resolution.TradingPeriod, "");
+            loadDropDown(icbGraphType, GraphTypes.Line, "");
 
 			RefreshAllSeries();
 		}
@@ -307,7 +307,7 @@ namespace NEM_Review_Client.Controls
 					builder.Resolution = (Resolution)AttributeHandler.GetEnumFromDisplayName((string)e.Value, typeof(Resolution));
                     // The aggregation cell is rewritten from the builder once the resolution is
                     // set, so the row shows the aggregation the builder holds afterwards.
-                    if (builder.Aggregation == Aggregation.None)
+                    if (builder.Aggregation == Aggregation.RawData)
                     {
                         e.Node.SetValue("Aggregation", AttributeHandler.GetDisplayName(builder.Aggregation));
                     }
@@ -324,7 +324,7 @@ namespace NEM_Review_Client.Controls
 					string correctedAggregation = ((string)e.Value).Replace(addedText + " ", "");
                     if (correctedAggregation == "Default")
                     {
-                        (builder as TrendingGraph.TrendingSeriesBuilder).IsUsingDefaultAggregation = true;
+                        (builder as Workbook.TrendingGraph.TrendingSeriesBuilder).IsUsingDefaultAggregation = true;
                     }
                     else
                     {
@@ -362,7 +362,7 @@ namespace NEM_Review_Client.Controls
 		{
             // Bold marks a trending series whose aggregation was chosen rather than left on
             // default.
-            if (e.Node.Tag is TrendingGraph.TrendingSeriesBuilder && e.Column.FieldName == "Aggregation" && !(e.Node.Tag as TrendingGraph.TrendingSeriesBuilder).IsUsingDefaultAggregation)
+            if (e.Node.Tag is Workbook.TrendingGraph.TrendingSeriesBuilder && e.Column.FieldName == "Aggregation" && !(e.Node.Tag as Workbook.TrendingGraph.TrendingSeriesBuilder).IsUsingDefaultAggregation)
 			{
 				e.Appearance.Font = new System.Drawing.Font(e.Appearance.Font, System.Drawing.FontStyle.Bold);
 			}

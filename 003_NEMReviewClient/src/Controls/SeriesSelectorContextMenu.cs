@@ -58,7 +58,7 @@ namespace NEM_Review_Client.Controls
 
 			// An undefined data set hides every option and returns before the group list is read,
 			// so no option can be clicked until the menu is set up again.
-			if (dataSetBeingSelected == NRDataSet.Undefined)
+			if (dataSetBeingSelected == NRDataSet.None)
 			{
 				// Nothing to select based on Dataset being undefined
 				tsmiSelectionOption1.Visible = false;

@@ -910,20 +910,20 @@ namespace NEM_Review_Client.DataAccess
         {
             switch (op)
             {
-                case Operation.Add:
+                case Operation.Addition:
                     return first + second;
-                case Operation.Divide:
+                case Operation.Division:
                     // Division by zero yields 0 instead of infinity or NaN.
                     if (second == 0)
                     {
                         return 0;
                     }
                     return first / second;
-                case Operation.Multiply:
+                case Operation.Multiplication:
                     return first * second;
-                case Operation.Subtract:
+                case Operation.Subtraction:
                     return first - second;
-                case Operation.PercentageOf:
+                case Operation.Percentage:
                     if (second == 0)
                     {
                         return 0;

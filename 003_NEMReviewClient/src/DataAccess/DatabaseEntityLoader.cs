@@ -62,7 +62,7 @@ namespace NEM_Review_Client.DataAccess
                     DatabaseObject primaryObject = new DatabaseObject(Convert.ToInt32(reader["Facility_ID"]), (string)reader["Facility_Name"], DatabaseObjectTypes.Facility);
                     databaseObjects.Add(primaryObject);
 
-                    DatabaseObject wholeNEMObject = new DatabaseObject(0, "Whole NEM", DatabaseObjectTypes.DispatchType);
+                    DatabaseObject wholeNEMObject = new DatabaseObject(0, "Whole NEM", DatabaseObjectTypes.FacilityAll);
                     databaseObjects.Add(wholeNEMObject);
 
                     DatabaseObject secondaryObject;
@@ -71,11 +71,11 @@ namespace NEM_Review_Client.DataAccess
                     // so consumers tell them apart by ID and name, not by type.
                     if (primaryObject.ID == 6)
                     {
-                        secondaryObject = new DatabaseObject(1, "Other", DatabaseObjectTypes.Mainland);
+                        secondaryObject = new DatabaseObject(1, "Other", DatabaseObjectTypes.FacilityMainLand);
                     }
                     else
                     {
-                        secondaryObject = new DatabaseObject(0, "Mainland", DatabaseObjectTypes.Mainland);
+                        secondaryObject = new DatabaseObject(0, "Mainland", DatabaseObjectTypes.FacilityMainLand);
                     }
                     databaseObjects.Add(secondaryObject);
 
@@ -119,54 +119,54 @@ namespace NEM_Review_Client.DataAccess
                     // Second Parameter = Object string
                     DatabaseObject primaryObject = new DatabaseObject((int)reader["Unit_ID"],
                         (string)reader["Nemmco_ID"],
-                        DatabaseObjectTypes.Unit);
+                        DatabaseObjectTypes.GeneratorUnit);
                     databaseObjects.Add(primaryObject);
 
                     DatabaseObject oemObject = new DatabaseObject((int)reader["OEM_ID"],
                         (string)reader["OEM_Turbine_Supplier"],
-                        DatabaseObjectTypes.OemTurbineSupplier);
+                        DatabaseObjectTypes.GeneratorOEMTurbineSupplier);
                     databaseObjects.Add(oemObject);
 
                     DatabaseObject nemmcoObject = new DatabaseObject((int)reader["NEMMCOClass_ID"],
                         (string)reader["NEMMCOClass"],
-                        DatabaseObjectTypes.NemmcoClassification);
+                        DatabaseObjectTypes.GeneratorNEMMCOClass);
                     databaseObjects.Add(nemmcoObject);
 
                     DatabaseObject genTechnologyObject = new DatabaseObject((int)reader["GenTech_ID"],
                         (string)reader["Generation Technology"],
-                        DatabaseObjectTypes.GenerationTechnology);
+                        DatabaseObjectTypes.GeneratorTechnology);
                     databaseObjects.Add(genTechnologyObject);
 
                     DatabaseObject fuelObject = new DatabaseObject((int)reader["UnitFuel_ID"],
                         (string)reader["UnitFuel"],
-                        DatabaseObjectTypes.Fuel);
+                        DatabaseObjectTypes.GeneratorFuel);
                     databaseObjects.Add(fuelObject);
 
                     DatabaseObject stationObject = new DatabaseObject((int)reader["Station_ID"],
                         (string)reader["Station_Name"],
-                        DatabaseObjectTypes.Station);
+                        DatabaseObjectTypes.GeneratorStation);
                     databaseObjects.Add(stationObject);
 
                     DatabaseObject bidderObject = new DatabaseObject((int)reader["Bidder_ID"],
                         (string)reader["Bidder"],
-                        DatabaseObjectTypes.Bidder);
+                        DatabaseObjectTypes.GeneratorBidder);
                     databaseObjects.Add(bidderObject);
 
                     DatabaseObject ownersObject = new DatabaseObject((int)reader["Owner_ID"],
                         (string)reader["Owner"],
-                        DatabaseObjectTypes.Owner);
+                        DatabaseObjectTypes.GeneratorOwner);
                     databaseObjects.Add(ownersObject);
 
                     DatabaseObject retailersObject = new DatabaseObject((int)reader["Trader_ID"],
                         (string)reader["Trader"],
-                        DatabaseObjectTypes.Trader);
+                        DatabaseObjectTypes.GeneratorTrader);
                     databaseObjects.Add(retailersObject);
 
                     // Region_ID uses Convert.ToInt32, unlike the other IDs, so it also tolerates
                     // non-Int32 numeric types.
                     DatabaseObject regionsObject = new DatabaseObject(Convert.ToInt32(reader["Region_ID"]),
                         (string)reader["Region_Name"],
-                        DatabaseObjectTypes.Region);
+                        DatabaseObjectTypes.GeneratorRegion);
                     databaseObjects.Add(regionsObject);
 
                     #region Extra Information
@@ -188,7 +188,7 @@ namespace NEM_Review_Client.DataAccess
                             extraInformationLabel = new DatabaseObject(
                                 EXTRAINFORMATIONID,
                                 emissionsFactor.ToString(),
-                                DatabaseObjectTypes.AverageEmissionsFactorTonnesPerMWhSentOut);
+                                DatabaseObjectTypes.GeneratorEmissionFactors);
                             databaseObjects.Add(extraInformationLabel);
                         }
                     } catch (System.IndexOutOfRangeException )
@@ -203,7 +203,7 @@ namespace NEM_Review_Client.DataAccess
                             extraInformationLabel = new DatabaseObject(
                                 EXTRAINFORMATIONID,
                                 lossFactor.ToString(),
-                                DatabaseObjectTypes.LossFactor);
+                                DatabaseObjectTypes.GeneratorLossFactors);
                             databaseObjects.Add(extraInformationLabel);
                         }
                     }
@@ -219,7 +219,7 @@ namespace NEM_Review_Client.DataAccess
                             extraInformationLabel = new DatabaseObject(
                                 EXTRAINFORMATIONID,
                                 auxillaryFactor.ToString(),
-                                DatabaseObjectTypes.AuxillaryFactor);
+                                DatabaseObjectTypes.GeneratorAuxillaryFactors);
                             databaseObjects.Add(extraInformationLabel);
                         }
                     }
@@ -235,7 +235,7 @@ namespace NEM_Review_Client.DataAccess
                             extraInformationLabel = new DatabaseObject(
                                 EXTRAINFORMATIONID,
                                 coalQuality.ToString(),
-                                DatabaseObjectTypes.CoalQuality);
+                                DatabaseObjectTypes.GeneratorCoalQuality);
                             databaseObjects.Add(extraInformationLabel);
                         }
                     }
@@ -251,7 +251,7 @@ namespace NEM_Review_Client.DataAccess
                             extraInformationLabel = new DatabaseObject(
                                 EXTRAINFORMATIONID,
                                 heatRate.ToString(),
-                                DatabaseObjectTypes.HeatRate);
+                                DatabaseObjectTypes.GeneratorHeatRate);
                             databaseObjects.Add(extraInformationLabel);
                         }
                     }
@@ -261,7 +261,7 @@ namespace NEM_Review_Client.DataAccess
                     #endregion
 
 
-                    DatabaseEntity databaseEntity = new DatabaseEntity(databaseObjects, DatabaseObjectTypes.Unit);
+                    DatabaseEntity databaseEntity = new DatabaseEntity(databaseObjects, DatabaseObjectTypes.GeneratorUnit);
 
                     // Only unit entities are flagged as having data here. Entities from the other
                     // loaders keep the default.
@@ -343,10 +343,10 @@ namespace NEM_Review_Client.DataAccess
 
                     // First parameter = ID
                     // Second Parameter = Object string
-                    DatabaseObject regionObject = new DatabaseObject(Convert.ToInt32(reader["Region_ID"]), (string)reader["Region_Name"], DatabaseObjectTypes.Regions);
+                    DatabaseObject regionObject = new DatabaseObject(Convert.ToInt32(reader["Region_ID"]), (string)reader["Region_Name"], DatabaseObjectTypes.Region);
                     databaseObjects.Add(regionObject);
 
-                    DatabaseEntity databaseEntity = new DatabaseEntity(databaseObjects, DatabaseObjectTypes.Regions);
+                    DatabaseEntity databaseEntity = new DatabaseEntity(databaseObjects, DatabaseObjectTypes.Region);
 
                     seriesIdentifiers.Add(databaseEntity);
                 }
@@ -379,11 +379,11 @@ namespace NEM_Review_Client.DataAccess
 
                     // First parameter = ID
                     // Second parameter = Title for tree
-                    DatabaseObject labelObject = new DatabaseObject((int)reader["Unit_ID"], (string)reader["Nemmco_ID"], DatabaseObjectTypes.SchedLoad);
+                    DatabaseObject labelObject = new DatabaseObject((int)reader["Unit_ID"], (string)reader["Nemmco_ID"], DatabaseObjectTypes.ScheduledLoad);
                     databaseObjects.Add(labelObject);
 
 
-                    DatabaseEntity databaseEntity = new DatabaseEntity(databaseObjects, DatabaseObjectTypes.SchedLoad);
+                    DatabaseEntity databaseEntity = new DatabaseEntity(databaseObjects, DatabaseObjectTypes.ScheduledLoad);
 
                     seriesIdentifiers.Add(databaseEntity);
                 }

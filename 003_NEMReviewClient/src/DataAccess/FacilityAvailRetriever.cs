@@ -50,7 +50,7 @@ namespace NEM_Review_Client.DataAccess
                 et = new DateTime(2000, 01, 02, 0, 0, 0);
                 // With All masks and None, DoesDateConditionExist returns false, so the query
                 // applies only the date range.
-                ph = PublicHoliday.None;
+                ph = PublicHoliday.Leave;
                 mm = Months.All;
                 st = new DateTime(2000, 01, 01, 0, 30, 0);
             }
@@ -60,7 +60,7 @@ namespace NEM_Review_Client.DataAccess
             // OR																	   
             // SELECT SUM(COLUMN_NAME) FROM Avail	
             string SQL = "";
-            if (identifier.PrimaryDBType == DatabaseEntity.DBType.Facility)
+            if (identifier.PrimaryDBType == DatabaseObjectTypes.Facility)
             {
                 SQL = "SELECT [Date], ";
                 SQL += GetColumnSelection("Avail", st, et);
@@ -74,7 +74,7 @@ namespace NEM_Review_Client.DataAccess
                 }
                 SQL += ";";
             }
-            else if (identifier.PrimaryDBType == DatabaseEntity.DBType.Market)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.FacilityAll)
             {
                 SQL = "SELECT [Date], ";
                 SQL += GetSummedColumnSelection("Avail", st, et);
@@ -86,7 +86,7 @@ namespace NEM_Review_Client.DataAccess
                 }
                 SQL += " GROUP BY [Date] ;";
             }
-            else if (identifier.PrimaryDBType == DatabaseEntity.DBType.Region)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.FacilityMainLand)
             {
                 SQL = "SELECT [Date], ";
                 SQL += GetSummedColumnSelection("Avail", st, et);

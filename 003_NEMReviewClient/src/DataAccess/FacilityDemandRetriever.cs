@@ -73,7 +73,7 @@ namespace NEM_Review_Client.DataAccess
                 et = new DateTime(2000, 01, 02, 0, 0, 0);
                 // With All masks and None, DoesDateConditionExist returns false, so only the date
                 // range filters the query.
-                ph = PublicHoliday.None;
+                ph = PublicHoliday.Leave;
                 mm = Months.All;
                 st = new DateTime(2000, 01, 01, 0, 30, 0);
             }
@@ -83,7 +83,7 @@ namespace NEM_Review_Client.DataAccess
             // OR																	   
             // SELECT SUM(Period1) FROM Demand	
             string SQL = "";
-            if (identifier.PrimaryDBType == DatabaseEntity.DBType.Facility)
+            if (identifier.PrimaryDBType == DatabaseObjectTypes.Facility)
             {
                 SQL = "SELECT [Date], ";
                 // The facility query selects raw period columns, one row per stored date.
@@ -96,7 +96,7 @@ namespace NEM_Review_Client.DataAccess
                 }
                 SQL += ";";
             }
-            else if (identifier.PrimaryDBType == DatabaseEntity.DBType.Market)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.FacilityAll)
             {
                 SQL = "SELECT [Date], ";
                 SQL += GetSummedColumnSelection(ColumnPrefix, st, et);
@@ -108,7 +108,7 @@ namespace NEM_Review_Client.DataAccess
                 }
                 SQL += " GROUP BY [Date] ;";
             }
-            else if (identifier.PrimaryDBType == DatabaseEntity.DBType.Region)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.FacilityMainLand)
             {
                 SQL = "SELECT [Date], ";
                 SQL += GetSummedColumnSelection(ColumnPrefix, st, et);

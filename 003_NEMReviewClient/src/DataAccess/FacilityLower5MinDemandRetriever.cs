@@ -20,7 +20,7 @@ namespace NEM_Review_Client.DataAccess
         /// </summary>
         static FacilityLower5MinDemandRetriever()
         {
-            DataRetriever.Register(typeof(FacilityLower5MinDemandRetriever), NRDataSet.FacilityLower5MinDemand);
+            DataRetriever.Register(typeof(FacilityLower5MinDemandRetriever), NRDataSet.FacilityLower5MinReq);
         }
 
 
@@ -52,13 +52,13 @@ namespace NEM_Review_Client.DataAccess
             // selected.
             if (negateMask)
             {
-                originalDaysMask = Days.AllDays;
+                originalDaysMask = Days.All;
                 // Together with the start time below, this gives a window from 00:30 to midnight
                 // of the next day. The column selection is expected to treat that window as a full
                 // day of periods.
                 originalEnd = new DateTime(2000, 1, 2, 0, 0, 0);
                 originalHolTreatment = PublicHoliday.Include;
-                originalMonthsMask = Months.AllMonths;
+                originalMonthsMask = Months.All;
                 originalStart = new DateTime(2000, 1, 1, 0, 30, 0);
             }
 
@@ -67,7 +67,7 @@ namespace NEM_Review_Client.DataAccess
             
             string query = "";
             // Any other entity type leaves the query empty.
-            if (identifier.PrimaryDBType == DatabaseEntityType.Facility)
+            if (identifier.PrimaryDBType == DatabaseObjectTypes.Facility)
             {
                 query = "SELECT [Date], ";
                 // A single facility has one row per date, so its columns are selected as they are.
@@ -86,7 +86,7 @@ namespace NEM_Review_Client.DataAccess
 
                 query += ";";
             }
-            else if (identifier.PrimaryDBType == DatabaseEntityType.Region)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.FacilityAll)
             {
                 query = "SELECT [Date], ";
                 query += GetSummedColumnSelection("Demand", originalStart, originalEnd);
@@ -102,7 +102,7 @@ namespace NEM_Review_Client.DataAccess
 
                 query += " GROUP BY [Date] ;";
             }
-            else if (identifier.PrimaryDBType == DatabaseEntityType.AssetType)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.FacilityMainLand)
             {
                 query = "SELECT [Date], ";
                 query += GetSummedColumnSelection("Demand", originalStart, originalEnd);

@@ -28,7 +28,7 @@ namespace NEM_Review_Client.DataAccess
         /// </summary>
         static FacilityMeteredDemandRetriever()
         {
-            DataRetriever.Register(typeof(FacilityMeteredDemandRetriever), NRDataSet.FacilityMeteredDemand);
+            DataRetriever.Register(typeof(FacilityMeteredDemandRetriever), NRDataSet.RegionMeteredDemand);
         }
 
         #endregion

@@ -15,7 +15,7 @@ namespace NEM_Review_Client.DataAccess
         
         static FacilityPercentRetriever()
         {
-            DataRetriever.Register(typeof(FacilityPercentRetriever), NRDataSet.FacilityDemandPercent);
+            DataRetriever.Register(typeof(FacilityPercentRetriever), NRDataSet.FacilityPercentDemand);
         }
 
 
@@ -33,7 +33,7 @@ namespace NEM_Review_Client.DataAccess
         {
             // Average and median are passed straight to both retrievers, so each side is
             // aggregated before the percentage is taken.
-            if (aggregate == Aggregation.Average || aggregate == Aggregation.Median)
+            if (aggregate == Aggregation.Mean || aggregate == Aggregation.Median)
             {
                 TrendingDataTable demand = new FacilityDemandRetriever().RetrieveData(identifier, 
                     startDate, endDate, startTime, endTime, daysMask, monthsMask, 
@@ -43,7 +43,7 @@ namespace NEM_Review_Client.DataAccess
                     startDate, endDate, startTime, endTime, daysMask, monthsMask, 
                     holTreatment, resolution, aggregate, negateMask);
 
-                return DataRetriever.PerformOperationOnTables(Operation.PercentageOf, demand, avail);
+                return DataRetriever.PerformOperationOnTables(Operation.Percentage, demand, avail);
             }
             else
             {
@@ -54,15 +54,15 @@ namespace NEM_Review_Client.DataAccess
                 // maximum percentage.
                 TrendingDataTable demand = new FacilityDemandRetriever().RetrieveData(identifier,
                     startDate, endDate, startTime, endTime, daysMask, monthsMask,
-                    holTreatment, Resolution.HalfHour, Aggregation.Average, negateMask);
+                    holTreatment, Resolution.TradingPeriod, Aggregation.Mean, negateMask);
 
                 TrendingDataTable avail = new FacilityAvailRetriever().RetrieveData(identifier,
                     startDate, endDate, startTime, endTime, daysMask, monthsMask,
-                    holTreatment, Resolution.HalfHour, Aggregation.Average, negateMask);
+                    holTreatment, Resolution.TradingPeriod, Aggregation.Mean, negateMask);
 
                 // Both tables carry the same masks and dates, so their periods line up for the
                 // element-wise operation.
-                TrendingDataTable op = DataRetriever.PerformOperationOnTables(Operation.PercentageOf, demand, avail);
+                TrendingDataTable op = DataRetriever.PerformOperationOnTables(Operation.Percentage, demand, avail);
                 return DataRetriever.PerformFullResolutionUisngAggregate(op, resolution, aggregate, startDate, endDate);
             }
         }

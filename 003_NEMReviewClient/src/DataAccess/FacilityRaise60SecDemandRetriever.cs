@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using LorneLix.Desktop.Logging;
 using NEM_Review_Client.NRDatabase;
 using NEM_Review_Client.NRDataTypes;
 using NEM_Review_Client.NRDataTypes.InternalTables;
@@ -12,7 +11,7 @@ namespace NEM_Review_Client.DataAccess
         #region Construction and registeration
         static FacilityRaise60SecDemandRetriever()
         {
-            DataRetriever.Register(typeof(FacilityRaise60SecDemandRetriever), NRDataSet.FacilityRaise60SecDemand);
+            DataRetriever.Register(typeof(FacilityRaise60SecDemandRetriever), NRDataSet.FacilityRaise60SecReq);
         }
         #endregion
 
@@ -37,12 +36,12 @@ namespace NEM_Review_Client.DataAccess
             // SQL.
             if (negateMask)
             {
-                retrieveDaysMask = (Days.Weekdays | Days.Weekends);
+                retrieveDaysMask = Days.All;
                 // The end is put one day after the start so midnight reads as the end of the day,
                 // not its start.
                 retrieveEndTime = new DateTime(2000, 1, 2, 0, 0, 0);
-                retrieveHolTreatment = PublicHoliday.NoSats_NoHols_NoSuns;
-                retrieveMonthsMask = Months.JAN | Months.FEB | Months.MAR | Months.APR | Months.MAY | Months.JUN | Months.JUL | Months.AUG | Months.SEP | Months.OCT | Months.NOV | Months.DEC;
+                retrieveHolTreatment = PublicHoliday.Exclude;
+                retrieveMonthsMask = Months.January | Months.February | Months.March | Months.April | Months.May | Months.June | Months.July | Months.August | Months.September | Months.October | Months.November | Months.December;
                 // Together with the end above, this spans the whole day from the 00:30 period
                 // through midnight.
                 retrieveStartTime = new DateTime(2000, 1, 1, 0, 30, 0);
@@ -64,7 +63,7 @@ namespace NEM_Review_Client.DataAccess
                 }
                 queryStr += ";";
             }
-            else if (identifier.PrimaryDBType == NRDataTypes.DatabaseObjectTypes.AllFacilities)
+            else if (identifier.PrimaryDBType == NRDataTypes.DatabaseObjectTypes.FacilityAll)
             {
                 queryStr = "SELECT [Date], ";
                 queryStr += GetSummedColumnSelection("Demand", retrieveStartTime, retrieveEndTime);
@@ -77,7 +76,7 @@ namespace NEM_Review_Client.DataAccess
                 queryStr += " GROUP BY [Date] ;";
 
             }
-            else if (identifier.PrimaryDBType == NRDataTypes.DatabaseObjectTypes.ComplexFacility)
+            else if (identifier.PrimaryDBType == NRDataTypes.DatabaseObjectTypes.FacilityMainLand)
             {
                 queryStr = "SELECT [Date], ";
                 queryStr += GetSummedColumnSelection("Demand", retrieveStartTime, retrieveEndTime);

@@ -1,5 +1,4 @@
 using System;
-using LorneLix.Desktop.Logging;
 using NEM_Review_Client.NRDatabase;
 using NEM_Review_Client.NRDataTypes;
 using NEM_Review_Client.NRDataTypes.InternalTables;
@@ -14,7 +13,7 @@ namespace NEM_Review_Client.DataAccess
         #region Construction and registeration
         static FacilitySurplasGenRetriever()
         {
-            DataRetriever.Register(typeof(FacilitySurplasGenRetriever), NRDataSet.FacilitySurplusGen);
+            DataRetriever.Register(typeof(FacilitySurplasGenRetriever), NRDataSet.FacilitySurplasGen);
         }
         #endregion
 
@@ -30,14 +29,14 @@ namespace NEM_Review_Client.DataAccess
             // Both inputs are fetched raw at half-hour resolution so their rows line up period by
             // period for the subtraction. Aggregating first would combine the buckets before the
             // difference is taken.
-            TrendingDataTable demandTable = demandRetriever.RetrieveData(identifier, startDate, endDate, startTime, endTime, daysMask, monthsMask, holTreatment, Resolution.HalfHour, Aggregation.Raw, negateMask);
+            TrendingDataTable demandTable = demandRetriever.RetrieveData(identifier, startDate, endDate, startTime, endTime, daysMask, monthsMask, holTreatment, Resolution.TradingPeriod, Aggregation.RawData, negateMask);
 
             FacilityAvailRetriever dataRetriever = new FacilityAvailRetriever();
-            TrendingDataTable availTable = dataRetriever.RetrieveData(identifier, startDate, endDate, startTime, endTime, daysMask, monthsMask, holTreatment, Resolution.HalfHour, Aggregation.Raw, negateMask);
+            TrendingDataTable availTable = dataRetriever.RetrieveData(identifier, startDate, endDate, startTime, endTime, daysMask, monthsMask, holTreatment, Resolution.TradingPeriod, Aggregation.RawData, negateMask);
 
             // Availability comes first, so the result is avail minus demand; for example 500
             // available and 420 demand gives 80.
-            TrendingDataTable resultTable = PerformOperationOnTables(Operation.Subtract, availTable, demandTable);
+            TrendingDataTable resultTable = PerformOperationOnTables(Operation.Subtraction, availTable, demandTable);
 
             // The requested resolution and aggregation are applied only once, to the difference.
             return PerformFullResolutionUisngAggregate(resultTable, resolution, aggregate, startDate, endDate);

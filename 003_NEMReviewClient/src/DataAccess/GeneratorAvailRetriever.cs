@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using LorneLix.Desktop.Logging;
 using NEM_Review_Client.NRDatabase;
 using NEM_Review_Client.NRDataTypes;
 using NEM_Review_Client.NRDataTypes.InternalTables;
@@ -12,7 +11,7 @@ namespace NEM_Review_Client.DataAccess
         #region Construction and registeration
         static GeneratorAvailRetriever()
         {
-            DataRetriever.Register(typeof(GeneratorAvailRetriever), NRDataSet.GeneratorAvail);
+            DataRetriever.Register(typeof(GeneratorAvailRetriever), NRDataSet.GeneratorAvailability);
         }
         #endregion
 
@@ -37,12 +36,12 @@ namespace NEM_Review_Client.DataAccess
             // SQL.
             if (negateMask)
             {
-                retrieveDaysMask = (Days.Weekdays | Days.Weekends);
+                retrieveDaysMask = Days.All;
                 // The end is put one day after the start so midnight reads as the end of the day,
                 // not its start.
                 retrieveEndTime = new DateTime(2000, 1, 2, 0, 0, 0);
-                retrieveHolTreatment = PublicHoliday.NoSats_NoHols_NoSuns;
-                retrieveMonthsMask = Months.JAN | Months.FEB | Months.MAR | Months.APR | Months.MAY | Months.JUN | Months.JUL | Months.AUG | Months.SEP | Months.OCT | Months.NOV | Months.DEC;
+                retrieveHolTreatment = PublicHoliday.Exclude;
+                retrieveMonthsMask = Months.January | Months.February | Months.March | Months.April | Months.May | Months.June | Months.July | Months.August | Months.September | Months.October | Months.November | Months.December;
                 // Together with the end above, this spans the whole day from the 00:30 period
                 // through midnight.
                 retrieveStartTime = new DateTime(2000, 1, 1, 0, 30, 0);
@@ -51,7 +50,7 @@ namespace NEM_Review_Client.DataAccess
             string queryStr = "";
 
             // One unit has one row per date, so no summing or GROUP BY is needed.
-            if (identifier.PrimaryDBType == NRDataTypes.DatabaseObjectTypes.DUID)
+            if (identifier.PrimaryDBType == NRDataTypes.DatabaseObjectTypes.GeneratorUnit)
             {
                 queryStr = "SELECT [Date], ";
                 queryStr += GetColumnSelection("Avail", retrieveStartTime, retrieveEndTime);
@@ -63,7 +62,7 @@ namespace NEM_Review_Client.DataAccess
                 }
                 queryStr += ";";
             }
-            else if (identifier.PrimaryDBType == NRDataTypes.DatabaseObjectTypes.Station)
+            else if (identifier.PrimaryDBType == NRDataTypes.DatabaseObjectTypes.GeneratorStation)
             {
                 // Rows of every unit at the station are summed per date, limited to units of
                 // participant type 3.

@@ -23,28 +23,28 @@ namespace NEM_Review_Client.DataAccess
             {
                 switch (dbo.ObjectType)
                 {
-                    case DatabaseObjectTypes.FuelType:
+                    case DatabaseObjectTypes.GeneratorFuel:
                         wherePortion += " Units.[Class-FuelType_ID] = " + dbo.ID.ToString() + " AND ";
                         break;
-                    case DatabaseObjectTypes.GenType:
+                    case DatabaseObjectTypes.GeneratorNEMMCOClass:
                         wherePortion += " Units.[Class-NEMMCOClass_ID] = " + dbo.ID.ToString() + " AND ";
                         break;
-                    case DatabaseObjectTypes.OEM:
+                    case DatabaseObjectTypes.GeneratorOEMTurbineSupplier:
                         wherePortion += " Units.[Class-OEM_ID] = " + dbo.ID.ToString() + " AND ";
                         break;
-                    case DatabaseObjectTypes.Owner:
+                    case DatabaseObjectTypes.GeneratorOwner:
                         wherePortion += " Stations.Owner_ID = " + dbo.ID.ToString() + " AND ";
                         break;
-                    case DatabaseObjectTypes.Region:
+                    case DatabaseObjectTypes.GeneratorRegion:
                         wherePortion += " Nodes.Region_ID = " + dbo.ID.ToString() + " AND ";
                         break;
-                    case DatabaseObjectTypes.Technology:
+                    case DatabaseObjectTypes.GeneratorTechnology:
                         wherePortion += " Units.[Class-GenTech_ID] = " + dbo.ID.ToString() + " AND ";
                         break;
-                    case DatabaseObjectTypes.Trader:
+                    case DatabaseObjectTypes.GeneratorTrader:
                         wherePortion += " Stations.Trader_ID = " + dbo.ID.ToString() + " AND ";
                         break;
-                    case DatabaseObjectTypes.Bidder:
+                    case DatabaseObjectTypes.GeneratorBidder:
                         wherePortion += " Stations.Bidder_ID = " + dbo.ID.ToString() + " AND ";
                         break;
                 }

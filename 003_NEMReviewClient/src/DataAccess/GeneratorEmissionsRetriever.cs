@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using LorneLix.Desktop.Logging;
 using NEM_Review_Client.NRDatabase;
 using NEM_Review_Client.NRDataTypes;
 using NEM_Review_Client.NRDataTypes.InternalTables;
@@ -37,12 +36,12 @@ namespace NEM_Review_Client.DataAccess
             // SQL.
             if (negateMask)
             {
-                retrieveDaysMask = (Days.Weekdays | Days.Weekends);
+                retrieveDaysMask = Days.All;
                 // The end is put one day after the start so midnight reads as the end of the day,
                 // not its start.
                 retrieveEndTime = new DateTime(2000, 1, 2, 0, 0, 0);
-                retrieveHolTreatment = PublicHoliday.NoSats_NoHols_NoSuns;
-                retrieveMonthsMask = Months.JAN | Months.FEB | Months.MAR | Months.APR | Months.MAY | Months.JUN | Months.JUL | Months.AUG | Months.SEP | Months.OCT | Months.NOV | Months.DEC;
+                retrieveHolTreatment = PublicHoliday.Exclude;
+                retrieveMonthsMask = Months.January | Months.February | Months.March | Months.April | Months.May | Months.June | Months.July | Months.August | Months.September | Months.October | Months.November | Months.December;
                 // Together with the end above, this spans the whole day from the 00:30 period
                 // through midnight.
                 retrieveStartTime = new DateTime(2000, 1, 1, 0, 30, 0);
@@ -52,7 +51,7 @@ namespace NEM_Review_Client.DataAccess
 
             // StaticDUID is queried in the same way as DUID: one unit, one row per date, no GROUP
             // BY.
-            if ((identifier.PrimaryDBType == NRDataTypes.DatabaseObjectTypes.DUID) || (identifier.PrimaryDBType == DatabaseObjectTypes.StaticDUID))
+            if ((identifier.PrimaryDBType == NRDataTypes.DatabaseObjectTypes.GeneratorUnit) || (identifier.PrimaryDBType == DatabaseObjectTypes.ScheduledLoad))
             {
                 queryStr = "SELECT [Date], ";
                 queryStr += GetColumnSelection("Emissions", retrieveStartTime, retrieveEndTime);
@@ -64,7 +63,7 @@ namespace NEM_Review_Client.DataAccess
                 }
                 queryStr += ";";
             }
-            else if (identifier.PrimaryDBType == NRDataTypes.DatabaseObjectTypes.Station)
+            else if (identifier.PrimaryDBType == NRDataTypes.DatabaseObjectTypes.GeneratorStation)
             {
                 // Rows of every unit at the station are summed per date, limited to units of
                 // participant type 3.

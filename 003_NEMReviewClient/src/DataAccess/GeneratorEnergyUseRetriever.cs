@@ -25,7 +25,7 @@ namespace NEM_Review_Client.DataAccess
         {
             // Runs once, before the type is first used, and maps this retriever to the EnergyUse
             // data set.
-            Register(typeof(GeneratorEnergyUseRetriever), NRDataSet.EnergyUse);
+            Register(typeof(GeneratorEnergyUseRetriever), NRDataSet.GeneratorEnergyBurn);
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace NEM_Review_Client.DataAccess
             {
                 realDaysMask = (Days)AllDays;
                 realEndTime = new DateTime(2000, 1, 2, 0, 0, 0);
-                realPublicHol = PublicHoliday.ExcludePublicHoliday;
+                realPublicHol = PublicHoliday.Exclude;
                 realMonthsMask = (Months)AllMonths;
                 // Only the time of day matters here: 00:30 on one day through 00:00 on the next
                 // covers all 48 half-hour readings.
@@ -57,8 +57,8 @@ namespace NEM_Review_Client.DataAccess
 
             string sqlCommand;
             //unit data
-            if (identifier.PrimaryDBType == DatabaseObjectTypes.Unit ||
-                identifier.PrimaryDBType == DatabaseObjectTypes.MasterUnit)
+            if (identifier.PrimaryDBType == DatabaseObjectTypes.GeneratorUnit ||
+                identifier.PrimaryDBType == DatabaseObjectTypes.ScheduledLoad)
             {
                 sqlCommand = "SELECT [Date], ";
                 sqlCommand += GetColumnSelection("Energy", realStartTime, realEndTime);
@@ -83,7 +83,7 @@ namespace NEM_Review_Client.DataAccess
 
             }
             //station data
-            else if (identifier.PrimaryDBType == DatabaseObjectTypes.Station)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.GeneratorStation)
             {
                 sqlCommand = "SELECT [Date], ";
                 // Station and group queries sum the columns across all matching units and group by

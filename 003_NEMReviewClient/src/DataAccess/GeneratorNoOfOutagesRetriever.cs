@@ -18,7 +18,7 @@ namespace NEM_Review_Client.DataAccess
 
         static GeneratorNoOfOutagesRetriever()
         {
-            Register(typeof(GeneratorNoOfOutagesRetriever), NRDataSet.NumberOfOutages);
+            Register(typeof(GeneratorNoOfOutagesRetriever), NRDataSet.GeneratorNoOfFullOutages);
         }
 
 
@@ -41,7 +41,7 @@ namespace NEM_Review_Client.DataAccess
             {
                 realDaysMask = (Days)AllDays;
                 realEndTime = new DateTime(2000, 1, 2, 0, 0, 0);
-                realPublicHol = PublicHoliday.ExcludePublicHoliday;
+                realPublicHol = PublicHoliday.Exclude;
                 realMonthsMask = (Months)AllMonths;
                 realStartTime = new DateTime(2000, 1, 1, 0, 30, 0); //30 mins slop factor for readings on 00:00
             }
@@ -58,19 +58,19 @@ namespace NEM_Review_Client.DataAccess
             // sequence of availability values.
             foreach (int unitId in ndc.GetUnitsInDBEntity(identifier))
             {
-                DatabaseObject key = new DatabaseObject(unitId, "", DatabaseObjectTypes.Unit);
+                DatabaseObject key = new DatabaseObject(unitId, "", DatabaseObjectTypes.GeneratorUnit);
                 List<DatabaseObject> list = new List<DatabaseObject>();
                 list.Add(key);
 
-                DatabaseEntity unitEntity = new DatabaseEntity(list, DatabaseObjectTypes.Unit);
+                DatabaseEntity unitEntity = new DatabaseEntity(list, DatabaseObjectTypes.GeneratorUnit);
                 GeneratorAvailRetriever gendRetriever = new GeneratorAvailRetriever();
 
                 // Availability is always fetched at half-hour resolution with Average aggregation,
                 // so the rewrite works on raw slots, and the caller's resolution is applied only
                 // at the end.
                 TrendingDataTable unitUsageHours = gendRetriever.RetrieveData(unitEntity, startDate, 
-                    endDate, startTime, endTime, daysMask, monthsMask, holTreatment, Resolution.Half_Hour, 
-                    Aggregation.Average, negateMask);
+                    endDate, startTime, endTime, daysMask, monthsMask, holTreatment, Resolution.TradingPeriod, 
+                    Aggregation.Mean, negateMask);
 
                 //Now make the table ones and 0.5s
                 for (int j = 0; j < unitUsageHours.Rows.Count - 1; j++)

@@ -22,7 +22,7 @@ namespace NEM_Review_Client.DataAccess
 
         static GeneratorNodalOutputRetriever()
         {
-            Register(typeof(GeneratorNodalOutputRetriever), NRDataSet.NodalOutput);
+            Register(typeof(GeneratorNodalOutputRetriever), NRDataSet.GeneratorNodalGen);
         }
 
 
@@ -50,7 +50,7 @@ namespace NEM_Review_Client.DataAccess
             {
                 realDaysMask = (Days) AllDays;
                 realEndTime = new DateTime(2000, 1, 2, 0, 0, 0);
-                realPublicHol = PublicHoliday.ExcludePublicHoliday;
+                realPublicHol = PublicHoliday.Exclude;
                 realMonthsMask = (Months) AllMonths;
                 // The times run from 00:30 to 00:00 on the following day, which covers a full day
                 // of half-hour slots.
@@ -60,8 +60,8 @@ namespace NEM_Review_Client.DataAccess
             
             string sqlCommand;
             //unit data
-            if (identifier.PrimaryDBType == DatabaseObjectTypes.Unit ||
-                identifier.PrimaryDBType == DatabaseObjectTypes.MasterUnit)
+            if (identifier.PrimaryDBType == DatabaseObjectTypes.GeneratorUnit ||
+                identifier.PrimaryDBType == DatabaseObjectTypes.ScheduledLoad)
             {
                 sqlCommand = "SELECT [Date], ";
                 // Unit queries select one unit's columns directly, with no summing.
@@ -82,7 +82,7 @@ namespace NEM_Review_Client.DataAccess
                 
             }
             //station data
-            else if (identifier.PrimaryDBType == DatabaseObjectTypes.Station)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.GeneratorStation)
             {
                 sqlCommand = "SELECT [Date], ";
                 sqlCommand += GetSummedColumnSelection("NodalGen", realStartTime, realEndTime);

@@ -18,7 +18,7 @@ namespace NEM_Review_Client.DataAccess
 
         static GeneratorOutageLengthRetriever()
         {
-            Register(typeof(GeneratorOutageLengthRetriever), NRDataSet.HoursOfOutage);
+            Register(typeof(GeneratorOutageLengthRetriever), NRDataSet.GeneratorOutageLength);
         }
 
 
@@ -41,7 +41,7 @@ namespace NEM_Review_Client.DataAccess
             {
                 realDaysMask = (Days)AllDays;
                 realEndTime = new DateTime(2000, 1, 2, 0, 0, 0);
-                realPublicHol = PublicHoliday.ExcludePublicHoliday;
+                realPublicHol = PublicHoliday.Exclude;
                 realMonthsMask = (Months)AllMonths;
                 realStartTime = new DateTime(2000, 1, 1, 0, 30, 0); //30 mins slop factor for readings on 00:00
             }
@@ -56,18 +56,18 @@ namespace NEM_Review_Client.DataAccess
 
             foreach (int unitId in ndc.GetUnitsInDBEntity(identifier))
             {
-                DatabaseObject key = new DatabaseObject(unitId, "", DatabaseObjectTypes.Unit);
+                DatabaseObject key = new DatabaseObject(unitId, "", DatabaseObjectTypes.GeneratorUnit);
                 List<DatabaseObject> list = new List<DatabaseObject>();
                 list.Add(key);
 
-                DatabaseEntity unitEntity = new DatabaseEntity(list, DatabaseObjectTypes.Unit);
+                DatabaseEntity unitEntity = new DatabaseEntity(list, DatabaseObjectTypes.GeneratorUnit);
                 GeneratorAvailRetriever gendRetriever = new GeneratorAvailRetriever();
                 
                 // The data is always fetched at half-hour resolution and averaged, so each row is
                 // one slot before the caller's aggregation is applied.
                 TrendingDataTable unitDT = gendRetriever.RetrieveData(unitEntity, startDate,
-                    endDate, startTime, endTime, daysMask, monthsMask, holTreatment, Resolution.Half_Hour, 
-                    Aggregation.Average, negateMask);
+                    endDate, startTime, endTime, daysMask, monthsMask, holTreatment, Resolution.TradingPeriod, 
+                    Aggregation.Mean, negateMask);
 
                 //Now make the table 0.5s and 0s
                 foreach (TrendingRow dr in unitDT.Rows)

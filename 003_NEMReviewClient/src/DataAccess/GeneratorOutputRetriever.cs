@@ -47,7 +47,7 @@ namespace NEM_Review_Client.DataAccess
         {
             // Only this class is registered for UnitOutput; a subclass registers its own data set
             // in its own static constructor.
-            Register(typeof(GeneratorOutputRetriever), NRDataSet.UnitOutput);
+            Register(typeof(GeneratorOutputRetriever), NRDataSet.GeneratorOutput);
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace NEM_Review_Client.DataAccess
             {
                 realDaysMask = (Days)AllDays;
                 realEndTime = new DateTime(2000, 1, 2, 0, 0, 0);
-                realPublicHol = PublicHoliday.ExcludePublicHoliday;
+                realPublicHol = PublicHoliday.Exclude;
                 realMonthsMask = (Months)AllMonths;
                 // The times run from 00:30 to 00:00 on the following day, which covers every
                 // half-hour slot.
@@ -78,8 +78,8 @@ namespace NEM_Review_Client.DataAccess
 
             string sqlCommand = "";
             //unit data
-            if (identifier.PrimaryDBType == DatabaseObjectTypes.Unit ||
-                identifier.PrimaryDBType == DatabaseObjectTypes.MasterUnit)
+            if (identifier.PrimaryDBType == DatabaseObjectTypes.GeneratorUnit ||
+                identifier.PrimaryDBType == DatabaseObjectTypes.ScheduledLoad)
             {
                 sqlCommand = "SELECT [Date], ";
                 // A single unit is read directly, with no summing or grouping.
@@ -100,7 +100,7 @@ namespace NEM_Review_Client.DataAccess
                 
             }
             //station data
-            else if (identifier.PrimaryDBType == DatabaseObjectTypes.Station)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.GeneratorStation)
             {
                 sqlCommand = "SELECT [Date], ";
                 // Station rows are summed per date across the station's units.

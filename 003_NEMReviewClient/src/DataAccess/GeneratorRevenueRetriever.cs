@@ -22,7 +22,7 @@ namespace NEM_Review_Client.DataAccess
 
         static GeneratorRevenueRetriever()
         {
-            Register(typeof(GeneratorRevenueRetriever), NRDataSet.GenTotalRevenue);
+            Register(typeof(GeneratorRevenueRetriever), NRDataSet.GeneratorRevenue);
         }
 
 
@@ -50,7 +50,7 @@ namespace NEM_Review_Client.DataAccess
             {
                 realDaysMask = (Days) AllDays;
                 realEndTime = new DateTime(2000, 1, 2, 0, 0, 0);
-                realPublicHol = PublicHoliday.ExcludePublicHoliday;
+                realPublicHol = PublicHoliday.Exclude;
                 realMonthsMask = (Months) AllMonths;
                 // The times run from 00:30 to 00:00 on the following day, which covers all the
                 // half-hour columns.
@@ -60,8 +60,8 @@ namespace NEM_Review_Client.DataAccess
             
             string sqlCommand;
             //unit data
-            if (identifier.PrimaryDBType == DatabaseObjectTypes.Unit ||
-                identifier.PrimaryDBType == DatabaseObjectTypes.MasterUnit)
+            if (identifier.PrimaryDBType == DatabaseObjectTypes.GeneratorUnit ||
+                identifier.PrimaryDBType == DatabaseObjectTypes.ScheduledLoad)
             {
                 sqlCommand = "SELECT [Date], ";
                 sqlCommand += GetColumnSelection("Revenue", realStartTime, realEndTime);
@@ -80,7 +80,7 @@ namespace NEM_Review_Client.DataAccess
                 sqlCommand += ";";
             }
             //station data
-            else if (identifier.PrimaryDBType == DatabaseObjectTypes.Station)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.GeneratorStation)
             {
                 sqlCommand = "SELECT [Date], ";
                 // Revenue for a station is the sum across its units for each date.

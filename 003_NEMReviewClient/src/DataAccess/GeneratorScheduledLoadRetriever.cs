@@ -23,7 +23,7 @@ namespace NEM_Review_Client.DataAccess
 
         static GeneratorScheduledLoadRetriever()
         {
-            Register(typeof(GeneratorScheduledLoadRetriever), NRDataSet.ScheduledLoadForecast);
+            Register(typeof(GeneratorScheduledLoadRetriever), NRDataSet.GeneratorScheduledLoad);
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace NEM_Review_Client.DataAccess
             {
                 realDaysMask = (Days)AllDays;
                 realEndTime = new DateTime(2000, 1, 2, 0, 0, 0);
-                realPublicHol = PublicHoliday.ExcludePublicHoliday;
+                realPublicHol = PublicHoliday.Exclude;
                 realMonthsMask = (Months)AllMonths;
                 realStartTime = new DateTime(2000, 1, 1, 0, 30, 0); //30 mins slop factor for readings on 00:00
             }
@@ -54,8 +54,8 @@ namespace NEM_Review_Client.DataAccess
             // and that empty string is what goes to GetData.
             string sqlCommand = "";
             //unit data
-            if (identifier.PrimaryDBType == DatabaseObjectTypes.Unit ||
-                identifier.PrimaryDBType == DatabaseObjectTypes.MasterUnit)
+            if (identifier.PrimaryDBType == DatabaseObjectTypes.GeneratorUnit ||
+                identifier.PrimaryDBType == DatabaseObjectTypes.ScheduledLoad)
             {
                 sqlCommand = "SELECT [Date], ";
                 // Uses the same Gen columns and UnitGen table as unit output.

@@ -15,7 +15,7 @@ namespace NEM_Review_Client.DataAccess
         /// </summary>
         static GeneratorSentOutOutputRetriever()
         {
-            Register(typeof (GeneratorSentOutOutputRetriever), NRDataSet.Send_Out_Generation);
+            Register(typeof (GeneratorSentOutOutputRetriever), NRDataSet.GeneratorSentOutGen);
         }
 
         public override TrendingDataTable RetrieveData(DatabaseEntity identifier, DateTime startDate, DateTime endDate,
@@ -34,20 +34,20 @@ namespace NEM_Review_Client.DataAccess
             // afterwards by pruning.
             if (negateMask)
             {
-                myDaysMask = Days.EveryDay;
+                myDaysMask = Days.All;
                 // The window runs from 00:30 on one day to 00:00 on the next, so every half-hourly
                 // column of the day is selected; only the time of day matters, not the date 2000.
                 myEndTime = new DateTime(2000, 01, 02, 0, 0, 0);
-                myHolTreatment = PublicHoliday.DoNotCare;
-                myMonthsMask = Months.EveryMonth;
+                myHolTreatment = PublicHoliday.Leave;
+                myMonthsMask = Months.All;
                 myStartTime = new DateTime(2000, 01, 01, 0, 30, 0);
             }
 
             string strCommand;
             // Single units read their own rows directly; stations and wider groupings sum across
             // units per date.
-            if (identifier.PrimaryDBType == DatabaseObjectTypes.SG_Unit ||
-                identifier.PrimaryDBType == DatabaseObjectTypes.NonScheduled_Generator)
+            if (identifier.PrimaryDBType == DatabaseObjectTypes.GeneratorUnit ||
+                identifier.PrimaryDBType == DatabaseObjectTypes.ScheduledLoad)
             {
                 strCommand = "SELECT [Date], ";
                 strCommand += GetColumnSelection("SentOut", myStartTime, myEndTime);
@@ -61,7 +61,7 @@ namespace NEM_Review_Client.DataAccess
                 }
                 strCommand += ";";
             }
-            else if (identifier.PrimaryDBType == DatabaseObjectTypes.Sg_Station)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.GeneratorStation)
             {
                 strCommand = "SELECT [Date], ";
                 strCommand += GetSummedColumnSelection("SentOut", myStartTime, myEndTime);

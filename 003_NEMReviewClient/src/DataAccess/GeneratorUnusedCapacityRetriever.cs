@@ -9,7 +9,7 @@ namespace NEM_Review_Client.DataAccess
     {
         static GeneratorUnusedCapacityRetriever()
         {
-            Register(typeof (GeneratorUnusedCapacityRetriever), NRDataSet.Cap_Avail_minus_SendOut_Gen);
+            Register(typeof (GeneratorUnusedCapacityRetriever), NRDataSet.GeneratorUnusedCapacity);
         }
 
         public override TrendingDataTable RetrieveData(DatabaseEntity identifier, 
@@ -20,12 +20,12 @@ namespace NEM_Review_Client.DataAccess
             // Both inputs are fetched at Medium resolution with Average, so that they line up row
             // for row before subtracting; the caller's resolution and aggregate are applied only
             // to the difference.
-            var capAvail = new GeneratorOutputRetriever().RetrieveData(identifier, startDate, endDate, startTime, endTime, daysMask, monthsMask, holTreatment, Resolution.Medium, Aggregation.Average, negateMask);
-            var sendOut = new GeneratorAvailRetriever().RetrieveData(identifier, startDate, endDate, startTime, endTime, daysMask, monthsMask, holTreatment, Resolution.Medium, Aggregation.Average, negateMask);
+            var capAvail = new GeneratorOutputRetriever().RetrieveData(identifier, startDate, endDate, startTime, endTime, daysMask, monthsMask, holTreatment, Resolution.TradingPeriod, Aggregation.Mean, negateMask);
+            var sendOut = new GeneratorAvailRetriever().RetrieveData(identifier, startDate, endDate, startTime, endTime, daysMask, monthsMask, holTreatment, Resolution.TradingPeriod, Aggregation.Mean, negateMask);
 
             // The result is the table from GeneratorAvailRetriever minus the table from
             // GeneratorOutputRetriever.
-            var unused = PerformOperationOnTables(Operation.Subtract, sendOut, capAvail);
+            var unused = PerformOperationOnTables(Operation.Subtraction, sendOut, capAvail);
             return PerformFullResolutionUisngAggregate(unused, resolution, aggregate, startDate, endDate);
         }
     }

@@ -9,7 +9,7 @@ namespace NEM_Review_Client.DataAccess
     {
         static GeneratorUtilRetriever()
         {
-            Register(typeof (GeneratorUtilRetriever), NRDataSet.Gen_Utilization);
+            Register(typeof (GeneratorUtilRetriever), NRDataSet.GeneratorUtilization);
         }
 
         public override TrendingDataTable RetrieveData(DatabaseEntity identifier, DateTime startDate, DateTime endDate,
@@ -19,7 +19,7 @@ namespace NEM_Review_Client.DataAccess
             // For Average and Current both tables are fetched already aggregated and then divided.
             // Any other aggregate divides at Medium resolution first and aggregates the ratios
             // afterwards.
-            if (aggregate == Aggregation.Average || aggregate == Aggregation.Current)
+            if (aggregate == Aggregation.Mean || aggregate == Aggregation.RawData)
             {
                 var output = new GeneratorOutputRetriever().RetrieveData(identifier, startDate, endDate, startTime, endTime, daysMask, monthsMask, holTreatment,
                     resolution, aggregate, negateMask);
@@ -28,17 +28,17 @@ namespace NEM_Review_Client.DataAccess
 
                 // The output is divided by the availability. For example, 150 over 200 gives a
                 // utilisation of 0.75.
-                var retVal = PerformOperationOnTables(Operation.Divide, output, avail);
+                var retVal = PerformOperationOnTables(Operation.Division, output, avail);
                 return retVal;
             }
             else
             {
                 var output = new GeneratorOutputRetriever().RetrieveData(identifier, startDate, endDate, startTime, endTime, daysMask, monthsMask, holTreatment,
-                      Resolution.Medium, Aggregation.Average, negateMask);
+                      Resolution.TradingPeriod, Aggregation.Mean, negateMask);
                 var avail = new GeneratorAvailRetriever().RetrieveData(identifier, startDate, endDate, startTime,
-                    endTime, daysMask, monthsMask, holTreatment, Resolution.Medium, Aggregation.Average, negateMask);
+                    endTime, daysMask, monthsMask, holTreatment, Resolution.TradingPeriod, Aggregation.Mean, negateMask);
 
-                var longterm = PerformOperationOnTables(Operation.Divide, output, avail);
+                var longterm = PerformOperationOnTables(Operation.Division, output, avail);
                 return PerformFullResolutionUisngAggregate(longterm, resolution, aggregate, startDate, endDate);
             }
         }

@@ -9,7 +9,7 @@ namespace NEM_Review_Client.DataAccess
     {
         static NLinkExportsRetriever()
         {
-            Register(typeof (NLinkExportsRetriever), NRDataSet.NLink_Exports);
+            Register(typeof (NLinkExportsRetriever), NRDataSet.InterconnectorExportsOnly);
         }
 
         public override TrendingDataTable RetrieveData(DatabaseEntity identifier, DateTime startDate, DateTime endDate,
@@ -19,7 +19,7 @@ namespace NEM_Review_Client.DataAccess
             // Transfer is fetched at Medium resolution with Average, so that clipping applies to
             // the base values before the caller's aggregation.
             var transfer = new NLinkTransferRetriever().RetrieveData(identifier, startDate, endDate, startTime, endTime,
-                daysMask, monthsMask, holTreatment, Resolution.Medium, Aggregation.Average, negateMask);
+                daysMask, monthsMask, holTreatment, Resolution.TradingPeriod, Aggregation.Mean, negateMask);
 
             foreach (TrendingRow row in transfer.Rows)
             {

@@ -11,7 +11,7 @@ namespace NEM_Review_Client.DataAccess
     {
         static NLinkImportLimitRetriever()
         {
-            Register(typeof (NLinkImportLimitRetriever), NRDataSet.NLink_Import_Limit);
+            Register(typeof (NLinkImportLimitRetriever), NRDataSet.InterconnectorImport);
         }
 
         public override TrendingDataTable RetrieveData(DatabaseEntity identifier, DateTime startDate, DateTime endDate,
@@ -29,19 +29,19 @@ namespace NEM_Review_Client.DataAccess
             // caller's mask is applied afterwards by pruning the settlement dates.
             if (negateMask)
             {
-                myDaysMask = Days.EveryDay;
+                myDaysMask = Days.All;
                 // Running from 00:30 to 00:00 of the next day selects every half-hourly column of
                 // the day.
                 myEndTime = new DateTime(2000, 01, 02, 0, 0, 0);
-                myHolTreatment = PublicHoliday.DoNotCare;
-                myMonthsMask = Months.EveryMonth;
+                myHolTreatment = PublicHoliday.Leave;
+                myMonthsMask = Months.All;
                 myStartTime = new DateTime(2000, 01, 01, 0, 30, 0);
             }
 
             string strCommand = "";
             // Only NLink entities build a query. For any other type the command string stays
             // empty.
-            if (identifier.PrimaryDBType == DatabaseObjectTypes.NLink)
+            if (identifier.PrimaryDBType == DatabaseObjectTypes.Interconnector)
             {
                 strCommand = "SELECT [Date], ";
                 strCommand += GetColumnSelection("Limit", myStartTime, myEndTime);

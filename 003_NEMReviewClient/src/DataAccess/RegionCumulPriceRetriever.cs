@@ -19,7 +19,7 @@ namespace NEM_Review_Client.DataAccess
 
         static RegionCumulPriceRetriever()
         {
-            Register(typeof (RegionCumulPriceRetriever), NRDataSet.Cumulative_Price_Threshold);
+            Register(typeof (RegionCumulPriceRetriever), NRDataSet.RegionCumulPrice);
         }
 
         public override TrendingDataTable RetrieveData(DatabaseEntity identifier, DateTime startDate, DateTime endDate,
@@ -37,12 +37,12 @@ namespace NEM_Review_Client.DataAccess
             // caller's mask is applied afterwards by pruning the settlement dates.
             if (negateMask)
             {
-                myDaysMask = Days.EveryDay;
+                myDaysMask = Days.All;
                 // Running from 00:30 to 00:00 of the next day selects every half-hourly column of
                 // the day, whatever date is used.
                 myEndTime = new DateTime(2000, 01, 02, 0, 0, 0);
-                myHolTreatment = PublicHoliday.DoNotCare;
-                myMonthsMask = Months.EveryMonth;
+                myHolTreatment = PublicHoliday.Leave;
+                myMonthsMask = Months.All;
                 myStartTime = new DateTime(2000, 01, 01, 0, 30, 0);
             }
 
@@ -63,7 +63,7 @@ namespace NEM_Review_Client.DataAccess
                 }
                 strCommand += ";";
             }
-            else if (identifier.PrimaryDBType == DatabaseObjectTypes.Generator)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.Facility)
             {
                 strCommand = "SELECT [Date], ";
                 strCommand += GetColumnSelection(COLUMNNAME, myStartTime, myEndTime);
@@ -80,7 +80,7 @@ namespace NEM_Review_Client.DataAccess
                 }
                 strCommand += ";";
             }
-            else if (identifier.PrimaryDBType == DatabaseObjectTypes.State)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.FacilityAll)
             {
                 // The State branch filters on no id at all, so every region's value is averaged
                 // into one row per date.
@@ -96,7 +96,7 @@ namespace NEM_Review_Client.DataAccess
 
                 strCommand += " GROUP BY [Date] ;";
             }
-            else if (identifier.PrimaryDBType == DatabaseObjectTypes.Market)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.FacilityMainLand)
             {
                 strCommand = "SELECT [Date], ";
                 strCommand += GetAveragedColumnSelection(COLUMNNAME, myStartTime, myEndTime);

@@ -2,12 +2,7 @@ using System;
 using System.Data;
 using NEM_Review_Client;
 using NEM_Review_Client.NRDataTypes;
-using NEM_Review_Client.NRDataTypes.Exceptions;
-using NEM_Review_Client.NRNetworkUtilities;
-using NEM_Review_Client.OperationalDataCalculations.MarketDispatch;
-using NEM_Review_Client.AdmRef;
 using System.Windows.Forms;
-using NEM_Review_Client.OperRefData;
 using NEM_Review_Client.NRDataTypes.InternalTables;
 using NEM_Review_Client.NRDatabase;
 
@@ -45,7 +40,7 @@ namespace NEM_Review_Client.DataAccess
             // applied afterwards in memory.
             if (negateMask==true)
             {
-                newDays = Days.Everyday;
+                newDays = Days.All;
                 // The widened window runs from 00:30 to midnight of the next day, which spans a
                 // full day.
                 newEndTime = new DateTime(2000,1,2,0,0,0);
@@ -57,7 +52,7 @@ namespace NEM_Review_Client.DataAccess
             string sql = "";
 
             // Identifier types other than the four handled here leave sql empty.
-            if(identifier.PrimaryDBType == DBIdType.RegionId)
+            if(identifier.PrimaryDBType == DatabaseObjectTypes.Region)
             {
                 sql = "SELECT [Date], ";
                 sql += GetColumnSelection(RegionLower5MinPriceRetriever.COLUMNNAME, newStartTime,newEndTime);
@@ -70,7 +65,7 @@ namespace NEM_Review_Client.DataAccess
                 }
                 sql += ";";
             }
-            else if(identifier.PrimaryDBType == DBIdType.DUID)
+            else if(identifier.PrimaryDBType == DatabaseObjectTypes.Facility)
             {
                 sql = "SELECT [Date], ";
                 sql += GetColumnSelection(RegionLower5MinPriceRetriever.COLUMNNAME, newStartTime,newEndTime);
@@ -83,7 +78,7 @@ namespace NEM_Review_Client.DataAccess
                 }
                 sql += ";";
             }
-            else if (identifier.PrimaryDBType == DBIdType.StateAverage)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.FacilityAll)
             {
                 sql = "SELECT [Date], ";
                 sql += GetAveragedColumnSelection(RegionLower5MinPriceRetriever.COLUMNNAME, newStartTime, newEndTime);
@@ -98,7 +93,7 @@ namespace NEM_Review_Client.DataAccess
                 // Grouping by [Date] gives one averaged row per interval.
                 sql += " GROUP BY [Date] ;";
             }
-            else if (identifier.PrimaryDBType == DBIdType.RegionStateAverage)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.FacilityMainLand)
             {
                 sql = "SELECT [Date], ";
                 sql += GetAveragedColumnSelection(RegionLower5MinPriceRetriever.COLUMNNAME, newStartTime, newEndTime);

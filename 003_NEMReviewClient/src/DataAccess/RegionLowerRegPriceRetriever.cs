@@ -2,12 +2,7 @@ using System;
 using System.Data;
 using NEM_Review_Client;
 using NEM_Review_Client.NRDataTypes;
-using NEM_Review_Client.NRDataTypes.Exceptions;
-using NEM_Review_Client.NRNetworkUtilities;
-using NEM_Review_Client.OperationalDataCalculations.MarketDispatch;
-using NEM_Review_Client.AdmRef;
 using System.Windows.Forms;
-using NEM_Review_Client.OperRefData;
 using NEM_Review_Client.NRDataTypes.InternalTables;
 using NEM_Review_Client.NRDatabase;
 
@@ -44,7 +39,7 @@ namespace NEM_Review_Client.DataAccess
             // since exclusion happens afterwards by pruning the rows that fit the original mask.
             if (negateMask==true)
             {
-                newDays = Days.Everyday;
+                newDays = Days.All;
                 // 00:30 through midnight of the next day gives a window of one full day.
                 newEndTime = new DateTime(2000,1,2,0,0,0);
                 newHighTreatment = 0;
@@ -55,7 +50,7 @@ namespace NEM_Review_Client.DataAccess
             string sql = "";
 
             // If no branch matches, sql remains empty.
-            if(identifier.PrimaryDBType == DBIdType.RegionId)
+            if(identifier.PrimaryDBType == DatabaseObjectTypes.Region)
             {
                 sql = "SELECT [Date], ";
                 sql += GetColumnSelection(RegionLowerRegPriceRetriever.COLUMNNAME, newStartTime,newEndTime);
@@ -68,7 +63,7 @@ namespace NEM_Review_Client.DataAccess
                 }
                 sql += ";";
             }
-            else if(identifier.PrimaryDBType == DBIdType.DUID)
+            else if(identifier.PrimaryDBType == DatabaseObjectTypes.Facility)
             {
                 sql = "SELECT [Date], ";
                 sql += GetColumnSelection(RegionLowerRegPriceRetriever.COLUMNNAME, newStartTime,newEndTime);
@@ -81,7 +76,7 @@ namespace NEM_Review_Client.DataAccess
                 }
                 sql += ";";
             }
-            else if (identifier.PrimaryDBType == DBIdType.StateAverage)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.FacilityAll)
             {
                 sql = "SELECT [Date], ";
                 sql += GetAveragedColumnSelection(RegionLowerRegPriceRetriever.COLUMNNAME, newStartTime, newEndTime);
@@ -95,7 +90,7 @@ namespace NEM_Review_Client.DataAccess
                 // One averaged row per [Date].
                 sql += " GROUP BY [Date] ;";
             }
-            else if (identifier.PrimaryDBType == DBIdType.RegionStateAverage)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.FacilityMainLand)
             {
                 sql = "SELECT [Date], ";
                 sql += GetAveragedColumnSelection(RegionLowerRegPriceRetriever.COLUMNNAME, newStartTime, newEndTime);

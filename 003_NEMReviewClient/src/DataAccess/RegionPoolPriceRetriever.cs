@@ -2,12 +2,7 @@ using System;
 using System.Data;
 using NEM_Review_Client;
 using NEM_Review_Client.NRDataTypes;
-using NEM_Review_Client.NRDataTypes.Exceptions;
-using NEM_Review_Client.NRNetworkUtilities;
-using NEM_Review_Client.OperationalDataCalculations.MarketDispatch;
-using NEM_Review_Client.AdmRef;
 using System.Windows.Forms;
-using NEM_Review_Client.OperRefData;
 using NEM_Review_Client.NRDataTypes.InternalTables;
 using NEM_Review_Client.NRDatabase;
 
@@ -45,7 +40,7 @@ namespace NEM_Review_Client.DataAccess
             // holiday treatment zero, and rows fitting the original mask are pruned afterwards.
             if (negateMask==true)
             {
-                newDays = Days.Everyday;
+                newDays = Days.All;
                 // 00:30 to midnight on the following day spans an entire day.
                 newEndTime = new DateTime(2000,1,2,0,0,0);
                 newHighTreatment = 0;
@@ -56,7 +51,7 @@ namespace NEM_Review_Client.DataAccess
             string sql = "";
 
             // An identifier type not listed leaves sql empty.
-            if(identifier.PrimaryDBType == DBIdType.RegionId)
+            if(identifier.PrimaryDBType == DatabaseObjectTypes.Region)
             {
                 sql = "SELECT [Date], ";
                 sql += GetColumnSelection(RegionPoolPriceRetriever.COLUMNNAME, newStartTime,newEndTime);
@@ -69,7 +64,7 @@ namespace NEM_Review_Client.DataAccess
                 }
                 sql += ";";
             }
-            else if(identifier.PrimaryDBType == DBIdType.DUID)
+            else if(identifier.PrimaryDBType == DatabaseObjectTypes.Facility)
             {
                 sql = "SELECT [Date], ";
                 sql += GetColumnSelection(RegionPoolPriceRetriever.COLUMNNAME, newStartTime,newEndTime);
@@ -82,7 +77,7 @@ namespace NEM_Review_Client.DataAccess
                 }
                 sql += ";";
             }
-            else if (identifier.PrimaryDBType == DBIdType.StateAverage)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.FacilityAll)
             {
                 sql = "SELECT [Date], ";
                 sql += GetAveragedColumnSelection(RegionPoolPriceRetriever.COLUMNNAME, newStartTime, newEndTime);
@@ -96,7 +91,7 @@ namespace NEM_Review_Client.DataAccess
                 // Produces a single averaged row for each [Date].
                 sql += " GROUP BY [Date] ;";
             }
-            else if (identifier.PrimaryDBType == DBIdType.RegionStateAverage)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.FacilityMainLand)
             {
                 sql = "SELECT [Date], ";
                 sql += GetAveragedColumnSelection(RegionPoolPriceRetriever.COLUMNNAME, newStartTime, newEndTime);

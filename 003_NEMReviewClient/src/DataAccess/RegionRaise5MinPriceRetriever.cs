@@ -22,7 +22,7 @@ namespace NEM_Review_Client.DataAccess
         /// </summary>
         static RegionRaise5MinPriceRetriever()
         {
-            DataRetriever.Register(typeof(RegionRaise5MinPriceRetriever), NRDataSet.CASE_REGION_RAISE5MIN_PRICE);
+            DataRetriever.Register(typeof(RegionRaise5MinPriceRetriever), NRDataSet.RegionRaise5MinPrice);
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace NEM_Review_Client.DataAccess
             {
                 dMask = Days.All;
                 eTime = new DateTime(2000, 1, 2, 0, 0, 0);
-                pHoliday = PublicHoliday.IncludeNonPublic;
+                pHoliday = PublicHoliday.Include;
                 mMask = Months.All;
                 sTime = new DateTime(2000, 1, 1, 0, 30, 0);
             }
@@ -62,7 +62,7 @@ namespace NEM_Review_Client.DataAccess
             string query = "";
             // One region: a single row per settlement date, with one price column per interval in
             // the time window.
-            if (identifier.PrimaryDBType == (long)DatabaseEntity.DBType.Region)
+            if (identifier.PrimaryDBType == DatabaseObjectTypes.Region)
             {
                 query = "SELECT [Date], ";
                 query += GetColumnSelection(RegionRaise5MinPriceRetriever.COLUMNNAME, sTime, eTime);
@@ -79,7 +79,7 @@ namespace NEM_Review_Client.DataAccess
                 query += ";";
             }
 
-            else if (identifier.PrimaryDBType == (long)DatabaseEntity.DBType.Generator)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.Facility)
             {
                 query = "SELECT [Date], ";
                 query += GetColumnSelection(RegionRaise5MinPriceRetriever.COLUMNNAME, sTime, eTime);
@@ -98,7 +98,7 @@ namespace NEM_Review_Client.DataAccess
                 query += ";";
             }
 
-            else if(identifier.PrimaryDBType == (long)DatabaseEntity.DBType.RegionAggregate)
+            else if(identifier.PrimaryDBType == DatabaseObjectTypes.FacilityAll)
             {
                 // Across regions, the price columns are averaged. GROUP BY [Date] below is what
                 // merges the per-region rows into one row per date.
@@ -118,7 +118,7 @@ namespace NEM_Review_Client.DataAccess
             //
             //  Perform for the given aggregate state 
             //
-            else if (identifier.PrimaryDBType == (long)DatabaseEntity.DBType.FacilityAggregate) 
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.FacilityMainLand) 
             {
                 query = "SELECT [Date], ";
                 query += GetAveragedColumnSelection(COLUMNNAME, sTime, eTime);

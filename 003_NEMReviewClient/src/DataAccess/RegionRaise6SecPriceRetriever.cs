@@ -22,7 +22,7 @@ namespace NEM_Review_Client.DataAccess
         /// </summary>
         static RegionRaise6SecPriceRetriever()
         {
-            DataRetriever.Register(typeof(RegionRaise6SecPriceRetriever), NRDataSet.CASE_REGION_RAISE6SEC_PRICE);
+            DataRetriever.Register(typeof(RegionRaise6SecPriceRetriever), NRDataSet.RegionRaise6SecPrice);
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace NEM_Review_Client.DataAccess
             {
                 dMask = Days.All;
                 eTime = new DateTime(2000, 1, 2, 0, 0, 0);
-                pHoliday = PublicHoliday.IncludeNonPublic;
+                pHoliday = PublicHoliday.Include;
                 mMask = Months.All;
                 sTime = new DateTime(2000, 1, 1, 0, 30, 0);
             }
@@ -61,7 +61,7 @@ namespace NEM_Review_Client.DataAccess
 
             string query = "";
             // Region case: one row per settlement date for the given Region_ID.
-            if (identifier.PrimaryDBType == (long)DatabaseEntity.DBType.Region)
+            if (identifier.PrimaryDBType == DatabaseObjectTypes.Region)
             {
                 query = "SELECT [Date], ";
                 query += GetColumnSelection(RegionRaise6SecPriceRetriever.COLUMNNAME, sTime, eTime);
@@ -77,7 +77,7 @@ namespace NEM_Review_Client.DataAccess
                 query += ";";
             }
 
-            else if (identifier.PrimaryDBType == (long)DatabaseEntity.DBType.Generator)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.Facility)
             {
                 query = "SELECT [Date], ";
                 query += GetColumnSelection(RegionRaise6SecPriceRetriever.COLUMNNAME, sTime, eTime);
@@ -96,7 +96,7 @@ namespace NEM_Review_Client.DataAccess
                 query += ";";
             }
 
-            else if(identifier.PrimaryDBType == (long)DatabaseEntity.DBType.RegionAggregate)
+            else if(identifier.PrimaryDBType == DatabaseObjectTypes.FacilityAll)
             {
                 // The averaged columns plus GROUP BY [Date] collapse all regions into a single row
                 // per date.
@@ -116,7 +116,7 @@ namespace NEM_Review_Client.DataAccess
             //
             //  Perform for the given aggregate state 
             //
-            else if (identifier.PrimaryDBType == (long)DatabaseEntity.DBType.FacilityAggregate) 
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.FacilityMainLand) 
             {
                 query = "SELECT [Date], ";
                 query += GetAveragedColumnSelection(COLUMNNAME, sTime, eTime);

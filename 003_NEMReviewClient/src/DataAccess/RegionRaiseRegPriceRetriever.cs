@@ -22,7 +22,7 @@ namespace NEM_Review_Client.DataAccess
         /// </summary>
         static RegionRaiseRegPriceRetriever()
         {
-            DataRetriever.Register(typeof(RegionRaiseRegPriceRetriever), NRDataSet.CASE_REGION_RAISEREG_PRICE);
+            DataRetriever.Register(typeof(RegionRaiseRegPriceRetriever), NRDataSet.RegionRaiseRegPrice);
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace NEM_Review_Client.DataAccess
             {
                 dMask = Days.All;
                 eTime = new DateTime(2000, 1, 2, 0, 0, 0);
-                pHoliday = PublicHoliday.IncludeNonPublic;
+                pHoliday = PublicHoliday.Include;
                 mMask = Months.All;
                 sTime = new DateTime(2000, 1, 1, 0, 30, 0);
             }
@@ -61,7 +61,7 @@ namespace NEM_Review_Client.DataAccess
             string query = "";
             // Single region: one row per date, with one price column per interval between sTime
             // and eTime.
-            if (identifier.PrimaryDBType == (long)DatabaseEntity.DBType.Region)
+            if (identifier.PrimaryDBType == DatabaseObjectTypes.Region)
             {
                 query = "SELECT [Date], ";
                 query += GetColumnSelection(RegionRaiseRegPriceRetriever.COLUMNNAME, sTime, eTime);
@@ -77,7 +77,7 @@ namespace NEM_Review_Client.DataAccess
                 query += ";";
             }
 
-            else if (identifier.PrimaryDBType == (long)DatabaseEntity.DBType.Generator)
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.Facility)
             {
                 query = "SELECT [Date], ";
                 query += GetColumnSelection(RegionRaiseRegPriceRetriever.COLUMNNAME, sTime, eTime);
@@ -96,7 +96,7 @@ namespace NEM_Review_Client.DataAccess
                 query += ";";
             }
 
-            else if(identifier.PrimaryDBType == (long)DatabaseEntity.DBType.RegionAggregate)
+            else if(identifier.PrimaryDBType == DatabaseObjectTypes.FacilityAll)
             {
                 // Averaging over regions requires GROUP BY [Date] so that each date yields exactly
                 // one row.
@@ -116,7 +116,7 @@ namespace NEM_Review_Client.DataAccess
             //
             //  Perform for the given aggregate state 
             //
-            else if (identifier.PrimaryDBType == (long)DatabaseEntity.DBType.FacilityAggregate) 
+            else if (identifier.PrimaryDBType == DatabaseObjectTypes.FacilityMainLand) 
             {
                 query = "SELECT [Date], ";
                 query += GetAveragedColumnSelection(COLUMNNAME, sTime, eTime);

@@ -517,7 +517,7 @@ namespace NEM_Review_Client.Forms
                 // Database types other than these two leave sslDatabase with its previous text.
                 switch (dbInUse)
                 {
-                    case NRDataTypes.DatabaseType.DatabaseEdit:
+                    case NRDataTypes.DatabaseType.Network:
                         sslDatabase.Text = string.Format(dbMessage, "Local");
                         break;
                     case NRDataTypes.DatabaseType.Web:
@@ -970,7 +970,7 @@ namespace NEM_Review_Client.Forms
 
         private void toolStripMenuItem3_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(FeedbackManager.GenerateSupportEmailCommand());
+            System.Diagnostics.Process.Start(FeedbackManager.GenerateSupportEmailCommand(null, false));
         }
 
         private void suggestAnImprovementToolStripMenuItem_Click(object sender, EventArgs e)

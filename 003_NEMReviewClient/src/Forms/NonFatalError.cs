@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using LorneLix.Desktop.Logging;
 using Serilog;
 
 namespace NEM_Review_Client.Forms

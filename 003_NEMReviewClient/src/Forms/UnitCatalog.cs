@@ -75,7 +75,7 @@ namespace NEM_Review_Client.Forms
 
 			// The tree starts grouped by these two types. This must run before RefreshNodes, which
 			// builds nodes from the grouped parents and children.
-			_generatorInformation.GroupBy(new DatabaseObjectTypes[] { DatabaseObjectTypes.ConsiderForInflexibility, DatabaseObjectTypes.Generator
+			_generatorInformation.GroupBy(new DatabaseObjectTypes[] { DatabaseObjectTypes.GeneratorNEMMCOClass, DatabaseObjectTypes.GeneratorUnit
 				});
 			goGeneratorGrouping.SetGrouping(_generatorInformation);
 
@@ -155,7 +155,7 @@ namespace NEM_Review_Client.Forms
 			Unit unit = AttributeHandler.GetUnits(type);
 			// Gives "DisplayName" alone when the type has no unit. With a unit it gives
 			// "DisplayName", a line break, then "(UnitName)", so headers can span two lines.
-			string title = string.Format("{0}{1}{2}", AttributeHandler.GetDisplayName(type), unit != Unit.Empty ? Environment.NewLine : string.Empty, unit != Unit.Empty ? string.Format("({0})", AttributeHandler.GetDisplayName(unit)) : string.Empty);
+			string title = string.Format("{0}{1}{2}", AttributeHandler.GetDisplayName(type), unit != Unit.None ? Environment.NewLine : string.Empty, unit != Unit.None ? string.Format("({0})", AttributeHandler.GetDisplayName(unit)) : string.Empty);
 			TreeListColumn newCol = tlUnitInformation.Columns.Add();
 			newCol.Name = AttributeHandler.GetDisplayName(type);
 			// FieldName is the display name; AddColHelper writes values by it and RemoveColumn

@@ -13,7 +13,7 @@ namespace NEM_Review_Client.Utility
         {
             switch (exportMode)
             {
-                case NEM_Review_Client.ExportMode.CSV:
+                case ExportMode.CSV:
                     {
                         NRUtilities.CSVWriter.ExportFromTable(table, fileName);
                         break;

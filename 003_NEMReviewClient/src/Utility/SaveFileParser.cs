@@ -36,13 +36,13 @@ namespace NEM_Review_Client.Utility
         public static DatabaseEntity CleanGeneratorUnitId(DatabaseEntity savedEntity)
         {
             //Clean Generator_Unit_ID from Generator to Unit
-            if (savedEntity.PrimaryDBType == DatabaseObjectTypes.Generator)
+            if (savedEntity.PrimaryDBType == DatabaseObjectTypes.GeneratorUnit)
             {
                 // A single generator becomes the first generator-typed unit with the same name, or
                 // stays unchanged if none matches.
                 foreach (DatabaseEntity unitEntityFromDB in DatabaseEntityLoader.GetUnitsEntities())
                 {
-                    if (unitEntityFromDB.PrimaryDBType == DatabaseObjectTypes.Generator)
+                    if (unitEntityFromDB.PrimaryDBType == DatabaseObjectTypes.GeneratorUnit)
                     {
                         if (unitEntityFromDB.PrimaryObject.ObjectName == savedEntity.PrimaryObject.ObjectName)
                         {
@@ -63,7 +63,7 @@ namespace NEM_Review_Client.Utility
                 {
                     DatabaseObject savedEntityObject = savedEntity.EntityInformation[i];
 
-                    if (savedEntityObject.ObjectType == DatabaseObjectTypes.Generator)
+                    if (savedEntityObject.ObjectType == DatabaseObjectTypes.GeneratorUnit)
                     {
                         // There is no break, so when several units share a name the last match is
                         // kept.

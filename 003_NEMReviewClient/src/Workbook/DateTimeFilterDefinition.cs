@@ -150,18 +150,18 @@ namespace NEM_Review_Client.Workbook
         {
             if (filterDef.Equals(DateTimeFilterDefinition.PEAK))
             {
-                return FilterTypes.PeakFilter;
+                return FilterTypes.Peak;
             }
             // Must come after the PEAK check; the two differ only in the negate flag.
             if (filterDef.Equals(DateTimeFilterDefinition.OFFPEAK))
             {
-                return FilterTypes.OffPeakFilter;
+                return FilterTypes.OffPeak;
             }
             if (filterDef.Equals(DateTimeFilterDefinition.ALL))
             {
-                return FilterTypes.AllFilter;
+                return FilterTypes.All;
             }
-            return FilterTypes.CustomFilter;
+            return FilterTypes.Custom;
         }
     }
 }

@@ -133,7 +133,7 @@ namespace NEM_Review_Client.Workbook
         {
             get
             {
-                if (DateRangeType == DateRangeType.Absolute)
+                if (DateRangeType == DateRangeType.Static)
                 {
                     return startDateTime;
                 }
@@ -148,7 +148,7 @@ namespace NEM_Review_Client.Workbook
         {
             get
             {
-                if (DateRangeType == DateRangeType.Absolute)
+                if (DateRangeType == DateRangeType.Static)
                 {
                     return endDateTime;
                 }

@@ -1,6 +1,5 @@
 using NEM_Review_Client.Controls;
 using NEM_Review_Client.NRUtilities;
-using NRUtilities;
 using Serilog;
 using System;
 using System.Collections.Generic;

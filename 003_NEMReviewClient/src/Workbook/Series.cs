@@ -202,7 +202,7 @@ namespace NEM_Review_Client.Workbook
 			get {
 				// Relative ranges ignore the stored dates and are recalculated from the most
 				// recent database date on every read.
-				if (DateRangeType == DateRangeType.Absolute)
+				if (DateRangeType == DateRangeType.Static)
 					return startDateTime;
 				else
 					return DateRange.PreviousDateRange(
@@ -219,7 +219,7 @@ namespace NEM_Review_Client.Workbook
 		public DateTime EndDateTime
 		{
 			get {
-				if (DateRangeType == DateRangeType.Absolute)
+				if (DateRangeType == DateRangeType.Static)
 					return endDateTime;
 				else
 					return DateRange.PreviousDateRange(
@@ -432,7 +432,7 @@ namespace NEM_Review_Client.Workbook
 
 		private string CalculateSeriesName()
 		{
-			if (DefiningObjects == null || DataSet == NRDataSet.Undefined)
+			if (DefiningObjects == null || DataSet == NRDataSet.None)
 				return "Unknown Series";
 
 			var sb = new System.Text.StringBuilder();
@@ -564,7 +564,7 @@ namespace NEM_Review_Client.Workbook
 				s.Units = AttributeHandler.GetTotalUnits(DataSet);
 
 				// Now is it money?
-				if (s.Units == Unit.Currency) 
+				if (s.Units == Unit.DollarspMWRes) 
 					s.Units = GetDollarspMWpResUnits(s.Resolution);
 			}
 			else
@@ -579,25 +579,25 @@ namespace NEM_Review_Client.Workbook
 			{
 				// Quarterly totals use the yearly unit, just as the sub-hourly resolutions share
 				// the plain per-MW unit.
-				case Resolution.Yearly: 
-				case Resolution.Quarterly: 
-					return Unit.CurrencyPermWpYr;
-				case Resolution.Monthly: 
-					return Unit.CurrencyPermWpMth;
-				case Resolution.Weekly: 
-					return Unit.CurrencyPermWpWk;
-				case Resolution.Daily: 
-					return Unit.CurrencyPermWpDay;
+				case Resolution.CallendarYear: 
+				case Resolution.Quarter: 
+					return Unit.DollarspMWYear;
+				case Resolution.Month: 
+					return Unit.DollarspMWMonth;
+				case Resolution.Week: 
+					return Unit.DollarspMWWeek;
+				case Resolution.Day: 
+					return Unit.DollarspMWDay;
 				case Resolution.Hourly: 
-					return Unit.CurrencyPermWpHr;
-				case Resolution.HalfHours: 
-				case Resolution.FiveMinutes: 
+					return Unit.DollarspMWh;
+				case Resolution.TradingPeriod: 
+				case Resolution.FiveMinute: 
 				case Resolution.OneMinute: 
-					return Unit.CurrencyPermWp;
+					return Unit.DollarspMW;
 			}
 
 			// A resolution with no case keeps plain Currency.
-			return Unit.Currency;
+			return Unit.DollarspMWRes;
 		}
 
 		/// <summary>
@@ -615,7 +615,7 @@ namespace NEM_Review_Client.Workbook
 			savedElement.SetAttribute("DatabaseObject", DefiningObjects.ReduceToString());
             // Relative ranges are saved with default dates because they are recalculated when
             // read.
-            if (DateRangeType == DateRangeType.Absolute)
+            if (DateRangeType == DateRangeType.Static)
             {
                 // Dates are written with the current culture's format and read back by
                 // DateTime.Parse, so a file read under a different culture may not parse.
@@ -685,9 +685,9 @@ namespace NEM_Review_Client.Workbook
 				{
 					var r = bool.Parse(savedElement.GetAttribute("Rolling"));
                     if (r)
-                        DateRangeType = DateRangeType.Relative;
+                        DateRangeType = DateRangeType.Days;
                     else
-                        DateRangeType = DateRangeType.Absolute;
+                        DateRangeType = DateRangeType.Static;
 				}
 				else
 					DateRangeType = (DateRangeType)Enum.Parse(typeof(DateRangeType), savedElement.GetAttribute("DateRangeType"));

@@ -29,7 +29,7 @@ namespace NEM_Review_Client.Workbook
             // one entity source.
             groupedItems = new GroupedDatabaseEntities(DatabaseEntityLoader.GetFacilitiesEntity());
             // Make sure that the facilities are always grouped by Region and Marketing Participant
-            groupedItems.GroupBy(DatabaseObjectTypes.MarketParticipant, DatabaseObjectTypes.Region);
+            groupedItems.GroupBy(DatabaseObjectTypes.FacilityAll, DatabaseObjectTypes.FacilityMainLand);
         }
         #endregion
 

@@ -30,7 +30,7 @@ namespace NEM_Review_Client.Workbook
             // constructed.
             groupedItems = new GroupedDatabaseEntities(DatabaseEntityLoader.GetFacilitiesEntity());
             // Make sure that the facilities are always grouped by Region and Marketing Participant
-            groupedItems.GroupBy(DatabaseObjectTypes.MarketParticipant, DatabaseObjectTypes.Region);
+            groupedItems.GroupBy(DatabaseObjectTypes.FacilityAll, DatabaseObjectTypes.FacilityMainLand);
         }
         #endregion
 

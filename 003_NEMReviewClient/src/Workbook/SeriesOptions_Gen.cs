@@ -30,7 +30,7 @@ namespace NEM_Review_Client.Workbook
             // Loaded once per options instance when the options are constructed.
             groupedItems = new GroupedDatabaseEntities(DatabaseEntityLoader.GetUnitsEntities());
             // Make sure that the units are always grouped by participant and by unit
-            groupedItems.GroupBy(DatabaseObjectTypes.ParticipantWithSubState, DatabaseObjectTypes.DuidWithParticipant);
+            groupedItems.GroupBy(DatabaseObjectTypes.GeneratorOwner, DatabaseObjectTypes.GeneratorUnit);
         }
         #endregion
 

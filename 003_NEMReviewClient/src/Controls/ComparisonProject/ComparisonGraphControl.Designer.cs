@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using Steema.TeeChart;
-using Steema.TeeChart.Drawing;
 using Steema.TeeChart.Styles;
 using Steema.TeeChart.Tools;
 using NEM_Review_Client.Workbook;
@@ -39,13 +38,13 @@ namespace NEM_Review_Client.Controls.ComparisonProject
             _teeChart.Series.Clear(true);
             _teeChart.Axes.Custom.Clear(true);
             bool SimilarResolutions = false;
-            NRDataTypes.Resolution Resolution = NRDataTypes.Resolution.None;
+            NRDataTypes.Resolution Resolution = NRDataTypes.Resolution.TradingPeriod;
 
             foreach (Workbook.Series s in _graph.SeriesCollection)
             {
-                if (Resolution == NRDataTypes.Resolution.None)
+                if (Resolution == NRDataTypes.Resolution.TradingPeriod)
                 {
-                    if (s.Resolution == NRDataTypes.Resolution.HalfHourly || s.Resolution == NRDataTypes.Resolution.FiveMinute || s.Resolution == NRDataTypes.Resolution.FifteenMinute)
+                    if (s.Resolution == NRDataTypes.Resolution.TradingPeriod || s.Resolution == NRDataTypes.Resolution.FiveMinute || s.Resolution == NRDataTypes.Resolution.FifteenMinute)
                     {
                         Resolution = s.Resolution;
                     }
@@ -89,7 +88,7 @@ namespace NEM_Review_Client.Controls.ComparisonProject
                 Steema.TeeChart.Styles.Series graphSeries;
                 switch (series.Type)
                 {
-                    case NRDataTypes.GraphTypes.Stacked:
+                    case NRDataTypes.GraphTypes.Area:
                         graphSeries = new Area();
                         Area a = (Area)graphSeries;
                         a.AreaBrush.Color = series.Color;
@@ -177,7 +176,7 @@ namespace NEM_Review_Client.Controls.ComparisonProject
                     GraphControl.ChangeAxisDateDisplay(graphSeries.CustomHorizAxis, series.Resolution);
                     graphSeries.CustomHorizAxis.Visible = false;
                 }
-                if (series.Resolution == NRDataTypes.Resolution.Annual || series.Resolution == NRDataTypes.Resolution.Financial || series.Resolution == NRDataTypes.Resolution.Monthly || series.Resolution == NRDataTypes.Resolution.Quarterly)
+                if (series.Resolution == NRDataTypes.Resolution.CallendarYear || series.Resolution == NRDataTypes.Resolution.FinancialYear || series.Resolution == NRDataTypes.Resolution.Month || series.Resolution == NRDataTypes.Resolution.Quarter)
                 {
                     Steema.TeeChart.Axis axis = graphSeries.HorizAxis == HorizontalAxis.Custom ? graphSeries.CustomHorizAxis : _teeChart.Chart.Axes.Bottom;
                     axis.Automatic = false;

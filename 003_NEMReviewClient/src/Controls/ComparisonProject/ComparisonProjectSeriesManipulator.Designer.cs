@@ -723,9 +723,9 @@ namespace NEM_Review_Client.Controls.ComparisonProject
             this.adecSeriesDays.Location = new System.Drawing.Point(3, 16);
             this.adecSeriesDays.Name = "adecSeriesDays";
             this.adecSeriesDays.NegateMask = false;
-            this.adecSeriesDays.SelectedDays = NEM_Review_Client.NRDataTypes.Days.ALL;
-            this.adecSeriesDays.SelectedHolidays = NEM_Review_Client.NRDataTypes.PublicHoliday.INCLUDE;
-            this.adecSeriesDays.SelectedMonths = NEM_Review_Client.NRDataTypes.Months.ALL;
+            this.adecSeriesDays.SelectedDays = NEM_Review_Client.NRDataTypes.Days.All;
+            this.adecSeriesDays.SelectedHolidays = NEM_Review_Client.NRDataTypes.PublicHoliday.Include;
+            this.adecSeriesDays.SelectedMonths = NEM_Review_Client.NRDataTypes.Months.All;
             timeRange1.AllTimes = true;
             timeRange1.EndTime = new System.DateTime(2000, 1, 2, 0, 0, 0, 0);
             timeRange1.StartTime = new System.DateTime(2000, 1, 1, 0, 30, 0, 0);
@@ -744,7 +744,7 @@ namespace NEM_Review_Client.Controls.ComparisonProject
             | System.Windows.Forms.AnchorStyles.Right)));
             this.nardSeriesDatesPicker.BackColor = System.Drawing.Color.Transparent;
             this.nardSeriesDatesPicker.DateRange = dateRange1;
-            this.nardSeriesDatesPicker.DateRangeType = NEM_Review_Client.NRDataTypes.DateRangeType.CUSTOMRANGE;
+            this.nardSeriesDatesPicker.DateRangeType = NEM_Review_Client.NRDataTypes.DateRangeType.Static;
             this.nardSeriesDatesPicker.Location = new System.Drawing.Point(6, 19);
             this.nardSeriesDatesPicker.Name = "nardSeriesDatesPicker";
             this.nardSeriesDatesPicker.RelativeUnits = 1;
@@ -769,7 +769,7 @@ namespace NEM_Review_Client.Controls.ComparisonProject
             | System.Windows.Forms.AnchorStyles.Right)));
             this.nardOffPeakDatesPicker.BackColor = System.Drawing.Color.Transparent;
             this.nardOffPeakDatesPicker.DateRange = dateRange2;
-            this.nardOffPeakDatesPicker.DateRangeType = NEM_Review_Client.NRDataTypes.DateRangeType.CUSTOMRANGE;
+            this.nardOffPeakDatesPicker.DateRangeType = NEM_Review_Client.NRDataTypes.DateRangeType.Static;
             this.nardOffPeakDatesPicker.Location = new System.Drawing.Point(134, 16);
             this.nardOffPeakDatesPicker.Name = "nardOffPeakDatesPicker";
             this.nardOffPeakDatesPicker.RelativeUnits = 1;

@@ -106,11 +106,11 @@ namespace NEM_Review_Client.Controls.ComparisonProject
             get
             {
                 if (rbAdvanced.Checked)
-                    return Resolution.THIRTYMINUTE;
+                    return Resolution.TradingPeriod;
                 else if (rbCompareWeeks.Checked)
                     return (Resolution)AttributeHandler.GetEnumFromDisplayName((String)ddlWeeksResolution.SelectedItem, typeof(Resolution));
                 else if (rbDayOnDay.Checked)
-                    return Resolution.ADAY;
+                    return Resolution.Day;
                 else if (rbMonthOnMonth.Checked)
                     return (Resolution)AttributeHandler.GetEnumFromDisplayName((String)ddlMonthsResolution.SelectedItem, typeof(Resolution));
                 else if (rbPeakVsOffPeak.Checked)
@@ -132,7 +132,7 @@ namespace NEM_Review_Client.Controls.ComparisonProject
             get
             {
                 if (rbAdvanced.Checked)
-                    return Aggregation.UNDEFINED;
+                    return Aggregation.RawData;
                 else if (rbCompareWeeks.Checked)
                     return (Aggregation)AttributeHandler.GetEnumFromDisplayName((String)ddlWeeksAggregation.SelectedItem, typeof(Aggregation));
                 else if (rbDayOnDay.Checked)
@@ -190,67 +190,67 @@ namespace NEM_Review_Client.Controls.ComparisonProject
 
             #region Offpeak
 
-            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.DAILY));
-            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.AWEEK));
-            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.MONTHLY));
-            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.AYEAR));
-            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.QUARTERLY));
-            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.ADAY));
-            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.THIRTYMINUTE));
-            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.WEEKLY));
-            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.SEMIYEARLY));
-            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.YEARLY));
-            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.FIVEMINUTE));
+            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Day));
+            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Week));
+            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Month));
+            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.CallendarYear));
+            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Quarter));
+            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Day));
+            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.TradingPeriod));
+            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Week));
+            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.SemiYearly));
+            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.CallendarYear));
+            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.FiveMinute));
 
-            ddlOffPeakResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.THIRTYMINUTE);
+            ddlOffPeakResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.TradingPeriod);
 
             #endregion
 
             #region Years
 
-            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.DAILY));
-            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.AWEEK));
-            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.MONTHLY));
-            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.AYEAR));
-            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.QUARTERLY));
-            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.ADAY));
-            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.THIRTYMINUTE));
-            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.WEEKLY));
-            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.FIVEMINUTE));
+            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Day));
+            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Week));
+            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Month));
+            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.CallendarYear));
+            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Quarter));
+            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Day));
+            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.TradingPeriod));
+            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Week));
+            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.FiveMinute));
 
-            ddlYearsResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.AYEAR);
+            ddlYearsResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.CallendarYear);
 
             #endregion
 
             #region Months
 
-            ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.DAILY));
-            ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.AWEEK));
-            ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.ADAY));
-            ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.THIRTYMINUTE));
-            ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.WEEKLY));
-            ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.FIVEMINUTE));
+            ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Day));
+            ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Week));
+            ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Day));
+            ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.TradingPeriod));
+            ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Week));
+            ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.FiveMinute));
 
-            ddlMonthsResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.DAILY);
+            ddlMonthsResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.Day);
 
             #endregion
 
             #region Weeks
 
-            ddlWeeksResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.DAILY));
-            ddlWeeksResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.AWEEK));
-            ddlWeeksResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.ADAY));
-            ddlWeeksResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.THIRTYMINUTE));
-            ddlWeeksResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.FIVEMINUTE));
+            ddlWeeksResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Day));
+            ddlWeeksResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Week));
+            ddlWeeksResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Day));
+            ddlWeeksResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.TradingPeriod));
+            ddlWeeksResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.FiveMinute));
 
-            ddlWeeksResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.AWEEK);
+            ddlWeeksResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.Week);
 
             #endregion 
 
             #region Days
 
-            ddlDaysResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.ADAY));
-            ddlDaysResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.ADAY);
+            ddlDaysResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Day));
+            ddlDaysResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.Day);
 
             #endregion 
         }
@@ -269,10 +269,10 @@ namespace NEM_Review_Client.Controls.ComparisonProject
                 dropDown.Items.Add(AttributeHandler.GetDisplayName(aggregation));
             }
 
-            if (res == Resolution.THIRTYMINUTE)
-                dropDown.SelectedItem = AttributeHandler.GetDisplayName(Aggregation.UNDEFINED);
+            if (res == Resolution.TradingPeriod)
+                dropDown.SelectedItem = AttributeHandler.GetDisplayName(Aggregation.RawData);
             else
-                dropDown.SelectedItem = AttributeHandler.GetDisplayName(Aggregation.AVE);
+                dropDown.SelectedItem = AttributeHandler.GetDisplayName(Aggregation.Mean);
         }
 
         private void ConfigureAggregationDropDown(ComboBox resolution, ComboBox aggregation)
@@ -281,7 +281,7 @@ namespace NEM_Review_Client.Controls.ComparisonProject
 
             FillAggregations(aggregation, res);
             // At THIRTYMINUTE the list is locked, so the default UNDEFINED cannot be changed.
-            if (res == Resolution.THIRTYMINUTE)
+            if (res == Resolution.TradingPeriod)
                 aggregation.Enabled = false;
             else
                 aggregation.Enabled = true;
@@ -335,15 +335,15 @@ namespace NEM_Review_Client.Controls.ComparisonProject
         public void SetOffPeakResolutionAccordingToTimeSpan(TimeSpan span)
         {
             if (span <= TimeSpan.FromDays(7))
-                ddlOffPeakResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.THIRTYMINUTE);
+                ddlOffPeakResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.TradingPeriod);
             else if (span <= TimeSpan.FromDays(90))
-                ddlOffPeakResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.DAILY);
+                ddlOffPeakResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.Day);
             else if (span <= TimeSpan.FromDays(500))
-                ddlOffPeakResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.MONTHLY);
+                ddlOffPeakResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.Month);
             else if (span <= TimeSpan.FromDays(365 * 3))
-                ddlOffPeakResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.QUARTERLY);
+                ddlOffPeakResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.Quarter);
             else
-                ddlOffPeakResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.SEMIYEARLY);
+                ddlOffPeakResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.SemiYearly);
         }
 
         private void CompareRadioButtons_CheckedChanged(object sender, EventArgs e)
@@ -385,7 +385,7 @@ namespace NEM_Review_Client.Controls.ComparisonProject
 
                 // Entering month mode always resets the resolution to AWEEK, which refills the
                 // aggregation list.
-                ddlMonthsResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.AWEEK);
+                ddlMonthsResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.Week);
 
                 expandedSize = pnlMonthOnMonth.Bottom;
                 expanded = true;
@@ -429,9 +429,9 @@ namespace NEM_Review_Client.Controls.ComparisonProject
 
                 // Entering peak vs off-peak mode always resets the range type, aggregation and
                 // resolution to these defaults.
-                nardOffPeakDatesPicker.DateRangeType = DateRangeType.RELATIVE;
-                ddlOffPeakAggregation.SelectedItem = AttributeHandler.GetDisplayName(Aggregation.AVE);
-                ddlOffPeakResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.DAILY);
+                nardOffPeakDatesPicker.DateRangeType = DateRangeType.Days;
+                ddlOffPeakAggregation.SelectedItem = AttributeHandler.GetDisplayName(Aggregation.Mean);
+                ddlOffPeakResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.Day);
 
                 expandedSize = pnlPeakVsOffPeak.Bottom;
                 expanded = true;
@@ -826,7 +826,7 @@ namespace NEM_Review_Client.Controls.ComparisonProject
                     csb.Aggregation = this.Aggregation;
                     csb.Color = _colorManager.GetNextColour();
                     csb.DataSet = protoSB.DataSet;
-                    csb.DaysMask = Days.ALL;
+                    csb.DaysMask = Days.All;
                     // Each series gets its own Clone() result rather than the prototype's
                     // instance.
                     csb.DefiningObjects = (DatabaseEntity)protoSB.DefiningObjects.Clone();
@@ -834,14 +834,14 @@ namespace NEM_Review_Client.Controls.ComparisonProject
                     // This 00:30 to 00:00 pair is the same one SetSeriesBuilders tests through
                     // isPeakTimes to restore the mode, so the two places must change together.
                     csb.EndTime = new DateTime(2000, 1, 1, 0, 0, 0);
-                    csb.MonthsMask = Months.ALL;
+                    csb.MonthsMask = Months.All;
                     csb.Name = year.Month == 1 ? year.ToString("yyyy") : year.ToString("yyyy") + " - " + endDate.ToString("yyyy");
                     csb.NegateMasks = false;
-                    csb.PublicHolidaysTreatment = PublicHoliday.NONE;
-                    csb.DateRangeType = DateRangeType.CUSTOMRANGE;
+                    csb.PublicHolidaysTreatment = PublicHoliday.Leave;
+                    csb.DateRangeType = DateRangeType.Static;
                     csb.StartDateTime = year;
                     csb.StartTime = new DateTime(2000, 1, 1, 0, 30, 0);
-                    csb.Type = GraphTypes.LINE;
+                    csb.Type = GraphTypes.Line;
 
                     _seriesBuilders.Add(csb);
                     doSeriesSelected(new NewSeriesEventArgs(csb));
@@ -889,17 +889,17 @@ namespace NEM_Review_Client.Controls.ComparisonProject
                     csb.Aggregation = this.Aggregation;
                     csb.Color = _colorManager.GetNextColour();
                     csb.DataSet = protoSB.DataSet;
-                    csb.DaysMask = Days.ALL;
+                    csb.DaysMask = Days.All;
                     csb.DefiningObjects = (DatabaseEntity)protoSB.DefiningObjects.Clone();
                     csb.EndDateTime = endDate;
                     csb.EndTime = new DateTime(2000, 1, 1, 0, 0, 0);
-                    csb.MonthsMask = Months.ALL;
+                    csb.MonthsMask = Months.All;
                     csb.NegateMasks = false;
-                    csb.PublicHolidaysTreatment = PublicHoliday.NONE;
-                    csb.DateRangeType = DateRangeType.CUSTOMRANGE;
+                    csb.PublicHolidaysTreatment = PublicHoliday.Leave;
+                    csb.DateRangeType = DateRangeType.Static;
                     csb.StartDateTime = month;
                     csb.StartTime = new DateTime(2000, 1, 1, 0, 30, 0);
-                    csb.Type = GraphTypes.LINE;
+                    csb.Type = GraphTypes.Line;
 
                     if (isAllFromTheSameMonth && !isAllFromTheSameYear)
                         csb.Name = month.Year.ToString();
@@ -932,18 +932,18 @@ namespace NEM_Review_Client.Controls.ComparisonProject
                     csb.Aggregation = this.Aggregation;
                     csb.Color = _colorManager.GetNextColour();
                     csb.DataSet = protoSB.DataSet;
-                    csb.DaysMask = Days.ALL;
+                    csb.DaysMask = Days.All;
                     csb.DefiningObjects = (DatabaseEntity)protoSB.DefiningObjects.Clone();
                     csb.EndDateTime = endDate;
                     csb.EndTime = new DateTime(2000, 1, 1, 0, 0, 0);
-                    csb.MonthsMask = Months.ALL;
+                    csb.MonthsMask = Months.All;
                     csb.Name = week.ToShortDateString() + " - " + endDate.ToShortDateString();
                     csb.NegateMasks = false;
-                    csb.PublicHolidaysTreatment = PublicHoliday.NONE;
-                    csb.DateRangeType = DateRangeType.CUSTOMRANGE;
+                    csb.PublicHolidaysTreatment = PublicHoliday.Leave;
+                    csb.DateRangeType = DateRangeType.Static;
                     csb.StartDateTime = week;
                     csb.StartTime = new DateTime(2000, 1, 1, 0, 30, 0);
-                    csb.Type = GraphTypes.LINE;
+                    csb.Type = GraphTypes.Line;
                     _seriesBuilders.Add(csb);
                     doSeriesSelected(new NewSeriesEventArgs(csb));
                 }
@@ -958,19 +958,19 @@ namespace NEM_Review_Client.Controls.ComparisonProject
                     csb.Aggregation = this.Aggregation;
                     csb.Color = _colorManager.GetNextColour();
                     csb.DataSet = protoSB.DataSet;
-                    csb.DaysMask = Days.ALL;
+                    csb.DaysMask = Days.All;
                     csb.DefiningObjects = (DatabaseEntity)protoSB.DefiningObjects.Clone();
                     // Start and end are the same day, which is what the isDayOnDay test expects.
                     csb.EndDateTime = day;
                     csb.EndTime = new DateTime(2000, 1, 1, 0, 0, 0);
-                    csb.MonthsMask = Months.ALL;
+                    csb.MonthsMask = Months.All;
                     csb.Name = day.ToShortDateString();
                     csb.NegateMasks = false;
-                    csb.PublicHolidaysTreatment = PublicHoliday.NONE;
-                    csb.DateRangeType = DateRangeType.CUSTOMRANGE;
+                    csb.PublicHolidaysTreatment = PublicHoliday.Leave;
+                    csb.DateRangeType = DateRangeType.Static;
                     csb.StartDateTime = day;
                     csb.StartTime = new DateTime(2000, 1, 1, 0, 30, 0);
-                    csb.Type = GraphTypes.LINE;
+                    csb.Type = GraphTypes.Line;
 
                     _seriesBuilders.Add(csb);
                     doSeriesSelected(new NewSeriesEventArgs(csb));
@@ -998,7 +998,7 @@ namespace NEM_Review_Client.Controls.ComparisonProject
                 csb1.RelativeUnits = nardOffPeakDatesPicker.RelativeUnits;
                 csb1.StartDateTime = nardOffPeakDatesPicker.DateRange.StartDate;
                 csb1.StartTime = DateTimeFilterDefinition.PEAK.START_TIME;
-                csb1.Type = GraphTypes.LINE;
+                csb1.Type = GraphTypes.Line;
 
                 _seriesBuilders.Add(csb1);
                 doSeriesSelected(new NewSeriesEventArgs(csb1));
@@ -1020,14 +1020,14 @@ namespace NEM_Review_Client.Controls.ComparisonProject
                 csb2.RelativeUnits = nardOffPeakDatesPicker.RelativeUnits;
                 csb2.StartDateTime = nardOffPeakDatesPicker.DateRange.StartDate;
                 csb2.StartTime = DateTimeFilterDefinition.OFFPEAK.START_TIME;
-                csb2.Type = GraphTypes.LINE;
+                csb2.Type = GraphTypes.Line;
 
                 _seriesBuilders.Add(csb2);
                 doSeriesSelected(new NewSeriesEventArgs(csb2));
 
                 // The date range is added to the graph name only for these three resolutions.
                 // Resolution reads ddlOffPeakResolution here.
-                if (Resolution == Resolution.AWEEK || Resolution == Resolution.AYEAR || Resolution == Resolution.ADAY)
+                if (Resolution == Resolution.Week || Resolution == Resolution.CallendarYear || Resolution == Resolution.Day)
                 {
                     AddToGraphName = "(" + nardOffPeakDatesPicker.DateRange.ToString() + ")";
                 }

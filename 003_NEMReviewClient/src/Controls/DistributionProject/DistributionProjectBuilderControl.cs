@@ -82,7 +82,7 @@ namespace NEM_Review_Client.Controls.DistributionProject
                 // is chosen.
                 if (_fakeDistributionGraphBuilder.SeriesBuilders.Count > 0)
                 {
-					_fakeDistributionGraphBuilder.ChartTitle = "Distribution of " + _fakeDistributionGraphBuilder.SeriesBuilders[0].DefiningObjects.ToString() + " " + _fakeDistributionGraphBuilder.SeriesBuilders[0].DataSet.GetDisplayName();
+					_fakeDistributionGraphBuilder.ChartTitle = "Distribution of " + _fakeDistributionGraphBuilder.SeriesBuilders[0].DefiningObjects.ToString() + " " + AttributeHandler.GetDisplayName(_fakeDistributionGraphBuilder.SeriesBuilders[0].DataSet);
                 }
                 // Every get copies the current picker state into the clone. Reading this property
                 // therefore overwrites settings on the clone.
@@ -212,7 +212,7 @@ namespace NEM_Review_Client.Controls.DistributionProject
             _fakeDistributionGraphBuilder.SeriesBuilders.Add(builder);
 
             // The band picker shows values in the units of the data set just chosen.
-            dgspBandInfo.SetUnits(e.DataSet.GetUnits());
+            dgspBandInfo.SetUnits(AttributeHandler.GetUnits(e.DataSet));
         }
 
         private void ssData_SeriesUnselected(object sender, SeriesOptionEventArgs e)
@@ -269,7 +269,7 @@ namespace NEM_Review_Client.Controls.DistributionProject
             builder.Type = e.GraphType;
             _fakeDistributionGraphBuilder.SeriesBuilders.Add(builder);
 
-            dgspBandInfo.SetUnits(e.DataSet.GetUnits());
+            dgspBandInfo.SetUnits(AttributeHandler.GetUnits(e.DataSet));
         }
 
         // handles layout tasks that use the entire size of this control

@@ -5,9 +5,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
-using NRDataTypes;
 using Steema.TeeChart.Tools;
-using Steema.TeeChart.Drawing;
 using Steema.TeeChart.Styles;
 using Steema.TeeChart;
 

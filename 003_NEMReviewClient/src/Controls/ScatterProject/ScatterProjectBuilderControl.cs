@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using NEM_Review_Client.NRDataTypes;
-using NEM_Review_Client.ScriptManagement;
 using System.Threading.Tasks;
 using NEM_Review_Client.Workbook;
 using NEM_Review_Client.Workbook.ScatterGraph;
@@ -23,7 +22,7 @@ namespace NEM_Review_Client.Controls.ScatterProject
         /// <summary>
         /// Used when the earlier aggregation is missing or not valid for the new resolution.
         /// </summary>
-        const Aggregation DEFAULT_AGGREGATION = Aggregation.Average;
+        const Aggregation DEFAULT_AGGREGATION = Aggregation.Mean;
 
         public ScatterProjectBuilderControl()
         {
@@ -169,7 +168,7 @@ namespace NEM_Review_Client.Controls.ScatterProject
                 // there is only one HH value.
                 int itemIndex = ddlResolution.Items.Add(AttributeHandler.GetDisplayName(resolution));
 
-                if (resolution == Resolution.HH)
+                if (resolution == Resolution.TradingPeriod)
                 {
                     ddlResolution.SelectedIndex = itemIndex;
                 }
@@ -232,9 +231,9 @@ namespace NEM_Review_Client.Controls.ScatterProject
             suggestedEntity = null;
             suggestedDataset = 0;
 
-            if (selectedEntity.PrimaryDBType == DatabaseType.FLOW_METER ||
-                selectedEntity.PrimaryDBType == DatabaseType.GPS_METER ||
-                selectedEntity.PrimaryDBType == DatabaseType.UNIT_CONTROL_SURFACE)
+            if (selectedEntity.PrimaryDBType == DatabaseObjectTypes.FLOW_METER ||
+                selectedEntity.PrimaryDBType == DatabaseObjectTypes.GPS_METER ||
+                selectedEntity.PrimaryDBType == DatabaseObjectTypes.UNIT_CONTROL_SURFACE)
             {
                 suggestedEntity = selectedEntity;
                 switch (selectedDataset)
@@ -309,7 +308,7 @@ namespace NEM_Review_Client.Controls.ScatterProject
 
             // At HH resolution the aggregation drop-down is disabled, so its value cannot be
             // changed there.
-            if (Resolution == Resolution.HH)
+            if (Resolution == Resolution.TradingPeriod)
             {
                 ddlAggregation.Enabled = false;
             }
@@ -431,23 +430,23 @@ namespace NEM_Review_Client.Controls.ScatterProject
         {
             if (span <= TimeSpan.FromDays(7))
             {
-                ddlResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.HH);
+                ddlResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.TradingPeriod);
             }
             else if (span <= TimeSpan.FromDays(90))
             {
-                ddlResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.DY);
+                ddlResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.Day);
             }
             else if (span <= TimeSpan.FromDays(500))
             {
-                ddlResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.MN);
+                ddlResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.Month);
             }
             else if (span <= TimeSpan.FromDays(365 * 3))
             {
-                ddlResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.QT);
+                ddlResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.Quarter);
             }
             else
             {
-                ddlResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.YR);
+                ddlResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.CallendarYear);
             }
         }
     }

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using NEM_Review_Client.Workbook.TrendingGraph;
 using NEM_Review_Client.Workbook;
-using NEMReviewUtils;
 using NEM_Review_Client.NRDataTypes;
 
 namespace NEM_Review_Client.Controls.TrendingProject
@@ -72,7 +71,7 @@ namespace NEM_Review_Client.Controls.TrendingProject
             {
                 this.ddlResolution.Items.Add(AttributeHandler.GetDisplayName(res));
             }
-            this.ddlResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.Thirty_Minute);
+            this.ddlResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.TradingPeriod);
 
             this.ddlResolution.EndUpdate();
         }
@@ -91,7 +90,7 @@ namespace NEM_Review_Client.Controls.TrendingProject
             Aggregation selectedItem = validAggs[0];
             bool isEnabled = true;
             // At thirty-minute resolution the list is shown but cannot be changed.
-            if (resolution == Resolution.Thirty_Minute)
+            if (resolution == Resolution.TradingPeriod)
             {
                 isEnabled = false;
             }

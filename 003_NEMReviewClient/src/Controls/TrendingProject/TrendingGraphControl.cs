@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Steema.TeeChart.Drawing;
 using Steema.TeeChart.Styles;
 using Steema.TeeChart.Tools;
 using System.Drawing.Drawing2D;

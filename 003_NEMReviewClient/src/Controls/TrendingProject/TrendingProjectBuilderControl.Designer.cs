@@ -69,7 +69,7 @@ namespace NEM_Review_Client.Controls.TrendingProject
             this.tgaoAdvancedSettings.Name = "tgaoAdvancedSettings";
             this.tgaoAdvancedSettings.Size = new System.Drawing.Size(712, 200);
             this.tgaoAdvancedSettings.TabIndex = 10;
-            this.tgaoAdvancedSettings.SeriesRemoved += new NEM_Review_Client.Controls.TrendingProject.RemoveSeriesEventDelegate(this.tgaoAdvancedSettings_SeriesRemoved);
+            this.tgaoAdvancedSettings.SeriesRemoved += new NEM_Review_Client.Controls.RemoveSeriesEventDelegate(this.tgaoAdvancedSettings_SeriesRemoved);
             this.tgaoAdvancedSettings.AggregationChanged += new System.EventHandler<NEM_Review_Client.Controls.TrendingProject.AggregationChangedEventArgs>(this.tgaoAdvancedSettings_AggregationChanged);
             this.tgaoAdvancedSettings.ResolutionChanged += new NEM_Review_Client.Controls.TrendingProject.ResolutionChangedDelegate(this.tgaoAdvancedSettings_ResolutionChanged);
             // 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using NEM_Review_Client.Workbook;
 using NEM_Review_Client.Workbook.TrendingGraph;
 
-using NRDataTypes;
 
 
 namespace NEM_Review_Client.Controls.TrendingProject

@@ -40,7 +40,7 @@ namespace NEM_Review_Client.Workbook.ComparisonGraph
 			// default DateTime.
 			this.StartDate = DateTime.Today.AddDays(-1);
 			this.EndDate = DateTime.Today;
-			this.DateRangeType = DateRangeType.Absolute;
+			this.DateRangeType = DateRangeType.Static;
 			this.PostGraphCreationEvents.Add(new EnsureNoDuplicateSeriesNames());
 		}
 
@@ -71,7 +71,7 @@ namespace NEM_Review_Client.Workbook.ComparisonGraph
 				// The settings below are fixed: half-hour resolution, all days and months, and an
 				// absolute range. Each series builder carries its own dates, so the graph-level
 				// dates return default DateTime and their setters do nothing.
-				return Resolution.HalfHour;
+				return Resolution.TradingPeriod;
 			}
 			set
 			{
@@ -83,7 +83,7 @@ namespace NEM_Review_Client.Workbook.ComparisonGraph
 		{
 			get
 			{
-				return Days.AllDays;
+				return Days.All;
 			}
 			set
 			{
@@ -119,7 +119,7 @@ namespace NEM_Review_Client.Workbook.ComparisonGraph
 		{
 			get
 			{
-				return PublicHoliday.Ignore;
+				return PublicHoliday.Leave;
 			}
 			set
 			{
@@ -131,7 +131,7 @@ namespace NEM_Review_Client.Workbook.ComparisonGraph
 		{
 			get
 			{
-				return DateRangeType.Absolute;
+				return DateRangeType.Static;
 			}
 			set
 			{

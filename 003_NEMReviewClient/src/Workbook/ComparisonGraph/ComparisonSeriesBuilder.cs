@@ -67,27 +67,27 @@ namespace NEM_Review_Client.Workbook.ComparisonGraph
             set
             {
                 this.resolution = value;
-                if (this.resolution != Resolution.None && 
-                    this.Aggregation == Aggregation.None)
+                if (this.resolution != Resolution.TradingPeriod && 
+                    this.Aggregation == Aggregation.RawData)
                 {
-                    if (this.wantedAggregation != Aggregation.None)
+                    if (this.wantedAggregation != Aggregation.RawData)
                     {
                         this.Aggregation = this.wantedAggregation;
                     }
                     else
                     {
-                        this.Aggregation = Aggregation.Averaged;
+                        this.Aggregation = Aggregation.Mean;
                     }
                 }
                 else
                 {
-                    this.Aggregation = Aggregation.None;
+                    this.Aggregation = Aggregation.RawData;
                 }
             }
         }
 
         private Aggregation aggregation;
-        private Aggregation wantedAggregation = Aggregation.Averaged;
+        private Aggregation wantedAggregation = Aggregation.Mean;
         public override Aggregation Aggregation
         {
             get
@@ -100,16 +100,16 @@ namespace NEM_Review_Client.Workbook.ComparisonGraph
             // None.
             set
             {
-                if (this.Resolution != Resolution.None)
+                if (this.Resolution != Resolution.TradingPeriod)
                 {
-                    if (value != Aggregation.None)
+                    if (value != Aggregation.RawData)
                     {
                         this.aggregation = value;
                     }
                 }
                 else
                 {
-                    this.aggregation = Aggregation.None;
+                    this.aggregation = Aggregation.RawData;
                     this.wantedAggregation = value;
                 }
             }
@@ -301,12 +301,12 @@ namespace NEM_Review_Client.Workbook.ComparisonGraph
             series.EndDateTime = this.EndDateTime;
 
             // modify units
-            if (this.Aggregation == Aggregation.Cumulative)
+            if (this.Aggregation == Aggregation.Total)
             {
                 series.Units = AttributeHandler.GetTotalUnits(this.DataSet);
                 // CumulativePrice is swapped for the unit GetDollarspMWpResUnits returns for this
                 // series' resolution, so the label depends on the resolution.
-                if (series.Units == Unit.CumulativePrice)
+                if (series.Units == Unit.DollarspMWRes)
                 {
                     // set interim price units
                     series.Units = GetDollarspMWpResUnits(series.Resolution);
@@ -318,7 +318,7 @@ namespace NEM_Review_Client.Workbook.ComparisonGraph
             }
 
             // shift this data into the date range if needed                
-            if (this.resolution == Resolution.Years)
+            if (this.resolution == Resolution.CallendarYear)
             {
                 DateTime earliest =
                     (this.GraphBuilder as ComparisonGraphBuilder).GetEarliestDate();
@@ -345,7 +345,7 @@ namespace NEM_Review_Client.Workbook.ComparisonGraph
                 }
 
             }
-            else if (this.resolution == Resolution.Months)
+            else if (this.resolution == Resolution.Month)
             {
                 // Shifts by a fixed time span, not by calendar months. Example: this series starts
                 // 2019-03-01 and the earliest is 2019-01-01, so 59 days come off and 2019-03-15
@@ -359,7 +359,7 @@ namespace NEM_Review_Client.Workbook.ComparisonGraph
                     row.SettlementDate = row.SettlementDate.Subtract(timeToShift);
                 }
             }
-            else if (this.resolution == Resolution.Weeks)
+            else if (this.resolution == Resolution.Week)
             {
                 DateTime earliest =
                     (this.GraphBuilder as ComparisonGraphBuilder).GetEarliestDate();

@@ -1,6 +1,4 @@
 using NEM_Review_Client.NRDataTypes;
-using NEM_Review_Client.Utility.SelectionControl;
-using NEM_Review_Client.Exceptions;
 
 namespace NEM_Review_Client.Workbook.ComparisonGraph
 {

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 
-using NEM_Review_Client.Licensing;
 using NEM_Review_Client.NRDatabase;
 using NEM_Review_Client.NRDataTypes;
-using NEM_Review_Client.NRDataTypes.Marshalling;
 
 namespace NEM_Review_Client.Workbook.DistributionGraph
 {
@@ -36,8 +34,8 @@ namespace NEM_Review_Client.Workbook.DistributionGraph
         public DistributionGraphBuilder()
         {
             RelativeUnits = 1;
-            DateRangeType = DateRangeType.PreDefined;
-            Resolution = Resolution.M30;
+            DateRangeType = DateRangeType.Days;
+            Resolution = Resolution.TradingPeriod;
 
             // The actions run in the order they are added: the actual data series is made before
             // the rest of the build setup.
@@ -63,11 +61,11 @@ namespace NEM_Review_Client.Workbook.DistributionGraph
             set
             {
                 base.Resolution = value;
-                if(value == Resolution.Raw)
+                if(value == Resolution.TradingPeriod)
                 {
                     foreach(SeriesBuilder builder in SeriesBuilders)
                     {
-                        builder.Aggregation = Aggregation.Raw;
+                        builder.Aggregation = Aggregation.RawData;
                     }
                 }
                 else
@@ -76,9 +74,9 @@ namespace NEM_Review_Client.Workbook.DistributionGraph
                     // causes NO agg types to be selecteed
                     foreach(SeriesBuilder builder in SeriesBuilders)
                     {
-                        if(builder.Aggregation == Aggregation.Raw)
+                        if(builder.Aggregation == Aggregation.RawData)
                         {
-                            builder.Aggregation = Aggregation.Avg;
+                            builder.Aggregation = Aggregation.Mean;
                         }
                     }
                 }

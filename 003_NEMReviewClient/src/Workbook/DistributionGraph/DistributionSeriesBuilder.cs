@@ -56,13 +56,13 @@ namespace NEM_Review_Client.Workbook.DistributionGraph
 		{
 			// Half-hour data needs no further aggregation, so it gets None. Any coarser
 			// resolution, or a null builder as passed by Clone, gets Time.
-			if (graphBuilder!=null && graphBuilder.Resolution == Resolution.HalfHour)
+			if (graphBuilder!=null && graphBuilder.Resolution == Resolution.TradingPeriod)
 			{
-				this.aggregation = Aggregation.None;
+				this.aggregation = Aggregation.RawData;
 			}
 			else
 			{
-				this.aggregation = Aggregation.Time;
+				this.aggregation = Aggregation.Total;
 			}
 		}
 
@@ -217,7 +217,7 @@ namespace NEM_Review_Client.Workbook.DistributionGraph
 			// reading is then tested against the band before any rollup.
 			using(TrendingDataTable baseData = retriever.RetrieveData(this.DefiningObjects,
 				this.StartDateTime, this.EndDateTime, this.StartTime, this.EndTime, this.DaysMask, this.MonthsMask,
-				this.PublicHolidaysTreatment, Resolution.HalfHour, Aggregation.None, this.NegateMasks))
+				this.PublicHolidaysTreatment, Resolution.TradingPeriod, Aggregation.RawData, this.NegateMasks))
 			{
 				// Each value becomes 1 if it is inside the band and 0 if not. Summing these over
 				// an interval gives the number of half hours in the band, for example 48 for a
@@ -227,7 +227,7 @@ namespace NEM_Review_Client.Workbook.DistributionGraph
 					// Summation is fixed here, whatever the Aggregation property says, because the
 					// series counts intervals rather than averaging values.
 					TrendingDataTable resolvedData = DataTableOperations.ResolveAndAggregateDataTable(
-						theData, this.Resolution, Aggregation.Summation, this.StartDateTime, false);
+						theData, this.Resolution, Aggregation.Total, this.StartDateTime, false);
 
 					Series series = GetSeries(graph, resolvedData);
 	

@@ -51,7 +51,7 @@ namespace NEM_Review_Client.Workbook.GeneratorOutages
         {
             get
             {
-                return DateRangeType.Default;
+                return DateRangeType.Static;
             }
             set
             {
@@ -101,7 +101,7 @@ namespace NEM_Review_Client.Workbook.GeneratorOutages
         {
             get
             {
-                return Resolution.Raw;
+                return Resolution.TradingPeriod;
             }
             set
             {
@@ -113,7 +113,7 @@ namespace NEM_Review_Client.Workbook.GeneratorOutages
         {
             get
             {
-                return Aggregation.Raw;
+                return Aggregation.RawData;
             }
             set
             {
@@ -154,7 +154,7 @@ namespace NEM_Review_Client.Workbook.GeneratorOutages
         {
             get
             {
-                return PublicHoliday.Any;
+                return PublicHoliday.Leave;
             }
             set
             {

@@ -49,7 +49,7 @@ namespace NEM_Review_Client.Workbook.ScatterGraph
         {
             StartDate = DateTime.Today.AddDays(-1d);
             EndDate = DateTime.Today;       
-            DateRangeType = DateRangeType.FixedStartEndDate;
+            DateRangeType = DateRangeType.Static;
 
             // Both slots start out as empty placeholders, so the series list always has two
             // entries and CanExecute stays false until both are real.
@@ -74,13 +74,13 @@ namespace NEM_Review_Client.Workbook.ScatterGraph
 
                 // All-time resolution forces raw aggregation. Any other resolution does not allow
                 // raw and falls back to average.
-                if (value == Resolution.AllTime)
+                if (value == Resolution.TradingPeriod)
                 {
-                    Aggregation = Aggregation.Raw;
+                    Aggregation = Aggregation.RawData;
                 }
-                else if ( Aggregation == Aggregation.Raw)
+                else if ( Aggregation == Aggregation.RawData)
                 {
-                    Aggregation = Aggregation.Average;
+                    Aggregation = Aggregation.Mean;
                 }
 	        }
         }
@@ -146,15 +146,15 @@ namespace NEM_Review_Client.Workbook.ScatterGraph
             {
               
 
-                if (Resolution == Resolution.AllTime)
+                if (Resolution == Resolution.TradingPeriod)
                 {
-                    aggregate = Aggregation.Raw;
+                    aggregate = Aggregation.RawData;
                     return;
                 }
-                else if (value != Aggregation.Raw)
+                else if (value != Aggregation.RawData)
                     aggregate = value;
                 else
-                    aggregate = Aggregation.Average;
+                    aggregate = Aggregation.Mean;
             }
         }
 

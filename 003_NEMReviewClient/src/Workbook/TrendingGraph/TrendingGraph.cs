@@ -44,7 +44,7 @@ namespace NEM_Review_Client.Workbook.TrendingGraph
         {
             StartDate = DateTime.Today.AddDays(-1d);
             EndDate = DateTime.Today;
-            DateRangeType = DateRangeType.FixedStartEndDate;
+            DateRangeType = DateRangeType.Static;
             // Runs after each chart is built so that no two series share a name.
             PostGraphCreationEvents.Add(new EnsureNoDuplicateSeriesNames());
         }

@@ -61,7 +61,7 @@ namespace NEM_Review_Client.Workbook.DistributionGraph.PreGraphCreationActions
 			DataRetriever retriever = DataRetriever.GetRetriever(prototype.DataSet);
 			TrendingDataTable dataTable = retriever.RetrieveData(prototype.DefiningObjects, prototype.StartDateTime, prototype.EndDateTime,
 				prototype.StartTime, prototype.EndTime, prototype.DaysMask, prototype.MonthsMask, prototype.PublicHolidaysTreatment,
-				Resolution.HalfHour, Aggregation.None, prototype.NegateMasks);
+				Resolution.TradingPeriod, Aggregation.RawData, prototype.NegateMasks);
 
 			List<BandRange> ranges = CalculateBandRanges(dataTable, NumberOfRangesOrRangeSize);
 			List<DistributionSeriesBuilder> builders = CreateSeriesBuilders(ranges, prototype);

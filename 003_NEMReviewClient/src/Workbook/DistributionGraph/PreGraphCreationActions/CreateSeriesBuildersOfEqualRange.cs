@@ -13,8 +13,8 @@ namespace NEM_Review_Client.Workbook.DistributionGraph.PreGraphCreationActions
 			double min = 0;
 			// Splits min..max into equal widths. Example: min 0, max 100 and 4 ranges give 0-25,
 			// 25-50, 50-75 and 75-100.
-			max = DataTableOperations.CalculateAggregate(Aggregation.Maximum, data);
-			min = DataTableOperations.CalculateAggregate(Aggregation.Minimum, data);
+			max = DataTableOperations.CalculateAggregate(Aggregation.Max, data);
+			min = DataTableOperations.CalculateAggregate(Aggregation.Min, data);
 			double totalRange = max - min;
 			double incrementSize = totalRange / numberOfRanges;
 			List<BandRange> ranges = new List<BandRange>();

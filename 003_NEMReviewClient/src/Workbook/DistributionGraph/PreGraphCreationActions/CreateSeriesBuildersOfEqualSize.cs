@@ -10,7 +10,7 @@ namespace NEM_Review_Client.Workbook.DistributionGraph.PreGraphCreationActions
 		public override List<BandRange> CalculateBandRanges(TrendingDataTable data, double numberOfRanges)
 		{
 			double max = 0;
-			max = DataTableOperations.CalculateAggregate(Aggregation.Maximum, data);
+			max = DataTableOperations.CalculateAggregate(Aggregation.Max, data);
 			// Bands hold about the same number of rows, with limits taken at sorted positions.
 			// Example: 100 rows and 4 ranges give limits at rows 0, 25, 50 and 75, and the
 			// maximum.

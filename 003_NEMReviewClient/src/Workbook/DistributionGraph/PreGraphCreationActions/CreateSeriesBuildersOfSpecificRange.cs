@@ -11,8 +11,8 @@ namespace NEM_Review_Client.Workbook.DistributionGraph.PreGraphCreationActions
 		{
 			double max = 0;
 			double min = 0;
-			max = DataTableOperations.CalculateAggregate(Aggregation.Maximum, data);
-			min = DataTableOperations.CalculateAggregate(Aggregation.Minimum, data);
+			max = DataTableOperations.CalculateAggregate(Aggregation.Max, data);
+			min = DataTableOperations.CalculateAggregate(Aggregation.Min, data);
 			List<BandRange> ranges = new List<BandRange>();
 			BandRange range;
 			// Fixed-width bands start at the minimum and continue until one reaches the maximum.

@@ -1,0 +1,9 @@
+using System;
+
+namespace NEM_Review_Client.Controls
+{
+    // No payload: handlers read the new times from the sender.
+    public class TimeRangeChangedEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in (issue 5) for the third-party tree list's unbound column type.
+namespace DevExpress.XtraTreeList.Data;
+
+public enum UnboundColumnType
+{
+    Bound,
+    String
+}
