@@ -638,8 +638,6 @@ namespace NEM_Review_Client.NRDataTypes
         Total,
         Mean,
         Median,
-        First,
-        Last,
     }
 
     /// <summary>

@@ -316,7 +316,7 @@ namespace NEM_Review_Client.NRUtilities
             // appearing twice.
             if (mrfs.Contains(fileLocation))
                 mrfs.Remove(fileLocation);
-            while (mrfs.Count > 10) mrfs.RemoveAt(mrfs.Count - 1);
+            while (mrfs.Count > 10) mrfs.RemoveAt(0);
             // The newest file goes at the end of the list.
             mrfs.Add(fileLocation);
             this.MostRecentFiles = mrfs;

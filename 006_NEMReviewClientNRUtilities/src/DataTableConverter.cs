@@ -44,13 +44,12 @@ namespace NEM_Review_Client.NRUtilities
                             }
                         }
 
-                        // A new row stores the raw timestamp; only its Date part is used for
-                        // matching, so a 00:00 first reading gives a row dated on the following
-                        // day.
+                        // A new row is dated on the trading day the reading closes, the same
+                        // date the match above uses.
                         if (element == null)
                         {
                             element = (BlockFormatRow
-                                )retval.Rows.Add(new object[] { (DateTime)row["SettlementDate"], column.ColumnName });
+                                )retval.Rows.Add(new object[] { ((DateTime)row["SettlementDate"]).AddMinutes(-30).Date, column.ColumnName });
                         }
 
                         // tm is the minutes since midnight. For example, 13:30 gives 810, so hrs

@@ -23,9 +23,7 @@ namespace NEM_Review_Client.NRUtilities
         public static double CalculateAggregate(Aggregation aggregate, TrendingDataTable table)
         {
 
-            // Rows are sorted by Value ascending, which Median relies on. As a result, First and
-            // Last through this overload return the smallest and largest value, not the earliest
-            // and latest reading.
+            // Rows are sorted by Value ascending, which Median, Min and Max rely on.
             return CalculateAggregate(aggregate, (TrendingRow[])table.Select("", "Value ASC"));
         }
 
@@ -37,8 +35,8 @@ namespace NEM_Review_Client.NRUtilities
         /// <returns>A double representing the aggregate</returns>
         public static double CalculateAggregate(Aggregation aggregate, TrendingRow[] rows)
         {
-            // Rows are used in the order given: First and Last take the ends of the array, and
-            // Median assumes the array is already sorted by Value. A null or empty array throws.
+            // Rows are used in the order given: Min and Max take the ends of the array, and
+            // Median, Min and Max assume the array is already sorted by Value. A null or empty array throws.
             // Any row read with a null Value throws NullReferenceException naming its settlement
             // date.
             if (rows == null || rows.Length == 0)
@@ -46,7 +44,7 @@ namespace NEM_Review_Client.NRUtilities
                 throw new ArgumentException("Cannot perform aggregation on an empty list");
             }
             
-            if (aggregate == Aggregation.Last)
+            if (aggregate == Aggregation.Max)
             {
                 TrendingRow last = rows[rows.Length - 1];
                 if (last.IsValueNull())
@@ -56,7 +54,7 @@ namespace NEM_Review_Client.NRUtilities
                 return last.Value;
             }
 
-            if (aggregate == Aggregation.First)
+            if (aggregate == Aggregation.Min)
             {
                 TrendingRow first = rows[0];
                 if (first.IsValueNull())
@@ -244,7 +242,7 @@ namespace NEM_Review_Client.NRUtilities
 
             foreach (TrendingDataTable datatable in groupedResolution)
             {
-                // This goes through the Value-sorted overload, so First and Last here are the
+                // This goes through the Value-sorted overload, so Min and Max here are the
                 // group's minimum and maximum.
                 double value = CalculateAggregate(aggregate, datatable);
 

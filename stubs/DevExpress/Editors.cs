@@ -121,11 +121,10 @@ public class GroupControl : Panel, ISupportInitialize
     {
         SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint, true);
         Padding = new Padding(2, CaptionHeight + 1, 2, 2);
-        Appearance = new AppearanceObject(ApplyLook);
-        LookAndFeel = new UserLookAndFeel(ApplyLook);
+        LookAndFeel = new UserLookAndFeel(Invalidate);
     }
 
-    public AppearanceObject Appearance { get; }
+    public AppearanceObject Appearance { get; } = new AppearanceObject();
 
     public UserLookAndFeel LookAndFeel { get; }
 
@@ -134,10 +133,6 @@ public class GroupControl : Panel, ISupportInitialize
     }
 
     public void EndInit()
-    {
-    }
-
-    private void ApplyLook()
     {
         if (Appearance.Options.UseBackColor)
             BackColor = Appearance.BackColor;

@@ -38,8 +38,6 @@ public class TreeList : Control, ISupportInitialize
     {
         Columns = new TreeListColumnCollection(this);
         Nodes = new TreeListNodes(this, null);
-        OptionsView = new TreeListOptionsView(ApplyOptions);
-        OptionsSelection = new TreeListOptionsSelection(ApplyOptions);
         LookAndFeel = new UserLookAndFeel(ApplySkin);
         _grid = new DataGridView
         {
@@ -85,11 +83,11 @@ public class TreeList : Control, ISupportInitialize
 
     public TreeListNodes Nodes { get; }
 
-    public TreeListOptionsView OptionsView { get; }
+    public TreeListOptionsView OptionsView { get; } = new TreeListOptionsView();
 
     public TreeListOptionsBehavior OptionsBehavior { get; } = new TreeListOptionsBehavior();
 
-    public TreeListOptionsSelection OptionsSelection { get; }
+    public TreeListOptionsSelection OptionsSelection { get; } = new TreeListOptionsSelection();
 
     public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
 
@@ -155,7 +153,11 @@ public class TreeList : Control, ISupportInitialize
 
     public void UnlockReloadNodes() => Unlock();
 
-    public void BeginInit() => _lock++;
+    public void BeginInit()
+    {
+        _lock++;
+        _columnsDirty = true;
+    }
 
     public void EndInit() => Unlock();
 
@@ -303,6 +305,7 @@ public class TreeList : Control, ISupportInitialize
         _syncing = true;
         _grid.Rows.Clear();
         _grid.Columns.Clear();
+        _grid.RowHeadersVisible = OptionsView.ShowIndicator;
         Skin skin = LookAndFeel.Skin;
         foreach (TreeListColumn column in DisplayColumns())
         {
@@ -412,12 +415,6 @@ public class TreeList : Control, ISupportInitialize
     {
         foreach (DataGridViewRow row in _grid.Rows)
             ((TreeListNode)row.Tag).SelectedFlag = row.Selected;
-    }
-
-    private void ApplyOptions()
-    {
-        _grid.RowHeadersVisible = OptionsView.ShowIndicator;
-        _grid.Invalidate();
     }
 
     private void ApplySkin()
@@ -587,6 +584,9 @@ public class TreeList : Control, ISupportInitialize
         ShowingEditor?.Invoke(this, showing);
         if (showing.Cancel)
             return;
+        DataGridViewColumn gridColumn = GridColumn(column);
+        if (gridColumn == null || !_rowOf.TryGetValue(node, out int row))
+            return;
         object value = node.GetValue(column);
         Control editor;
         switch (column.ColumnEdit)
@@ -618,7 +618,7 @@ public class TreeList : Control, ISupportInitialize
                 editor = new TextBox { Text = Convert.ToString(value) };
                 break;
         }
-        Rectangle cell = _grid.GetCellDisplayRectangle(GridColumn(column).Index, _rowOf[node], false);
+        Rectangle cell = _grid.GetCellDisplayRectangle(gridColumn.Index, row, false);
         editor.Bounds = new Rectangle(_grid.Left + cell.X, _grid.Top + cell.Y, cell.Width, cell.Height);
         editor.KeyDown += (s, e) =>
         {
@@ -646,7 +646,6 @@ public class TreeList : Control, ISupportInitialize
         if (editor == null)
             return;
         _editor = null;
-        if (Environment.GetEnvironmentVariable("DXDEBUG") != null) Console.WriteLine("CloseEditor " + Environment.StackTrace);
         object value = editor is NumericUpDown number ? number.Value : (object)editor.Text;
         bool hadFocus = editor.ContainsFocus;
         Controls.Remove(editor);

@@ -35,8 +35,6 @@ public class TreeListColumn
     private int _visibleIndex = -1;
     private SortOrder _sortOrder;
 
-    public TreeListColumn() => AppearanceHeader = new AppearanceObject(() => Tree?.ColumnsChanged());
-
     public string Name { get; set; }
 
     public string Caption
@@ -106,7 +104,7 @@ public class TreeListColumn
 
     public TreeListOptionsColumn OptionsColumn { get; } = new TreeListOptionsColumn();
 
-    public AppearanceObject AppearanceHeader { get; }
+    public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
 
     public void BestFit() => Tree?.BestFit(this);
 

@@ -51,25 +51,12 @@ public class GetCustomNodeCellStyleEventArgs : NodeEventArgs
     public AppearanceObject Appearance { get; }
 }
 
+// Options are read when the tree lays out its grid.
 public class TreeListOptionsView
 {
-    private readonly Action _changed;
-    private bool _showIndicator = true;
-    private bool _showRoot = true;
+    public bool ShowIndicator { get; set; } = true;
 
-    internal TreeListOptionsView(Action changed) => _changed = changed;
-
-    public bool ShowIndicator
-    {
-        get => _showIndicator;
-        set { _showIndicator = value; _changed(); }
-    }
-
-    public bool ShowRoot
-    {
-        get => _showRoot;
-        set { _showRoot = value; _changed(); }
-    }
+    public bool ShowRoot { get; set; } = true;
 }
 
 public class TreeListOptionsBehavior
@@ -82,14 +69,5 @@ public class TreeListOptionsBehavior
 
 public class TreeListOptionsSelection
 {
-    private readonly Action _changed;
-    private bool _multiSelect;
-
-    internal TreeListOptionsSelection(Action changed) => _changed = changed;
-
-    public bool MultiSelect
-    {
-        get => _multiSelect;
-        set { _multiSelect = value; _changed(); }
-    }
+    public bool MultiSelect { get; set; }
 }

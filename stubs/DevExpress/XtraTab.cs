@@ -103,7 +103,6 @@ public class XtraTabControl : TabControl, ISupportInitialize
     public XtraTabControl()
     {
         TabPages = new XtraTabPageCollection(this);
-        Appearance = new AppearanceObject(Invalidate);
         LookAndFeel = new UserLookAndFeel(Invalidate);
         DrawMode = TabDrawMode.OwnerDrawFixed;
         Padding = new Point(12, 4);
@@ -116,7 +115,7 @@ public class XtraTabControl : TabControl, ISupportInitialize
 
     public new XtraTabPageCollection TabPages { get; }
 
-    public new AppearanceObject Appearance { get; }
+    public new AppearanceObject Appearance { get; } = new AppearanceObject();
 
     public UserLookAndFeel LookAndFeel { get; }
 

@@ -34,10 +34,7 @@ namespace Steema.TeeChart
         private string _text = string.Empty;
         private int _angle;
 
-        internal AxisTitle(Action changed, int angle) : base(changed)
-        {
-            _angle = angle;
-        }
+        internal AxisTitle(Action changed, int angle) : base(changed) => _angle = angle;
 
         public string Text { get => _text; set => Set(ref _text, value ?? string.Empty); }
         public int Angle { get => _angle; set => Set(ref _angle, value); }
@@ -117,10 +114,7 @@ namespace Steema.TeeChart
             Maximum = max;
         }
 
-        public void CalcMinMax(ref double min, ref double max)
-        {
-            Extent(out min, out max, out _);
-        }
+        public void CalcMinMax(ref double min, ref double max) => Extent(out min, out max, out _);
 
         internal IEnumerable<Series> SeriesOn(bool activeOnly = true)
         {
@@ -141,9 +135,7 @@ namespace Steema.TeeChart
             hi = double.MinValue;
             positive = double.MaxValue;
             foreach (Series s in SeriesOn())
-            {
                 s.AddExtent(_horizontal, ref lo, ref hi, ref positive);
-            }
             if (lo > hi)
             {
                 lo = hi = 0;
@@ -161,34 +153,24 @@ namespace Steema.TeeChart
                 hi = lo + 1;
             }
             if (!_autoMin)
-            {
                 lo = _minimum;
-            }
             if (!_autoMax)
-            {
                 hi = _maximum;
-            }
             UseLog = _logarithmic && hi > 0;
             if (UseLog && lo <= 0)
-            {
                 lo = positive < hi ? positive : hi / 10;
-            }
             if (hi <= lo)
             {
                 double d = lo == 0 ? 1 : Math.Abs(lo) * 0.1;
                 if (UseLog)
-                {
                     hi = lo * 10;
-                }
                 else if (hi == lo)
                 {
                     lo -= d;
                     hi += d;
                 }
                 else
-                {
                     hi = lo + d;
-                }
             }
             Lo = lo;
             Hi = hi;
@@ -207,9 +189,7 @@ namespace Steema.TeeChart
             try
             {
                 if (date)
-                {
                     return DateTime.FromOADate(v).ToString(Labels.DateTimeFormat.Length > 0 ? Labels.DateTimeFormat : autoFormat);
-                }
                 return v.ToString(Labels.ValueFormat);
             }
             catch (Exception e) when (e is FormatException || e is ArgumentException)
@@ -232,9 +212,7 @@ namespace Steema.TeeChart
             GridValues = new List<double>();
             float len = Math.Abs(P1 - P0), fh = f.GetHeight(g);
             if (len < 4)
-            {
                 return;
-            }
             Func<string, float> size = s => _horizontal ? g.MeasureString(s, f).Width + 10 : fh * 1.5f;
             Series labelled = LabelSeries();
             if (labelled != null)
@@ -244,9 +222,7 @@ namespace Steema.TeeChart
                 {
                     double v = labelled.LabelPos(i);
                     if (v >= Lo && v <= Hi && !string.IsNullOrEmpty(labelled.Labels[i]) && seen.Add(v))
-                    {
                         ticks.Add(new KeyValuePair<double, string>(v, labelled.Labels[i]));
-                    }
                 }
                 ticks.Sort((a, b) => a.Key.CompareTo(b.Key));
                 if (!_tickOnLabelsOnly)
@@ -257,9 +233,7 @@ namespace Steema.TeeChart
                 }
             }
             else if (IsDate && Lo > -657000 && Hi < 2958000)
-            {
                 DateTicks(ticks, len, size);
-            }
             else if (UseLog)
             {
                 int a = (int)Math.Floor(Math.Log10(Lo)), b = (int)Math.Ceiling(Math.Log10(Hi));
@@ -270,31 +244,23 @@ namespace Steema.TeeChart
                     {
                         double v = m * Math.Pow(10, e);
                         if (v >= Lo * (1 - 1e-9) && v <= Hi * (1 + 1e-9))
-                        {
                             ticks.Add(new KeyValuePair<double, string>(v, Format(v, false, null)));
-                        }
                     }
                 }
             }
             else
-            {
                 NumberTicks(ticks, len, size);
-            }
             float last = float.NaN;
             ticks.RemoveAll(t =>
             {
                 float p = Pos(t.Key);
                 if (!float.IsNaN(last) && Math.Abs(p - last) < size(t.Value))
-                {
                     return true;
-                }
                 last = p;
                 return false;
             });
             if (GridValues.Count == 0)
-            {
                 GridValues = ticks.Select(t => t.Key).ToList();
-            }
         }
 
         private void NumberTicks(List<KeyValuePair<double, string>> ticks, float len, Func<string, float> size)
@@ -310,51 +276,19 @@ namespace Steema.TeeChart
             }
         }
 
-        private static double Days(int i)
-        {
-            int n = Steps[i, 1];
-            switch (Steps[i, 0])
-            {
-                case 0: return n / 24.0;
-                case 1: return n;
-                case 2: return n * 30.44;
-                default: return n * 365.25;
-            }
-        }
+        private static double Days(int i) => Steps[i, 1] * new[] { 1 / 24.0, 1, 30.44, 365.25 }[Steps[i, 0]];
 
-        private static string AutoFormat(int i)
-        {
-            switch (Steps[i, 0])
-            {
-                case 0: return "dd/MM HH:mm";
-                case 1: return "dd/MM/yyyy";
-                case 2: return "MMM yyyy";
-                default: return "yyyy";
-            }
-        }
+        private static string AutoFormat(int i) => new[] { "dd/MM HH:mm", "dd/MM/yyyy", "MMM yyyy", "yyyy" }[Steps[i, 0]];
 
-        private static DateTime Add(DateTime d, int unit, int n)
-        {
-            switch (unit)
-            {
-                case 0: return d.AddHours(n);
-                case 1: return d.AddDays(n);
-                case 2: return d.AddMonths(n);
-                default: return d.AddYears(n);
-            }
-        }
+        private static DateTime Add(DateTime d, int unit, int n) => unit == 0 ? d.AddHours(n) : unit == 1 ? d.AddDays(n) : unit == 2 ? d.AddMonths(n) : d.AddYears(n);
 
         private void DateTicks(List<KeyValuePair<double, string>> ticks, float len, Func<string, float> size)
         {
             int count = Steps.GetLength(0), k = 0;
             while (k < count - 1 && Days(k) < _increment * 0.99)
-            {
                 k++;
-            }
             while (k < count - 1 && (Hi - Lo) / Days(k) * size(Format(Hi, true, AutoFormat(k))) > len)
-            {
                 k++;
-            }
             int unit = Steps[k, 0], n = Steps[k, 1];
             DateTime start = DateTime.FromOADate(Lo);
             if (Labels.RoundFirstLabel)
@@ -373,13 +307,9 @@ namespace Steema.TeeChart
                 {
                     double v = Add(start, unit, n * j).ToOADate();
                     if (v > Hi + 1e-9)
-                    {
                         break;
-                    }
                     if (v >= Lo - 1e-9)
-                    {
                         ticks.Add(new KeyValuePair<double, string>(v, Format(v, true, AutoFormat(k))));
-                    }
                 }
             }
             catch (ArgumentOutOfRangeException)

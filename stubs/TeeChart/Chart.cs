@@ -1,6 +1,7 @@
 // Stand-in for the chart control's model: the chart behind a TChart (titles, legend, panel, aspect,
 // walls, axes, series, tools), its collections, enums and helpers, as the program's chart controls use them.
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
@@ -12,7 +13,7 @@ using Steema.TeeChart.Tools;
 
 namespace Steema.TeeChart
 {
-    public enum LegendAlignments { Left, Right, Top, Bottom }
+    public enum LegendAlignments { Right, Bottom }
 
     public enum PanelMarginUnits { Percent, Pixels }
 
@@ -41,10 +42,7 @@ namespace Steema.TeeChart
     {
         private readonly Action _changed;
 
-        internal ChartObject(Action changed)
-        {
-            _changed = changed;
-        }
+        internal ChartObject(Action changed) => _changed = changed;
 
         protected void Set<T>(ref T field, T value)
         {
@@ -52,10 +50,7 @@ namespace Steema.TeeChart
             _changed?.Invoke();
         }
 
-        public override string ToString()
-        {
-            return string.Empty;
-        }
+        public override string ToString() => string.Empty;
     }
 
     public class Title : ChartObject
@@ -161,7 +156,7 @@ namespace Steema.TeeChart
             Left = new Axis(false, false, chart);
             Right = new Axis(false, true, chart);
             Bottom = new Axis(true, false, chart);
-            Custom = new CustomAxes(chart);
+            Custom = new CustomAxes();
         }
 
         public Axis Left { get; }
@@ -172,41 +167,16 @@ namespace Steema.TeeChart
         public bool Visible { get => _visible; set => Set(ref _visible, value); }
     }
 
-    public class CustomAxes : Collection<Axis>
+    public class CustomAxes : List<Axis>
     {
-        private readonly Chart _chart;
-
-        internal CustomAxes(Chart chart)
-        {
-            _chart = chart;
-        }
-
-        public void Clear(bool dispose)
-        {
-            Clear();
-        }
-
-        protected override void InsertItem(int index, Axis item)
-        {
-            base.InsertItem(index, item);
-            _chart.Invalidate();
-        }
-
-        protected override void ClearItems()
-        {
-            base.ClearItems();
-            _chart.Invalidate();
-        }
+        public void Clear(bool dispose) => Clear();
     }
 
     public class SeriesCollection : Collection<Series>
     {
         private readonly Chart _chart;
 
-        internal SeriesCollection(Chart chart)
-        {
-            _chart = chart;
-        }
+        internal SeriesCollection(Chart chart) => _chart = chart;
 
         public void Clear(bool dispose)
         {
@@ -215,9 +185,7 @@ namespace Steema.TeeChart
             if (dispose)
             {
                 foreach (Series s in old)
-                {
                     s.Dispose();
-                }
             }
         }
 
@@ -228,19 +196,10 @@ namespace Steema.TeeChart
             _chart.Invalidate();
         }
 
-        protected override void RemoveItem(int index)
-        {
-            this[index].ParentChart = null;
-            base.RemoveItem(index);
-            _chart.Invalidate();
-        }
-
         protected override void ClearItems()
         {
             foreach (Series s in this)
-            {
                 s.ParentChart = null;
-            }
             base.ClearItems();
             _chart.Invalidate();
         }
@@ -271,7 +230,7 @@ namespace Steema.TeeChart
             Walls = new Walls(Invalidate);
             Axes = new Axes(this);
             Series = new SeriesCollection(this);
-            Tools = new ToolsCollection(this);
+            Tools = new ToolsCollection();
         }
 
         public Title Header { get; }
@@ -287,10 +246,7 @@ namespace Steema.TeeChart
         [Browsable(false)]
         public ToolsCollection Tools { get; }
 
-        internal void Invalidate()
-        {
-            _control?.Invalidate();
-        }
+        internal void Invalidate() => _control?.Invalidate();
 
         public Bitmap Bitmap()
         {
@@ -309,11 +265,9 @@ namespace Steema.TeeChart
         {
             foreach (MarksTip tip in Tools.OfType<MarksTip>())
             {
-                string text = tip.TextAt(p);
+                string text = tip.TextAt(this, p);
                 if (text != null)
-                {
                     return text;
-                }
             }
             return null;
         }

@@ -54,9 +54,7 @@ namespace Steema.TeeChart.Drawing
                 return lg;
             }
             if (_style.HasValue)
-            {
                 return new HatchBrush(_style.Value, c, Color.Transparent);
-            }
             return new SolidBrush(c);
         }
     }
@@ -86,10 +84,7 @@ namespace Steema.TeeChart.Drawing
             return new Pen(Fade(_color.IsEmpty ? fallback : _color, t), Math.Max(1, _width) + extraWidth) { DashStyle = _style };
         }
 
-        internal static Color Fade(Color c, int transparency)
-        {
-            return transparency <= 0 ? c : Color.FromArgb(c.A * (100 - Math.Min(100, transparency)) / 100, c);
-        }
+        internal static Color Fade(Color c, int transparency) => transparency <= 0 ? c : Color.FromArgb(c.A * (100 - Math.Min(100, transparency)) / 100, c);
     }
 
     public class ChartFont : ChartObject
@@ -107,37 +102,25 @@ namespace Steema.TeeChart.Drawing
         public int Size { get => (int)Math.Round(_size); set => SizeFloat = value; }
         public float SizeFloat { get => _size; set => Set(ref _size, value > 0 ? value : 8.25f); }
 
-        internal Font Create()
-        {
-            return new Font(FontFamily.GenericSansSerif, _size);
-        }
+        internal Font Create() => new Font(FontFamily.GenericSansSerif, _size);
     }
 
     public class Bevel : ChartObject
     {
-        private Color _colorOne = Color.White, _colorTwo = Color.Gray;
-        private int _width = 1;
+        private Color _colorTwo = Color.Gray;
 
         internal Bevel(Action changed) : base(changed)
         {
         }
 
-        public Color ColorOne { get => _colorOne; set => Set(ref _colorOne, value); }
         public Color ColorTwo { get => _colorTwo; set => Set(ref _colorTwo, value); }
-        public int Width { get => _width; set => Set(ref _width, Math.Max(0, value)); }
 
         internal void Paint(Graphics g, Rectangle r)
         {
-            for (int i = 0; i < _width; i++)
+            using (var two = new Pen(_colorTwo))
             {
-                using (var one = new Pen(_colorOne))
-                using (var two = new Pen(_colorTwo))
-                {
-                    g.DrawLine(one, r.Left + i, r.Top + i, r.Right - 1 - i, r.Top + i);
-                    g.DrawLine(one, r.Left + i, r.Top + i, r.Left + i, r.Bottom - 1 - i);
-                    g.DrawLine(two, r.Right - 1 - i, r.Top + i, r.Right - 1 - i, r.Bottom - 1 - i);
-                    g.DrawLine(two, r.Left + i, r.Bottom - 1 - i, r.Right - 1 - i, r.Bottom - 1 - i);
-                }
+                g.DrawLines(Pens.White, new[] { new Point(r.Left, r.Bottom - 1), r.Location, new Point(r.Right - 1, r.Top) });
+                g.DrawLines(two, new[] { new Point(r.Right - 1, r.Top), new Point(r.Right - 1, r.Bottom - 1), new Point(r.Left, r.Bottom - 1) });
             }
         }
     }

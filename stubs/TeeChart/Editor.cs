@@ -31,9 +31,7 @@ namespace Steema.TeeChart.Editors
         public void ShowModal(Control owner)
         {
             if (Chart == null)
-            {
                 return;
-            }
             using (var form = new Form())
             using (var grid = new PropertyGrid())
             {

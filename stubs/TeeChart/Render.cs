@@ -19,12 +19,10 @@ namespace Steema.TeeChart
         {
             g.SmoothingMode = SmoothingMode.AntiAlias;
             using (Brush back = Panel.Brush.Create(bounds, Color.White, 0))
-            {
                 g.FillRectangle(back, bounds);
-            }
             Panel.Bevel.Paint(g, bounds);
             Rectangle r = Panel.Inner(bounds);
-            r.Inflate(-Panel.Bevel.Width - 2, -Panel.Bevel.Width - 2);
+            r.Inflate(-3, -3);
             r = DrawTitle(g, Header, r, true);
             r = DrawTitle(g, SubHeader, r, true);
             r = DrawTitle(g, Footer, r, false);
@@ -32,30 +30,22 @@ namespace Steema.TeeChart
             {
                 r = DrawLegend(g, r, font);
                 if (r.Width > 20 && r.Height > 20)
-                {
                     DrawPlot(g, r, font);
-                }
             }
         }
 
         internal void ClickLegend(Point p)
         {
             if (!Legend.CheckBoxes)
-            {
                 return;
-            }
             foreach (KeyValuePair<Rectangle, Series> hit in _legendHits.Where(h => h.Key.Contains(p)).ToList())
-            {
                 hit.Value.Active = !hit.Value.Active;
-            }
         }
 
         private static Rectangle DrawTitle(Graphics g, Title title, Rectangle r, bool top)
         {
             if (!title.Visible || title.Text.Trim().Length == 0)
-            {
                 return r;
-            }
             using (Font font = title.Font.Create())
             {
                 SizeF size = g.MeasureString(title.Text, font, r.Width, Centred);
@@ -65,14 +55,10 @@ namespace Steema.TeeChart
                 {
                     var box = new RectangleF(area.X + (area.Width - size.Width) / 2 - 3, area.Y, size.Width + 6, h);
                     using (Brush brush = title.Brush.Create(box, Color.White, 0))
-                    {
                         g.FillRectangle(brush, box);
-                    }
                 }
                 using (Brush brush = title.Font.Brush.Create(area, Color.Black, 0))
-                {
                     g.DrawString(title.Text, font, brush, area, Centred);
-                }
                 return top ? Rectangle.FromLTRB(r.Left, r.Top + h, r.Right, r.Bottom) : Rectangle.FromLTRB(r.Left, r.Top, r.Right, r.Bottom - h);
             }
         }
@@ -82,15 +68,12 @@ namespace Steema.TeeChart
             _legendHits.Clear();
             List<Series> items = Series.Where(s => s.ShowInLegend).ToList();
             if (!Legend.Visible || items.Count == 0)
-            {
                 return r;
-            }
             int box = Legend.CheckBoxes ? 16 : 0, rowHeight = Math.Max((int)Math.Ceiling(font.GetHeight(g)), 14) + 3;
             int[] widths = items.Select(s => box + 24 + (int)Math.Ceiling(g.MeasureString(s.Title, font).Width) + 10).ToArray();
             var places = new Point[items.Count];
-            bool across = Legend.Alignment == LegendAlignments.Top || Legend.Alignment == LegendAlignments.Bottom;
             Rectangle area;
-            if (across)
+            if (Legend.Alignment == LegendAlignments.Bottom)
             {
                 var rows = new List<List<int>> { new List<int>() };
                 int x = 0;
@@ -105,7 +88,7 @@ namespace Steema.TeeChart
                     x += widths[i];
                 }
                 int h = rows.Count * rowHeight + 6;
-                area = new Rectangle(r.X, Legend.Alignment == LegendAlignments.Top ? r.Y : r.Bottom - h, r.Width, h);
+                area = new Rectangle(r.X, r.Bottom - h, r.Width, h);
                 for (int row = 0; row < rows.Count; row++)
                 {
                     x = area.X + (area.Width - rows[row].Sum(i => widths[i])) / 2;
@@ -115,17 +98,15 @@ namespace Steema.TeeChart
                         x += widths[i];
                     }
                 }
-                r = Legend.Alignment == LegendAlignments.Top ? Rectangle.FromLTRB(r.Left, area.Bottom, r.Right, r.Bottom) : Rectangle.FromLTRB(r.Left, r.Top, r.Right, area.Top);
+                r = Rectangle.FromLTRB(r.Left, r.Top, r.Right, area.Top);
             }
             else
             {
                 int w = Math.Min(widths.Max() + 8, r.Width / 2), h = items.Count * rowHeight + 6;
-                area = new Rectangle(Legend.Alignment == LegendAlignments.Left ? r.X : r.Right - w, r.Y + Math.Max(0, (r.Height - h) / 2), w, h);
+                area = new Rectangle(r.Right - w, r.Y + Math.Max(0, (r.Height - h) / 2), w, h);
                 for (int i = 0; i < items.Count; i++)
-                {
                     places[i] = new Point(area.X + 4, area.Y + 3 + i * rowHeight);
-                }
-                r = Legend.Alignment == LegendAlignments.Left ? Rectangle.FromLTRB(area.Right, r.Top, r.Right, r.Bottom) : Rectangle.FromLTRB(r.Left, r.Top, area.Left, r.Bottom);
+                r = Rectangle.FromLTRB(r.Left, r.Top, area.Left, r.Bottom);
             }
             for (int i = 0; i < items.Count; i++)
             {
@@ -160,23 +141,17 @@ namespace Steema.TeeChart
                 all.AddRange(new[] { s.HAxis, s.VAxis }.Where(a => !all.Contains(a)));
             }
             foreach (Axis a in all)
-            {
                 a.PrepareRange();
-            }
             List<Axis> shown = all.Where(a => Axes.Visible && a.Visible && (Axes.Custom.Contains(a) || a.SeriesOn(false).Any()
                 || (Series.Count == 0 && (a == Axes.Left || a == Axes.Bottom)))).ToList();
             float fh = font.GetHeight(g);
             var sizes = new Dictionary<Axis, float>();
             foreach (Axis a in shown.Where(a => a.Horizontal))
-            {
                 sizes[a] = (a.Ticks.Visible ? TickLength : 0) + (a.Labels.Visible ? fh + 2 : 0) + (a.Title.Text.Length > 0 ? fh + 4 : 0) + 4;
-            }
             float top = r.Top + shown.Where(a => a.Horizontal && a.OtherSide).Sum(a => sizes[a]);
             float bottom = r.Bottom - shown.Where(a => a.Horizontal && !a.OtherSide).Sum(a => sizes[a]);
             if (top == r.Top)
-            {
                 top += fh / 2 + 2;
-            }
             foreach (Axis a in all.Where(a => !a.Horizontal))
             {
                 a.P0 = bottom;
@@ -191,25 +166,19 @@ namespace Steema.TeeChart
             float left = Math.Max(r.Left + 8, r.Left + shown.Where(a => !a.Horizontal && !a.OtherSide).Sum(a => sizes[a]));
             float right = Math.Min(r.Right - 16, r.Right - shown.Where(a => !a.Horizontal && a.OtherSide).Sum(a => sizes[a]));
             if (right - left < 4 || bottom - top < 4)
-            {
                 return;
-            }
             foreach (Axis a in all.Where(a => a.Horizontal))
             {
                 a.P0 = left;
                 a.P1 = right;
                 if (shown.Contains(a))
-                {
                     a.MakeTicks(g, font);
-                }
             }
             RectangleF plot = RectangleF.FromLTRB(left, top, right, bottom);
             if (Walls.Visible)
             {
                 using (var wall = new SolidBrush(Walls.Color))
-                {
                     g.FillRectangle(wall, plot);
-                }
                 g.DrawRectangle(Pens.Gray, left, top, right - left, bottom - top);
             }
             foreach (Axis a in shown.Where(a => a.Grid.Visible))
@@ -219,22 +188,16 @@ namespace Steema.TeeChart
                     foreach (float q in a.GridValues.Select(a.Pos))
                     {
                         if (a.Horizontal)
-                        {
                             g.DrawLine(pen, q, top, q, bottom);
-                        }
                         else
-                        {
                             g.DrawLine(pen, left, q, right, q);
-                        }
                     }
                 }
             }
             GraphicsState state = g.Save();
             g.SetClip(RectangleF.Inflate(plot, 1, 1));
             foreach (Series s in Series.Where(s => s.Active && s.HAxis != null).ToList())
-            {
                 s.Draw(g, plot);
-            }
             g.Restore(state);
             float[] at = { left, right, bottom, top };
             foreach (Axis a in shown)
@@ -250,13 +213,9 @@ namespace Steema.TeeChart
         {
             bool h = a.Horizontal;
             if (h)
-            {
                 g.DrawLine(Pens.Black, a.P0, at, a.P1, at);
-            }
             else
-            {
                 g.DrawLine(Pens.Black, at, a.P0, at, a.P1);
-            }
             float offset = 0;
             if (a.Ticks.Visible)
             {
@@ -265,13 +224,9 @@ namespace Steema.TeeChart
                     foreach (float q in a.GridValues.Select(a.Pos))
                     {
                         if (h)
-                        {
                             g.DrawLine(pen, q, at, q, at + outward * TickLength);
-                        }
                         else
-                        {
                             g.DrawLine(pen, at, q, at + outward * TickLength, q);
-                        }
                     }
                 }
                 offset = TickLength;
@@ -285,13 +240,9 @@ namespace Steema.TeeChart
                     SizeF size = g.MeasureString(t.Value, font);
                     widest = Math.Max(widest, size.Width);
                     if (h)
-                    {
                         g.DrawString(t.Value, font, Brushes.Black, q - size.Width / 2, outward > 0 ? at + offset + 1 : at - offset - 1 - size.Height);
-                    }
                     else
-                    {
                         g.DrawString(t.Value, font, Brushes.Black, outward < 0 ? at - offset - 2 - size.Width : at + offset + 2, q - size.Height / 2);
-                    }
                 }
                 offset += h ? fh + 2 : widest + 3;
             }

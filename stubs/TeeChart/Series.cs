@@ -7,6 +7,7 @@ using System.Data;
 using System.Drawing;
 using System.Globalization;
 using System.Linq;
+using Steema.TeeChart.Drawing;
 
 namespace Steema.TeeChart.Styles
 {
@@ -38,56 +39,27 @@ namespace Steema.TeeChart.Styles
             _required = required;
         }
 
-        public string DataMember
-        {
-            get => _dataMember;
-            set
-            {
-                _dataMember = value ?? string.Empty;
-                _owner.Reload();
-            }
-        }
-
-        public bool DateTime
-        {
-            get => _dateTime;
-            set
-            {
-                _dateTime = value;
-                _owner.Reload();
-            }
-        }
+        public string DataMember { get => _dataMember; set => _owner.Reload(ref _dataMember, value ?? string.Empty); }
+        public bool DateTime { get => _dateTime; set => _owner.Reload(ref _dateTime, value); }
 
         internal bool Read(DataRowView row, DataColumnCollection columns, int index, out double value)
         {
             value = _isX ? index : _required ? 0 : -1;
             if (_dataMember.Length == 0)
-            {
                 return true;
-            }
             if (!columns.Contains(_dataMember))
-            {
                 return false;
-            }
             object o = row[_dataMember];
             if (o == null || o is DBNull)
-            {
                 return !_required;
-            }
             try
             {
                 if (o is System.DateTime d)
-                {
                     value = d.ToOADate();
-                }
                 else if (_dateTime && o is string s)
-                {
                     value = System.DateTime.Parse(s, CultureInfo.CurrentCulture).ToOADate();
-                }
                 else
-                {
                     value = Convert.ToDouble(o, CultureInfo.InvariantCulture);
-                }
                 return true;
             }
             catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException)
@@ -101,10 +73,7 @@ namespace Steema.TeeChart.Styles
     {
         private bool _visible;
 
-        internal SeriesMarks(Action changed, bool visible) : base(changed)
-        {
-            _visible = visible;
-        }
+        internal SeriesMarks(Action changed, bool visible) : base(changed) => _visible = visible;
 
         public bool Visible { get => _visible; set => Set(ref _visible, value); }
     }
@@ -134,25 +103,8 @@ namespace Steema.TeeChart.Styles
             Marks = new SeriesMarks(Changed, this is CustomBar);
         }
 
-        public object DataSource
-        {
-            get => _dataSource;
-            set
-            {
-                _dataSource = value;
-                Reload();
-            }
-        }
-
-        public string LabelMember
-        {
-            get => _labelMember;
-            set
-            {
-                _labelMember = value ?? string.Empty;
-                Reload();
-            }
-        }
+        public object DataSource { get => _dataSource; set => Reload(ref _dataSource, value); }
+        public string LabelMember { get => _labelMember; set => Reload(ref _labelMember, value ?? string.Empty); }
 
         public ValueList XValues { get; }
         public ValueList YValues { get; }
@@ -176,15 +128,9 @@ namespace Steema.TeeChart.Styles
             set => Set(ref _labels, value ?? new StringList());
         }
 
-        public double MinYValue()
-        {
-            return Extreme(YValues, false);
-        }
+        public double MinYValue() => Extreme(YValues, false);
 
-        public double MaxYValue()
-        {
-            return Extreme(YValues, true);
-        }
+        public double MaxYValue() => Extreme(YValues, true);
 
         internal Axis HAxis => _customHorizAxis ?? ParentChart?.Axes.Bottom;
         internal Axis VAxis => _customVertAxis ?? ParentChart?.Axes.Left;
@@ -220,15 +166,12 @@ namespace Steema.TeeChart.Styles
             Changed();
         }
 
-        internal void Changed()
-        {
-            ParentChart?.Invalidate();
-        }
+        internal void Changed() => ParentChart?.Invalidate();
 
-        internal void Reload()
+        internal void Reload<T>(ref T field, T value)
         {
             _dirty = true;
-            Changed();
+            Set(ref field, value);
         }
 
         internal double Extreme(ValueList list, bool max)
@@ -240,24 +183,16 @@ namespace Steema.TeeChart.Styles
         private void Load()
         {
             if (!_dirty)
-            {
                 return;
-            }
             _dirty = false;
             foreach (ValueList list in _lists)
-            {
                 list.Values.Clear();
-            }
             bool ownLabels = _labelMember.Length > 0;
             if (ownLabels)
-            {
                 _labels = new StringList();
-            }
             DataView view = _dataSource as DataView ?? (_dataSource as DataTable)?.DefaultView;
             if (view == null)
-            {
                 return;
-            }
             DataColumnCollection columns = view.Table.Columns;
             var rows = new List<double[]>();
             var texts = new List<string>();
@@ -266,9 +201,7 @@ namespace Steema.TeeChart.Styles
                 var values = new double[_lists.Count];
                 bool ok = true;
                 for (int j = 0; j < _lists.Count && ok; j++)
-                {
                     ok = _lists[j].Read(row, columns, rows.Count, out values[j]);
-                }
                 if (ok)
                 {
                     rows.Add(values);
@@ -278,13 +211,9 @@ namespace Steema.TeeChart.Styles
             foreach (int i in Enumerable.Range(0, rows.Count).OrderBy(i => rows[i][0]))
             {
                 for (int j = 0; j < _lists.Count; j++)
-                {
                     _lists[j].Values.Add(rows[i][j]);
-                }
                 if (ownLabels)
-                {
                     _labels.Add(texts[i]);
-                }
             }
         }
 
@@ -292,9 +221,7 @@ namespace Steema.TeeChart.Styles
         internal virtual void Stack(double[] lo, double[] hi)
         {
             for (int i = 0; i < lo.Length; i++)
-            {
                 lo[i] = hi[i] = Y(i);
-            }
         }
 
         protected void StackOver(Func<Series, bool> sameGroup, bool percent, double[] lo, double[] hi)
@@ -305,37 +232,22 @@ namespace Steema.TeeChart.Styles
             foreach (Series s in ParentChart?.Series ?? Enumerable.Empty<Series>())
             {
                 if (s == this)
-                {
                     before = false;
-                }
                 if (!s.Active || !sameGroup(s))
-                {
                     continue;
-                }
                 for (int i = 0; i < s.Count; i++)
                 {
                     if (before && s != this)
-                    {
                         below[s.X(i)] = below.TryGetValue(s.X(i), out double b) ? b + s.Y(i) : s.Y(i);
-                    }
                     total[s.X(i)] = total.TryGetValue(s.X(i), out double t) ? t + s.Y(i) : s.Y(i);
                 }
             }
             for (int i = 0; i < lo.Length; i++)
             {
                 below.TryGetValue(X(i), out double b);
-                double y = Y(i);
-                if (percent)
-                {
-                    double t = total.TryGetValue(X(i), out double tt) && tt != 0 ? tt : 1;
-                    lo[i] = b / t * 100;
-                    hi[i] = (b + y) / t * 100;
-                }
-                else
-                {
-                    lo[i] = b;
-                    hi[i] = b + y;
-                }
+                double scale = percent && total.TryGetValue(X(i), out double t) && t != 0 ? 100 / t : 1;
+                lo[i] = b * scale;
+                hi[i] = (b + Y(i)) * scale;
             }
         }
 
@@ -353,9 +265,7 @@ namespace Steema.TeeChart.Styles
             if (horizontal)
             {
                 for (int i = 0; i < Count; i++)
-                {
                     Accumulate(X(i), ref lo, ref hi, ref positive);
-                }
                 return;
             }
             double[] top = Tops(out double[] bottom);
@@ -371,38 +281,34 @@ namespace Steema.TeeChart.Styles
             lo = Math.Min(lo, v);
             hi = Math.Max(hi, v);
             if (v > 0)
-            {
                 positive = Math.Min(positive, v);
-            }
         }
 
         internal PointF[] ToScreen(double[] top)
         {
             var points = new PointF[top.Length];
             for (int i = 0; i < top.Length; i++)
-            {
                 points[i] = new PointF(HAxis.Pos(X(i)), VAxis.Pos(top[i]));
-            }
             return points;
         }
 
         internal abstract void Draw(Graphics g, RectangleF plot);
 
-        internal virtual void DrawSymbol(Graphics g, Rectangle r)
+        internal virtual ChartBrush SymbolBrush => null;
+
+        internal virtual void DrawSymbol(Graphics g, Rectangle r) => FillSymbol(g, r);
+
+        protected void FillSymbol(Graphics g, Rectangle r)
         {
-            using (var b = new SolidBrush(DrawColor))
-            {
+            using (Brush b = SymbolBrush?.Create(r, DrawColor, 0) ?? new SolidBrush(DrawColor))
                 g.FillRectangle(b, r);
-            }
             g.DrawRectangle(Pens.DimGray, r);
         }
 
         internal virtual int IndexAt(Point p)
         {
             if (HAxis == null || VAxis == null)
-            {
                 return -1;
-            }
             PointF[] points = ToScreen(Tops(out _));
             int best = -1;
             double bestDistance = 8 * 8;
@@ -421,9 +327,7 @@ namespace Steema.TeeChart.Styles
         internal string TipText(int i, MarksStyles style)
         {
             if (style == MarksStyles.Label && i < Labels.Count && !string.IsNullOrEmpty(_labels[i]))
-            {
                 return _labels[i];
-            }
             string y = VAxis.Format(Y(i), YValues.DateTime, "g");
             return style == MarksStyles.Label ? y : HAxis.Format(X(i), XValues.DateTime, "g") + "  " + y;
         }
@@ -431,9 +335,7 @@ namespace Steema.TeeChart.Styles
         protected void DrawMarks(Graphics g, PointF[] points)
         {
             if (!Marks.Visible)
-            {
                 return;
-            }
             using (var font = new Font(FontFamily.GenericSansSerif, 7.5f))
             {
                 for (int i = 0; i < points.Length; i++)

@@ -16,6 +16,9 @@ namespace Steema.TeeChart.Styles
 
     public class SeriesPointer : ChartObject
     {
+        // Per style: polygon sides (0 ellipse, -1 plus, -2 diagonal cross, -3 star) and first corner angle.
+        private static readonly int[] Sides = { 4, 0, 3, 3, -1, -2, -3, 4, 0, 3, 3, 5, 6, 8 };
+        private static readonly int[] Angles = { 45, 0, -90, 90, 0, 0, 0, -90, 0, 180, 0, -90, 0, 22 };
         private PointerStyles _style;
 
         internal SeriesPointer(Action changed) : base(changed)
@@ -26,83 +29,51 @@ namespace Steema.TeeChart.Styles
 
         internal void Draw(Graphics g, PointF c, float r, Color color)
         {
+            int sides = Sides[(int)_style];
+            if (_style == PointerStyles.SmallDot)
+                r /= 2;
             using (var brush = new SolidBrush(color))
-            using (var pen = new Pen(ControlDark(color)))
+            using (var pen = new Pen(sides < 0 ? color : ControlDark(color), sides < 0 ? 1.5f : 1))
             {
-                switch (_style)
+                if (sides == 0)
                 {
-                    case PointerStyles.Rectangle:
-                        g.FillRectangle(brush, c.X - r, c.Y - r, 2 * r, 2 * r);
-                        g.DrawRectangle(pen, c.X - r, c.Y - r, 2 * r, 2 * r);
-                        break;
-                    case PointerStyles.Circle:
-                        g.FillEllipse(brush, c.X - r, c.Y - r, 2 * r, 2 * r);
-                        g.DrawEllipse(pen, c.X - r, c.Y - r, 2 * r, 2 * r);
-                        break;
-                    case PointerStyles.SmallDot:
-                        g.FillEllipse(brush, c.X - r / 2, c.Y - r / 2, r, r);
-                        break;
-                    case PointerStyles.Cross:
-                    case PointerStyles.DiagCross:
-                    case PointerStyles.Star:
-                        using (var line = new Pen(color, 1.5f))
-                        {
-                            if (_style != PointerStyles.DiagCross)
-                            {
-                                g.DrawLine(line, c.X - r, c.Y, c.X + r, c.Y);
-                                g.DrawLine(line, c.X, c.Y - r, c.X, c.Y + r);
-                            }
-                            if (_style != PointerStyles.Cross)
-                            {
-                                g.DrawLine(line, c.X - r, c.Y - r, c.X + r, c.Y + r);
-                                g.DrawLine(line, c.X - r, c.Y + r, c.X + r, c.Y - r);
-                            }
-                        }
-                        break;
-                    default:
-                        PointF[] polygon = Polygon(c, r);
-                        g.FillPolygon(brush, polygon);
-                        g.DrawPolygon(pen, polygon);
-                        break;
+                    g.FillEllipse(brush, c.X - r, c.Y - r, 2 * r, 2 * r);
+                    g.DrawEllipse(pen, c.X - r, c.Y - r, 2 * r, 2 * r);
+                }
+                else if (sides > 0)
+                {
+                    r *= sides == 4 && Angles[(int)_style] == 45 ? 1.4f : 1.2f;
+                    PointF[] polygon = Enumerable.Range(0, sides)
+                        .Select(i => (Angles[(int)_style] + 360.0 * i / sides) * Math.PI / 180)
+                        .Select(a => new PointF(c.X + r * (float)Math.Cos(a), c.Y + r * (float)Math.Sin(a)))
+                        .ToArray();
+                    g.FillPolygon(brush, polygon);
+                    g.DrawPolygon(pen, polygon);
+                }
+                else
+                {
+                    if (sides != -2)
+                    {
+                        g.DrawLine(pen, c.X - r, c.Y, c.X + r, c.Y);
+                        g.DrawLine(pen, c.X, c.Y - r, c.X, c.Y + r);
+                    }
+                    if (sides != -1)
+                    {
+                        g.DrawLine(pen, c.X - r, c.Y - r, c.X + r, c.Y + r);
+                        g.DrawLine(pen, c.X - r, c.Y + r, c.X + r, c.Y - r);
+                    }
                 }
             }
         }
 
-        private PointF[] Polygon(PointF c, float r)
-        {
-            int sides;
-            double start;
-            switch (_style)
-            {
-                case PointerStyles.Triangle: sides = 3; start = -90; break;
-                case PointerStyles.DownTriangle: sides = 3; start = 90; break;
-                case PointerStyles.LeftTriangle: sides = 3; start = 180; break;
-                case PointerStyles.RightTriangle: sides = 3; start = 0; break;
-                case PointerStyles.Diamond: sides = 4; start = -90; break;
-                case PointerStyles.Pentagon: sides = 5; start = -90; break;
-                case PointerStyles.Hexagon: sides = 6; start = 0; break;
-                default: sides = 8; start = 22.5; break;
-            }
-            return Enumerable.Range(0, sides)
-                .Select(i => (start + 360.0 * i / sides) * Math.PI / 180)
-                .Select(a => new PointF(c.X + r * (float)Math.Cos(a), c.Y + r * (float)Math.Sin(a)))
-                .ToArray();
-        }
-
-        internal static Color ControlDark(Color c)
-        {
-            return Color.FromArgb(c.A, c.R * 2 / 3, c.G * 2 / 3, c.B * 2 / 3);
-        }
+        internal static Color ControlDark(Color c) => Color.FromArgb(c.A, c.R * 2 / 3, c.G * 2 / 3, c.B * 2 / 3);
     }
 
     public abstract class CustomPoint : Series
     {
         private CustomStack _stacked;
 
-        protected CustomPoint()
-        {
-            Pointer = new SeriesPointer(Changed);
-        }
+        protected CustomPoint() => Pointer = new SeriesPointer(Changed);
 
         public SeriesPointer Pointer { get; }
         public CustomStack Stacked { get => _stacked; set => Set(ref _stacked, value); }
@@ -122,16 +93,11 @@ namespace Steema.TeeChart.Styles
         {
             PointF[] points = ToScreen(Tops(out _));
             for (int i = 0; i < points.Length; i++)
-            {
                 Pointer.Draw(g, points[i], 4, PointColor(i));
-            }
             DrawMarks(g, points);
         }
 
-        internal override void DrawSymbol(Graphics g, Rectangle r)
-        {
-            Pointer.Draw(g, new PointF(r.X + r.Width / 2f, r.Y + r.Height / 2f), 4, DrawColor);
-        }
+        internal override void DrawSymbol(Graphics g, Rectangle r) => Pointer.Draw(g, new PointF(r.X + r.Width / 2f, r.Y + r.Height / 2f), 4, DrawColor);
     }
 
     public class Points : CustomPoint
@@ -160,19 +126,13 @@ namespace Steema.TeeChart.Styles
                 if (OutLine.Visible)
                 {
                     using (Pen outline = OutLine.Create(Color.Black, _transparency, LinePen.Width + 1))
-                    {
                         g.DrawLines(outline, points);
-                    }
                 }
                 using (Pen pen = LinePen.Create(DrawColor, _transparency))
-                {
                     g.DrawLines(pen, points);
-                }
             }
             else if (points.Length == 1)
-            {
                 Pointer.Draw(g, points[0], 3, DrawColor);
-            }
             DrawMarks(g, points);
         }
 
@@ -213,37 +173,25 @@ namespace Steema.TeeChart.Styles
                 polygon[polygon.Length - 1 - i] = new PointF(points[i].X, Stacked == CustomStack.None ? VAxis.P0 : VAxis.Pos(bottom[i]));
             }
             using (Brush brush = AreaBrush.Create(plot, DrawColor, Transparency))
-            {
                 g.FillPolygon(brush, polygon);
-            }
             if (AreaLines.Visible)
             {
                 using (Pen pen = AreaLines.Create(SeriesPointer.ControlDark(DrawColor), Transparency))
-                {
                     g.DrawLines(pen, points);
-                }
             }
             DrawMarks(g, points);
         }
 
-        internal override void DrawSymbol(Graphics g, Rectangle r)
-        {
-            using (Brush brush = AreaBrush.Create(r, DrawColor, Transparency))
-            {
-                g.FillRectangle(brush, r);
-            }
-            g.DrawRectangle(Pens.DimGray, r);
-        }
+        internal override ChartBrush SymbolBrush => AreaBrush;
+
+        internal override void DrawSymbol(Graphics g, Rectangle r) => FillSymbol(g, r);
     }
 
     public abstract class CustomBar : Series
     {
         private MultiBars _multiBar;
 
-        protected CustomBar()
-        {
-            Brush = new ChartBrush(Changed, Color.Empty);
-        }
+        protected CustomBar() => Brush = new ChartBrush(Changed, Color.Empty);
 
         public ChartBrush Brush { get; }
         public MultiBars MultiBar { get => _multiBar; set => Set(ref _multiBar, value); }
@@ -268,9 +216,7 @@ namespace Steema.TeeChart.Styles
             for (int i = 1; i < Count; i++)
             {
                 if (X(i) > X(i - 1))
-                {
                     gap = Math.Min(gap, X(i) - X(i - 1));
-                }
             }
             return gap == double.MaxValue ? 1 : gap;
         }
@@ -294,19 +240,13 @@ namespace Steema.TeeChart.Styles
             {
                 int mine = b.MultiBar == MultiBars.Stacked && stackedSlot >= 0 ? stackedSlot : slots++;
                 if (b.MultiBar == MultiBars.Stacked && stackedSlot < 0)
-                {
                     stackedSlot = mine;
-                }
                 if (b == this)
-                {
                     slot = mine;
-                }
             }
             var rects = new RectangleF[top.Length];
             if (top.Length == 0)
-            {
                 return rects;
-            }
             float width = Math.Abs(HAxis.Pos(X(0) + Gap()) - HAxis.Pos(X(0))) * 0.8f, each = width / Math.Max(1, slots);
             for (int i = 0; i < top.Length; i++)
             {
@@ -322,22 +262,13 @@ namespace Steema.TeeChart.Styles
             for (int i = 0; i < rects.Length; i++)
             {
                 using (Brush brush = Brush.Create(rects[i], PointColor(i), 0))
-                {
                     g.FillRectangle(brush, rects[i]);
-                }
                 g.DrawRectangle(Pens.DimGray, rects[i].X, rects[i].Y, rects[i].Width, rects[i].Height);
             }
             DrawMarks(g, rects.Select(r => new PointF(r.X + r.Width / 2, r.Y)).ToArray());
         }
 
-        internal override void DrawSymbol(Graphics g, Rectangle r)
-        {
-            using (Brush brush = Brush.Create(r, DrawColor, 0))
-            {
-                g.FillRectangle(brush, r);
-            }
-            g.DrawRectangle(Pens.DimGray, r);
-        }
+        internal override ChartBrush SymbolBrush => Brush;
 
         internal override int IndexAt(Point p)
         {
@@ -401,19 +332,7 @@ namespace Steema.TeeChart.Styles
             {
                 RectangleF r = Rect(i);
                 using (var brush = new SolidBrush(PointColor(i)))
-                {
                     g.FillRectangle(brush, r);
-                }
-                int next = (int)NextTasks.Values[i];
-                if (next >= 0 && next < Count && next != i)
-                {
-                    RectangleF n = Rect(next);
-                    g.DrawLines(Pens.DimGray, new[]
-                    {
-                        new PointF(r.Right, r.Y + r.Height / 2), new PointF(n.X - 4, r.Y + r.Height / 2),
-                        new PointF(n.X - 4, n.Y + n.Height / 2), new PointF(n.X, n.Y + n.Height / 2)
-                    });
-                }
             }
         }
 
@@ -422,9 +341,7 @@ namespace Steema.TeeChart.Styles
             for (int i = 0; i < Count; i++)
             {
                 if (RectangleF.Inflate(Rect(i), 1, 1).Contains(p))
-                {
                     return i;
-                }
             }
             return -1;
         }

@@ -19,15 +19,11 @@ namespace Steema.TeeChart
             foreach (PropertyDescriptor p in TypeDescriptor.GetProperties(owner))
             {
                 if (!p.IsBrowsable)
-                {
                     continue;
-                }
                 if (p.GetValue(owner) is ChartObject inner)
                 {
                     foreach (var item in Walk(inner, prefix + p.Name + "."))
-                    {
                         yield return item;
-                    }
                 }
                 else if (!p.IsReadOnly)
                 {
@@ -58,9 +54,7 @@ namespace Steema.TeeChart
         {
             var head = new byte[Marker.Length];
             if (stream.Read(head, 0, head.Length) != head.Length || !head.SequenceEqual(Marker))
-            {
                 return;
-            }
             Dictionary<string, Action<string>> setters = Walk(chart, string.Empty).ToDictionary(item => item.Key, item => item.Set);
             try
             {
@@ -93,10 +87,7 @@ namespace Steema.TeeChart.Export
 {
     public class Exports
     {
-        internal Exports(Chart chart)
-        {
-            Template = new TemplateExport(chart);
-        }
+        internal Exports(Chart chart) => Template = new TemplateExport(chart);
 
         public TemplateExport Template { get; }
     }
@@ -105,17 +96,11 @@ namespace Steema.TeeChart.Export
     {
         private readonly Chart _chart;
 
-        internal TemplateExport(Chart chart)
-        {
-            _chart = chart;
-        }
+        internal TemplateExport(Chart chart) => _chart = chart;
 
         public bool IncludeData { get; set; }
 
-        public void Save(Stream stream)
-        {
-            TemplateFormat.Save(_chart, stream);
-        }
+        public void Save(Stream stream) => TemplateFormat.Save(_chart, stream);
     }
 }
 
@@ -123,10 +108,7 @@ namespace Steema.TeeChart.Import
 {
     public class Imports
     {
-        internal Imports(Chart chart)
-        {
-            Template = new TemplateImport(chart);
-        }
+        internal Imports(Chart chart) => Template = new TemplateImport(chart);
 
         public TemplateImport Template { get; }
     }
@@ -135,14 +117,8 @@ namespace Steema.TeeChart.Import
     {
         private readonly Chart _chart;
 
-        internal TemplateImport(Chart chart)
-        {
-            _chart = chart;
-        }
+        internal TemplateImport(Chart chart) => _chart = chart;
 
-        public void Load(Stream stream)
-        {
-            TemplateFormat.Load(_chart, stream);
-        }
+        public void Load(Stream stream) => TemplateFormat.Load(_chart, stream);
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the chart control's tools: the tools collection and the marks tip, which shows the
 // value (XY) or label of the point under the mouse.
-using System.Collections.ObjectModel;
+using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
@@ -10,50 +11,16 @@ namespace Steema.TeeChart.Tools
 {
     public abstract class Tool : Component
     {
-        internal Chart ParentChart;
     }
 
-    public class ToolsCollection : Collection<Tool>
+    public class ToolsCollection : List<Tool>
     {
-        private readonly Chart _chart;
-
-        internal ToolsCollection(Chart chart)
-        {
-            _chart = chart;
-        }
-
         public void Clear(bool dispose)
         {
-            Tool[] old = this.ToArray();
+            Tool[] old = ToArray();
             Clear();
             if (dispose)
-            {
-                foreach (Tool t in old)
-                {
-                    t.Dispose();
-                }
-            }
-        }
-
-        protected override void InsertItem(int index, Tool item)
-        {
-            base.InsertItem(index, item);
-            item.ParentChart = _chart;
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            this[index].ParentChart = null;
-            base.RemoveItem(index);
-        }
-
-        protected override void ClearItems()
-        {
-            foreach (Tool t in this)
-            {
-                t.ParentChart = null;
-            }
-            base.ClearItems();
+                Array.ForEach(old, t => t.Dispose());
         }
     }
 
@@ -62,21 +29,15 @@ namespace Steema.TeeChart.Tools
         public Series Series { get; set; }
         public MarksStyles Style { get; set; } = MarksStyles.Label;
 
-        internal string TextAt(Point p)
+        internal string TextAt(Chart chart, Point p)
         {
-            if (ParentChart == null)
+            foreach (Series s in Series != null ? new[] { Series } : chart.Series.ToArray())
             {
-                return null;
-            }
-            foreach (Series s in Series != null ? new[] { Series } : ParentChart.Series.ToArray())
-            {
-                if (s.Active && s.ParentChart == ParentChart)
+                if (s.Active && s.ParentChart == chart)
                 {
                     int i = s.IndexAt(p);
                     if (i >= 0)
-                    {
                         return s.TipText(i, Style);
-                    }
                 }
             }
             return null;

@@ -16,7 +16,7 @@ namespace WebDatabaseServer
     internal sealed class MarketData
     {
         private const string ConnectionString = "Data Source=marketdata;Mode=Memory;Cache=Shared";
-        private const int TodayPeriods = 20;
+        private const int TodayPeriods = 48;
         private static readonly Regex _periodColumns = new Regex(@"(\w+)1\.\.48 REAL");
         private static readonly Regex _datePartKeyword = new Regex(@"DATEPART\(\s*([A-Za-z]+)\s*,", RegexOptions.IgnoreCase);
         private static readonly Regex _isoDate = new Regex(@"^\d{4}-\d{2}-\d{2}([ T]\d{2}:\d{2}(:\d{2})?)?$");

@@ -28,7 +28,7 @@ namespace NEM_Review_Client.Workbook
         #region protected fields
         protected string _chartTitle = string.Empty;
         protected string author = string.Empty;
-        protected ColorManager colourManager;
+        protected ColorManager colourManager = new ColorManager();
         protected DateTime dateCreated = DateTime.Now;
         protected Days daysMask = Days.All;
         protected string description = string.Empty;
@@ -76,9 +76,10 @@ namespace NEM_Review_Client.Workbook
         public List<IPostGraphCreationAction> PostGraphCreationEvents => postGraphCreationEvents;
 
         /// <summary>
-        /// Created on first use; clones share it with this builder.
+        /// Clones share it with this builder, so the designer's copy and the committed builder hand
+        /// out colours from one palette.
         /// </summary>
-        public ColorManager ColorManager => colourManager ?? (colourManager = new ColorManager());
+        public ColorManager ColorManager => colourManager;
 
         public virtual bool CanExecute => SeriesBuilders.Count > 0;
 
@@ -226,11 +227,17 @@ namespace NEM_Review_Client.Workbook
             try
             {
                 await Task.Run(() => RunPreGraphCreationEvents(token), token);
+                token.ThrowIfCancellationRequested();
 
                 List<SeriesBuilder> builders = SeriesBuilders.ToList();
                 int made = 0;
+                // A cancelled build says nothing more while its series finish in the background.
                 Task<List<Series>> making = SeriesBuildersCoordinator.MakeSeries(builders, s =>
-                    ReportUpdate(new ActionUpdateReportedEventArgs(MainFunction, "Retrieving data", Interlocked.Increment(ref made) * 100 / builders.Count)));
+                {
+                    int done = Interlocked.Increment(ref made);
+                    if (!token.IsCancellationRequested)
+                        ReportUpdate(new ActionUpdateReportedEventArgs(MainFunction, "Retrieving data", done * 100 / builders.Count));
+                });
                 List<Series> series = await WhenMadeOrCancelled(making, token);
 
                 ReportUpdate(new ActionUpdateReportedEventArgs(MainFunction, "Drawing the graph", ActionUpdateReportedEventArgs.UnknownProgress));
