@@ -60,7 +60,7 @@ namespace NEMReviewClient.Tests
             }
             _server.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
 
-            _savedUrl = CommonProperties.GetInstance().NrWebDBUrl;
+            _savedUrl = CommonProperties.GetInstance().GetProperty("WebDBUrl");
             CommonProperties.GetInstance().NrWebDBUrl = $"http://localhost:{port}/WebDatabaseService.asmx";
             Program.SetLicenceAccessor(() => Licence);
             DatabaseController.ConnectToDatabase();
