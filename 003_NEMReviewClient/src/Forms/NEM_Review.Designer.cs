@@ -760,7 +760,7 @@ namespace NEM_Review_Client.Forms
             // 
             // tscToolsContainer.TopToolStripPanel
             // 
-            this.tscToolsContainer.TopToolStripPanel.BackColor = System.Drawing.Color.Transparent;
+            this.tscToolsContainer.TopToolStripPanel.BackColor = System.Drawing.Color.Empty; // the parent's colour: Mono's ToolStripPanel refuses a transparent one
             this.tscToolsContainer.TopToolStripPanel.Controls.Add(this.tsMainTools);
             // 
             // tsMainTools
