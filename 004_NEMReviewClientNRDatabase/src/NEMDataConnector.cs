@@ -155,7 +155,10 @@ namespace NEM_Review_Client.NRDatabase
                 IDbCommand unitIdCmd = _queryBuilder.CreateDataQuery(unitQuery);
                 _dbInterface.ExecuteReader(unitIdCmd, unitReader =>
                 {
-                    unitIDs.Add((int)unitReader["Unit_ID"]);
+                    while (unitReader.Read())
+                    {
+                        unitIDs.Add((int)unitReader["Unit_ID"]);
+                    }
                 });
             }
             return unitIDs.ToArray();

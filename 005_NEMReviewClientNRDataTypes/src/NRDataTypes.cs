@@ -136,9 +136,6 @@ namespace NEM_Review_Client.NRDataTypes
         /// </summary>
         CID                             = 2097152,
         MultipleGenerators              = 4194304,
-        FLOW_METER                      = 8388608,
-        GPS_METER                       = 16777216,
-        UNIT_CONTROL_SURFACE            = 33554432,
     };
 
     /// <summary>
@@ -560,16 +557,11 @@ namespace NEM_Review_Client.NRDataTypes
         UnitMeteredGeneration,
         #endregion
         /// <summary>
-        /// These have no SeriesOption, so no screen offers them and no retriever registers them:
-        /// GENSTATUS is read by the outage chart, Distribution labels distribution bands, and the
-        /// rest are the meter pairs the scatter builder suggests.
+        /// These have no SeriesOption, so no screen offers them: GENSTATUS is the outage chart's
+        /// (its values are above zero where a unit has no availability), Distribution labels
+        /// distribution bands.
         /// </summary>
-        GENSTATUS, Distribution,
-        VALUE, VALUE_AVERAGE, VALUE_X0_LIMIT, VALUE_X100_LIMIT, DELTA,
-        MIN_LIMIT, MAX_LIMIT, AUTO_MIN_LIMIT, AUTO_MAX_LIMIT,
-        MIN_CAPABILITY, MAX_CAPABILITY, AUTO_MIN_CAPABILITY, AUTO_MAX_CAPABILITY,
-        DELTA_MIN_LIMIT, DELTA_MAX_LIMIT, DELTA_AUTO_MIN_LIMIT, DELTA_AUTO_MAX_LIMIT,
-        DELTA_MIN_CAPABILITY, DELTA_MAX_CAPABILITY, DELTA_AUTO_MIN_CAPABILITY, DELTA_AUTO_MAX_CAPABILITY
+        GENSTATUS, Distribution
     };
 
     public enum Resolution

@@ -16,8 +16,8 @@ using Steema.TeeChart.Editors;
 namespace NEM_Review_Client.Controls
 {
     /// <summary>
-    /// Base for chart controls. Subclasses must override TeeChart and UpdateTChart, because the
-    /// base versions throw NotImplementedException and SetGraph calls UpdateTChart.
+    /// Base for chart controls. Subclasses must override UpdateTChart, because the base version
+    /// throws NotImplementedException and SetGraph calls UpdateTChart.
     /// </summary>
     public class GraphControl : UserControl
     {
@@ -281,8 +281,6 @@ namespace NEM_Review_Client.Controls
         {
             try
             {
-                // Uses the TeeChart property. In a class that does not override it, the exception
-                // is caught here and shown as a non-fatal error.
                 System.Windows.Forms.Clipboard.SetImage(TeeChart.Chart.Bitmap());
             }
             catch (Exception ex)
@@ -333,7 +331,7 @@ namespace NEM_Review_Client.Controls
 
         public virtual TChart TeeChart
         {
-            get { throw new NotImplementedException(String.Format("Call to unimplemented property {0}.{1}.", this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name)); }
+            get { return _teeChart; }
         }
 
         protected virtual void UpdateTChart()

@@ -210,7 +210,7 @@ namespace NEM_Review_Client.Controls
             RefreshDataSets();
         }
 
-        private bool CanSelect(DatabaseEntity entity, ListViewItem item)
+        private bool CanChoose(DatabaseEntity entity, ListViewItem item)
         {
             DataSetDetails details = (DataSetDetails)item.Tag;
             return entity != null && details.IsPermitted
@@ -256,7 +256,7 @@ namespace NEM_Review_Client.Controls
             {
                 NRDataSet dataSet = ((DataSetDetails)item.Tag).DataSet;
                 item.Checked = entity != null && Find(entity, dataSet) != null;
-                item.ForeColor = item.Checked || CanSelect(entity, item) ? SystemColors.WindowText : SystemColors.GrayText;
+                item.ForeColor = item.Checked || CanChoose(entity, item) ? SystemColors.WindowText : SystemColors.GrayText;
                 item.SubItems[1].Text = TypeOf(dataSet).ToString();
             }
             Color colour = entity == null ? Color.Empty : EntityColour(entity);
@@ -327,7 +327,7 @@ namespace NEM_Review_Client.Controls
 
         private void lvDataSets_ItemCheck(object sender, ItemCheckEventArgs e)
         {
-            if (!_refreshing && e.NewValue == CheckState.Checked && !CanSelect(CurrentEntity, lvDataSets.Items[e.Index]))
+            if (!_refreshing && e.NewValue == CheckState.Checked && !CanChoose(CurrentEntity, lvDataSets.Items[e.Index]))
             {
                 e.NewValue = e.CurrentValue;
             }
@@ -462,7 +462,7 @@ namespace NEM_Review_Client.Controls
             foreach (TreeNode node in AllNodes(_massSelectionNode.Nodes).ToList())
             {
                 DatabaseEntity entity = (DatabaseEntity)node.Tag;
-                if (entity.PrimaryDBType == e.LevelToBeSelected && Find(entity, e.DataSet) == null && CanSelect(entity, item))
+                if (entity.PrimaryDBType == e.LevelToBeSelected && Find(entity, e.DataSet) == null && CanChoose(entity, item))
                 {
                     UserSelect(entity, e.DataSet);
                 }

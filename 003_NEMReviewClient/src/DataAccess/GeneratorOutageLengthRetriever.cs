@@ -19,6 +19,7 @@ namespace NEM_Review_Client.DataAccess
         static GeneratorOutageLengthRetriever()
         {
             Register(typeof(GeneratorOutageLengthRetriever), NRDataSet.GeneratorOutageLength);
+            Register(typeof(GeneratorOutageLengthRetriever), NRDataSet.GENSTATUS);
         }
 
 

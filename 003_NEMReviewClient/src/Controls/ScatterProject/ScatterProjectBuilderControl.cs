@@ -221,54 +221,53 @@ namespace NEM_Review_Client.Controls.ScatterProject
         }
 
         /// <summary>
-        /// Suggests the counterpart series for an axis. Only flow meter, GPS meter and unit control
-        /// surface entities get a suggestion, and always for the same entity. Otherwise
-        /// suggestedEntity is null, which callers read as "no suggestion". selectedEntity must not
-        /// be null, since it is dereferenced.
+        /// Suggests the counterpart series for an axis. Only region entities (a region, a group of
+        /// regions or the whole market) get a suggestion, and always for the same entity.
+        /// Otherwise suggestedEntity is null, which callers read as "no suggestion". selectedEntity
+        /// must not be null, since it is dereferenced.
         /// </summary>
         void GetSuggestedPair(DatabaseEntity selectedEntity, NRDataSet selectedDataset, out DatabaseEntity suggestedEntity, out NRDataSet suggestedDataset)
         {
             suggestedEntity = null;
             suggestedDataset = 0;
 
-            if (selectedEntity.PrimaryDBType == DatabaseObjectTypes.FLOW_METER ||
-                selectedEntity.PrimaryDBType == DatabaseObjectTypes.GPS_METER ||
-                selectedEntity.PrimaryDBType == DatabaseObjectTypes.UNIT_CONTROL_SURFACE)
+            if (selectedEntity.PrimaryDBType == DatabaseObjectTypes.Facility ||
+                selectedEntity.PrimaryDBType == DatabaseObjectTypes.FacilityMainLand ||
+                selectedEntity.PrimaryDBType == DatabaseObjectTypes.FacilityAll)
             {
                 suggestedEntity = selectedEntity;
                 switch (selectedDataset)
                 {
-                    // All four value forms map to DELTA, but DELTA maps back only to VALUE.
-                    // Suggesting again from the result therefore does not always return the
-                    // original.
-                    case NRDataSet.VALUE: 
-                    case NRDataSet.VALUE_AVERAGE:
-                    case NRDataSet.VALUE_X0_LIMIT:
-                    case NRDataSet.VALUE_X100_LIMIT:
-                        suggestedDataset = NRDataSet.DELTA;
+                    // All four demand and supply forms map to the pool price, but the pool price
+                    // maps back only to target demand. Suggesting again from the result therefore
+                    // does not always return the original.
+                    case NRDataSet.FacilityDemand: 
+                    case NRDataSet.RegionMeteredDemand:
+                    case NRDataSet.FacilityAvail:
+                    case NRDataSet.FacilitySurplasGen:
+                        suggestedDataset = NRDataSet.RegionPoolPrice;
                         break;
 
-                    // Limits pair with delta capabilities, and capabilities pair with delta
-                    // limits. For example, MIN_LIMIT suggests DELTA_MIN_CAPABILITY, which suggests
-                    // MIN_LIMIT again.
-                    case NRDataSet.MIN_LIMIT: suggestedDataset = NRDataSet.DELTA_MIN_CAPABILITY; break;
-                    case NRDataSet.MAX_LIMIT: suggestedDataset = NRDataSet.DELTA_MAX_CAPABILITY; break;
-                    case NRDataSet.AUTO_MIN_LIMIT: suggestedDataset = NRDataSet.DELTA_AUTO_MIN_CAPABILITY; break;
-                    case NRDataSet.AUTO_MAX_LIMIT: suggestedDataset = NRDataSet.DELTA_AUTO_MAX_CAPABILITY; break;                    
-                    case NRDataSet.MIN_CAPABILITY: suggestedDataset = NRDataSet.DELTA_MIN_LIMIT; break;
-                    case NRDataSet.MAX_CAPABILITY: suggestedDataset = NRDataSet.DELTA_MAX_LIMIT; break;
-                    case NRDataSet.AUTO_MIN_CAPABILITY: suggestedDataset = NRDataSet.DELTA_AUTO_MIN_LIMIT; break;
-                    case NRDataSet.AUTO_MAX_CAPABILITY: suggestedDataset = NRDataSet.DELTA_AUTO_MAX_LIMIT; break;
+                    // Each FCAS requirement pairs with the price of the same service, and each
+                    // price with that requirement.
+                    case NRDataSet.FacilityLower5MinReq: suggestedDataset = NRDataSet.RegionLower5MinPrice; break;
+                    case NRDataSet.FacilityLower60SecReq: suggestedDataset = NRDataSet.RegionLower60SecPrice; break;
+                    case NRDataSet.FacilityLower6SecReq: suggestedDataset = NRDataSet.RegionLower6SecPrice; break;
+                    case NRDataSet.FacilityLowerRegReq: suggestedDataset = NRDataSet.RegionLowerRegPrice; break;
+                    case NRDataSet.FacilityRaise5MinReq: suggestedDataset = NRDataSet.RegionRaise5MinPrice; break;
+                    case NRDataSet.FacilityRaise60SecReq: suggestedDataset = NRDataSet.RegionRaise60SecPrice; break;
+                    case NRDataSet.FacilityRaise6SecReq: suggestedDataset = NRDataSet.RegionRaise6SecPrice; break;
+                    case NRDataSet.FacilityRaiseRegReq: suggestedDataset = NRDataSet.RegionRaiseRegPrice; break;
 
-                    case NRDataSet.DELTA: suggestedDataset = NRDataSet.VALUE; break;
-                    case NRDataSet.DELTA_MIN_CAPABILITY: suggestedDataset = NRDataSet.MIN_LIMIT; break;
-                    case NRDataSet.DELTA_MAX_CAPABILITY: suggestedDataset = NRDataSet.MAX_LIMIT; break;
-                    case NRDataSet.DELTA_AUTO_MIN_CAPABILITY: suggestedDataset = NRDataSet.AUTO_MIN_LIMIT; break;
-                    case NRDataSet.DELTA_AUTO_MAX_CAPABILITY: suggestedDataset = NRDataSet.AUTO_MAX_LIMIT; break;
-                    case NRDataSet.DELTA_MIN_LIMIT: suggestedDataset = NRDataSet.MIN_CAPABILITY; break;
-                    case NRDataSet.DELTA_MAX_LIMIT: suggestedDataset = NRDataSet.MAX_CAPABILITY; break;
-                    case NRDataSet.DELTA_AUTO_MIN_LIMIT: suggestedDataset = NRDataSet.AUTO_MIN_CAPABILITY; break;
-                    case NRDataSet.DELTA_AUTO_MAX_LIMIT: suggestedDataset = NRDataSet.AUTO_MAX_CAPABILITY; break;
+                    case NRDataSet.RegionPoolPrice: suggestedDataset = NRDataSet.FacilityDemand; break;
+                    case NRDataSet.RegionLower5MinPrice: suggestedDataset = NRDataSet.FacilityLower5MinReq; break;
+                    case NRDataSet.RegionLower60SecPrice: suggestedDataset = NRDataSet.FacilityLower60SecReq; break;
+                    case NRDataSet.RegionLower6SecPrice: suggestedDataset = NRDataSet.FacilityLower6SecReq; break;
+                    case NRDataSet.RegionLowerRegPrice: suggestedDataset = NRDataSet.FacilityLowerRegReq; break;
+                    case NRDataSet.RegionRaise5MinPrice: suggestedDataset = NRDataSet.FacilityRaise5MinReq; break;
+                    case NRDataSet.RegionRaise60SecPrice: suggestedDataset = NRDataSet.FacilityRaise60SecReq; break;
+                    case NRDataSet.RegionRaise6SecPrice: suggestedDataset = NRDataSet.FacilityRaise6SecReq; break;
+                    case NRDataSet.RegionRaiseRegPrice: suggestedDataset = NRDataSet.FacilityRaiseRegReq; break;
                     
                     default:
                         suggestedEntity = null;
