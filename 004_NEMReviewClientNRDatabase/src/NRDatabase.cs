@@ -347,7 +347,16 @@ namespace NEM_Review_Client.NRDatabase
             {
                 // The service takes parameter names and values as two parallel arrays with equal
                 // length and matching indices.
-                result = (DataTable)HttpEngine.CallWebService(webDatabaseService, operationName, new object[] { GRLicence.RegisteredTo, GRLicence.Id, licenceName, commandText, parameterNames, parameterValues }, false);
+                try
+                {
+                    result = (DataTable)HttpEngine.CallWebService(webDatabaseService, operationName, new object[] { GRLicence.RegisteredTo, GRLicence.Id, licenceName, commandText, parameterNames, parameterValues }, false);
+                }
+                catch (System.Net.WebException)
+                {
+                    // The service cannot be reached: told as a dropped-out database, as AccessInterface does.
+                    DatabaseController.InformAboutDBConnectionFailure(InterfaceType);
+                    throw;
+                }
             }
 
             return result;

@@ -41,6 +41,7 @@ namespace Steema.TeeChart.Styles
 
         public string DataMember { get => _dataMember; set => _owner.Reload(ref _dataMember, value ?? string.Empty); }
         public bool DateTime { get => _dateTime; set => _owner.Reload(ref _dateTime, value); }
+        public double this[int index] => _owner.Count > index ? Values[index] : throw new ArgumentOutOfRangeException(nameof(index));
 
         internal bool Read(DataRowView row, DataColumnCollection columns, int index, out double value)
         {
@@ -136,7 +137,7 @@ namespace Steema.TeeChart.Styles
         internal Axis VAxis => _customVertAxis ?? ParentChart?.Axes.Left;
         internal virtual bool LabelsVertical => false;
 
-        internal int Count
+        public int Count
         {
             get
             {

@@ -41,7 +41,7 @@ namespace NEM_Review_Client.Controls
             this.gbDays.Controls.Add(this.clbDays);
             this.gbDays.Location = new System.Drawing.Point(3, 3);
             this.gbDays.Name = "gbDays";
-            this.gbDays.Size = new System.Drawing.Size(140, 150);
+            this.gbDays.Size = new System.Drawing.Size(140, 230);
             this.gbDays.TabIndex = 0;
             this.gbDays.TabStop = false;
             this.gbDays.Text = "Days of the Week";
@@ -54,7 +54,7 @@ namespace NEM_Review_Client.Controls
             this.clbDays.IntegralHeight = false;
             this.clbDays.Location = new System.Drawing.Point(3, 16);
             this.clbDays.Name = "clbDays";
-            this.clbDays.Size = new System.Drawing.Size(134, 131);
+            this.clbDays.Size = new System.Drawing.Size(134, 211);
             this.clbDays.TabIndex = 0;
             this.clbDays.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.clbDays_ItemCheck);
             // 
@@ -63,7 +63,7 @@ namespace NEM_Review_Client.Controls
             this.gbMonths.Controls.Add(this.clbMonths);
             this.gbMonths.Location = new System.Drawing.Point(149, 3);
             this.gbMonths.Name = "gbMonths";
-            this.gbMonths.Size = new System.Drawing.Size(220, 150);
+            this.gbMonths.Size = new System.Drawing.Size(140, 230);
             this.gbMonths.TabIndex = 1;
             this.gbMonths.TabStop = false;
             this.gbMonths.Text = "Months";
@@ -72,13 +72,11 @@ namespace NEM_Review_Client.Controls
             // 
             this.clbMonths.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.clbMonths.CheckOnClick = true;
-            this.clbMonths.ColumnWidth = 105;
             this.clbMonths.Dock = System.Windows.Forms.DockStyle.Fill;
             this.clbMonths.IntegralHeight = false;
             this.clbMonths.Location = new System.Drawing.Point(3, 16);
-            this.clbMonths.MultiColumn = true;
             this.clbMonths.Name = "clbMonths";
-            this.clbMonths.Size = new System.Drawing.Size(214, 131);
+            this.clbMonths.Size = new System.Drawing.Size(134, 211);
             this.clbMonths.TabIndex = 0;
             this.clbMonths.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.clbMonths_ItemCheck);
             // 
@@ -89,9 +87,9 @@ namespace NEM_Review_Client.Controls
             this.gbTimes.Controls.Add(this.cbStartTime);
             this.gbTimes.Controls.Add(this.lblTimeTo);
             this.gbTimes.Controls.Add(this.cbEndTime);
-            this.gbTimes.Location = new System.Drawing.Point(375, 3);
+            this.gbTimes.Location = new System.Drawing.Point(295, 3);
             this.gbTimes.Name = "gbTimes";
-            this.gbTimes.Size = new System.Drawing.Size(320, 80);
+            this.gbTimes.Size = new System.Drawing.Size(340, 80);
             this.gbTimes.TabIndex = 2;
             this.gbTimes.TabStop = false;
             this.gbTimes.Text = "Times of Day";
@@ -146,9 +144,9 @@ namespace NEM_Review_Client.Controls
             // gbHolidays
             // 
             this.gbHolidays.Controls.Add(this.cbHolidays);
-            this.gbHolidays.Location = new System.Drawing.Point(375, 89);
+            this.gbHolidays.Location = new System.Drawing.Point(295, 89);
             this.gbHolidays.Name = "gbHolidays";
-            this.gbHolidays.Size = new System.Drawing.Size(320, 45);
+            this.gbHolidays.Size = new System.Drawing.Size(340, 45);
             this.gbHolidays.TabIndex = 3;
             this.gbHolidays.TabStop = false;
             this.gbHolidays.Text = "Public Holidays";
@@ -165,7 +163,7 @@ namespace NEM_Review_Client.Controls
             // cbNegate
             // 
             this.cbNegate.AutoSize = true;
-            this.cbNegate.Location = new System.Drawing.Point(385, 143);
+            this.cbNegate.Location = new System.Drawing.Point(305, 143);
             this.cbNegate.Name = "cbNegate";
             this.cbNegate.Size = new System.Drawing.Size(250, 17);
             this.cbNegate.TabIndex = 4;

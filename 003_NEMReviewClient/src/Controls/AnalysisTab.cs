@@ -309,6 +309,10 @@ namespace NEM_Review_Client.Controls
 
         private void view_Changed(object sender, EventArgs e)
         {
+            // A click raises this for the button checked and for the one it unchecks; only the
+            // checked one asks for a view, or one click would start two builds of one request.
+            if (sender is DevExpress.XtraEditors.CheckButton button && !button.Checked)
+                return;
             _logger.Information<String>("The view of Analysis tab {Name} is changing", this.Text);
 
             bool viewWasChanged = false;
@@ -1198,7 +1202,8 @@ namespace NEM_Review_Client.Controls
 
         /// <summary>
         /// The dialog shows the builder name, or the tab text when that name is empty. A new title
-        /// goes to both builder copies so a later commit cannot restore the old name. This method
+        /// goes to both builder copies so a later commit cannot restore the old name, and to the
+        /// built graph, whose name the tab shows again after a save. This method
         /// uses graphBuilderControl directly, so it expects a designable tab.
         /// </summary>
         public void RenameTab()
@@ -1221,6 +1226,8 @@ namespace NEM_Review_Client.Controls
                 {
                     this.graphBuilderControl.UncommitedGraphBuilder.Name = renameForm.NewTitle;
                     this.graphBuilderControl.GraphBuilder.Name = renameForm.NewTitle;
+                    if (this._ResearchItem.Result != null)
+                        this._ResearchItem.Result.Name = renameForm.NewTitle;
                     this.Text = renameForm.NewTitle;
                 }
 

@@ -17,7 +17,7 @@ namespace NEM_Review_Client.Controls
 
         public bool UncommitedChangesMade
         {
-            get { return GraphBuilder != null && !GraphBuilder.Equals(UncommitedGraphBuilder); }
+            get { return GraphBuilder != null && !GraphBuilder.AreEqualForGraphCreationPurposes(UncommitedGraphBuilder); }
         }
 
         public abstract void SetGraphBuilder(GraphBuilder graphBuilder);

@@ -111,6 +111,7 @@ namespace NEM_Review_Client.Controls
             this.pnlOptions.Controls.Add(this.btnColour);
             this.pnlOptions.Controls.Add(this.pnlColour);
             this.pnlOptions.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pnlOptions.ForeColor = System.Drawing.SystemColors.ControlText;
             this.pnlOptions.Location = new System.Drawing.Point(0, 326);
             this.pnlOptions.Name = "pnlOptions";
             this.pnlOptions.Size = new System.Drawing.Size(393, 34);

@@ -102,6 +102,7 @@ namespace NEM_Review_Client.Controls
             bool showTypes = options.ShowGraphTypeSelection && _allowedTypes.Count > 0;
             lblType.Visible = cbType.Visible = showTypes;
             btnColour.Visible = pnlColour.Visible = options.ShowColourSelection;
+            pnlOptions.Visible = showTypes || options.ShowColourSelection;
 
             lvDataSets.BeginUpdate();
             lvDataSets.Items.Clear();

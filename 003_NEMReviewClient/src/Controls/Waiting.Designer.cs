@@ -49,6 +49,7 @@ namespace NEM_Review_Client.Controls
             // 
             // pbProgress
             // 
+            this.pbProgress.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this.pbProgress.Location = new System.Drawing.Point(12, 50);
             this.pbProgress.MarqueeAnimationSpeed = 40;
             this.pbProgress.Name = "pbProgress";
@@ -58,6 +59,7 @@ namespace NEM_Review_Client.Controls
             // 
             // btnCancel
             // 
+            this.btnCancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this.btnCancel.Location = new System.Drawing.Point(309, 72);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 23);

@@ -243,7 +243,9 @@ namespace NEM_Review_Client.DataAccess
 
                 // otherwise iterate over the dates from starttime to endtime
                 DateTime sd = currentDate.AddMinutes(startTime.TimeOfDay.TotalMinutes);
-                while (sd.TimeOfDay <= endTime.TimeOfDay)
+                // An end hour of 0 is the end of the day, as in GetColumnSelection.
+                DateTime dayEnd = endTime.Hour == 0 ? currentDate.AddDays(1) : currentDate.Add(endTime.TimeOfDay);
+                while (sd <= dayEnd)
                 {
                     settlementDates.Add(sd);
                     // hardcoded 30 mins

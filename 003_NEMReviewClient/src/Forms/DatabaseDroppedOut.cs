@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using NEM_Review_Client.NRDatabase;
+using NEM_Review_Client.NRDataTypes;
 using Serilog;
 
 namespace NEM_Review_Client.Forms
@@ -25,6 +26,35 @@ namespace NEM_Review_Client.Forms
 
         private void btnRetry_Click(object sender, EventArgs e)
         {
+            // A failed re-connect to the web database shows WebDatabaseError: retry, a local database, or exit.
+            while (!Reconnect() && DatabaseController.GetDatabaseInUse() == DatabaseType.Web)
+            {
+                using (var error = new WebDatabaseError())
+                {
+                    var choice = error.ShowDialog(this);
+                    if (choice == DialogResult.Yes)
+                    {
+                        using (var options = new Options())
+                        {
+                            options.SetTab(OptionsTab.DB);
+                            if (options.ShowDialog(this) == DialogResult.OK && DatabaseController.GetDatabaseInUse() != DatabaseType.Web)
+                            {
+                                DialogResult = DialogResult.OK;
+                            }
+                        }
+                        return;
+                    }
+                    if (choice != DialogResult.Retry)
+                    {
+                        Application.Exit();
+                        return;
+                    }
+                }
+            }
+        }
+
+        private bool Reconnect()
+        {
             Cursor = Cursors.WaitCursor;
             try
             {
@@ -32,7 +62,7 @@ namespace NEM_Review_Client.Forms
                 if (result.CanConnect)
                 {
                     DialogResult = DialogResult.OK;
-                    return;
+                    return true;
                 }
                 lblResult.Text = "Still no connection: " + result.FailReason;
             }
@@ -45,6 +75,7 @@ namespace NEM_Review_Client.Forms
             {
                 Cursor = Cursors.Default;
             }
+            return false;
         }
 
         // Switches to the first other database that answers, in the order the controller offers them.

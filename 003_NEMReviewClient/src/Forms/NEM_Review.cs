@@ -1131,8 +1131,9 @@ namespace NEM_Review_Client.Forms
                 var del = new showDatabaseDroppedOutDelegate(ShowDatabaseDroppedOutForm);
                 Invoke(del);
             }
-            else
+            else if (_databaseDroppedOutForm == null || !_databaseDroppedOutForm.Visible)
             {
+                // One dialog at a time: its own retries, and other failing queries, report here again.
                 // The dialog is modal and has no owner. Any error while it is shown is logged, not
                 // passed on.
                 _databaseDroppedOutForm = new DatabaseDroppedOut();

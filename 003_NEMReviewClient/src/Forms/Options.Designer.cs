@@ -37,6 +37,9 @@ namespace NEM_Review_Client.Forms
             this.lblTestResult = new System.Windows.Forms.Label();
             this.lblWebDBUrl = new System.Windows.Forms.Label();
             this.tbWebDBUrl = new System.Windows.Forms.TextBox();
+            this.lblPortableDBPath = new System.Windows.Forms.Label();
+            this.tbPortableDBPath = new System.Windows.Forms.TextBox();
+            this.ckAutoUpdatePortDB = new System.Windows.Forms.CheckBox();
             this.btnOK = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.ofdNetworkDBPath = new System.Windows.Forms.OpenFileDialog();
@@ -149,6 +152,9 @@ namespace NEM_Review_Client.Forms
             // 
             // tpDatabase
             // 
+            this.tpDatabase.Controls.Add(this.ckAutoUpdatePortDB);
+            this.tpDatabase.Controls.Add(this.tbPortableDBPath);
+            this.tpDatabase.Controls.Add(this.lblPortableDBPath);
             this.tpDatabase.Controls.Add(this.tbWebDBUrl);
             this.tpDatabase.Controls.Add(this.lblWebDBUrl);
             this.tpDatabase.Controls.Add(this.lblTestResult);
@@ -242,6 +248,31 @@ namespace NEM_Review_Client.Forms
             this.tbWebDBUrl.Size = new System.Drawing.Size(266, 20);
             this.tbWebDBUrl.TabIndex = 8;
             // 
+            // lblPortableDBPath
+            // 
+            this.lblPortableDBPath.Location = new System.Drawing.Point(12, 165);
+            this.lblPortableDBPath.Name = "lblPortableDBPath";
+            this.lblPortableDBPath.Size = new System.Drawing.Size(142, 13);
+            this.lblPortableDBPath.TabIndex = 9;
+            this.lblPortableDBPath.Text = "Portable database file:";
+            // 
+            // tbPortableDBPath
+            // 
+            this.tbPortableDBPath.Location = new System.Drawing.Point(160, 162);
+            this.tbPortableDBPath.Name = "tbPortableDBPath";
+            this.tbPortableDBPath.Size = new System.Drawing.Size(266, 20);
+            this.tbPortableDBPath.TabIndex = 10;
+            // 
+            // ckAutoUpdatePortDB
+            // 
+            this.ckAutoUpdatePortDB.AutoSize = true;
+            this.ckAutoUpdatePortDB.Location = new System.Drawing.Point(160, 188);
+            this.ckAutoUpdatePortDB.Name = "ckAutoUpdatePortDB";
+            this.ckAutoUpdatePortDB.Size = new System.Drawing.Size(220, 17);
+            this.ckAutoUpdatePortDB.TabIndex = 11;
+            this.ckAutoUpdatePortDB.Text = "Update the portable database automatically";
+            this.ckAutoUpdatePortDB.UseVisualStyleBackColor = true;
+            // 
             // btnOK
             // 
             this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
@@ -315,6 +346,9 @@ namespace NEM_Review_Client.Forms
         private System.Windows.Forms.Label lblTestResult;
         private System.Windows.Forms.Label lblWebDBUrl;
         private System.Windows.Forms.TextBox tbWebDBUrl;
+        private System.Windows.Forms.Label lblPortableDBPath;
+        private System.Windows.Forms.TextBox tbPortableDBPath;
+        private System.Windows.Forms.CheckBox ckAutoUpdatePortDB;
         private System.Windows.Forms.Button btnOK;
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.OpenFileDialog ofdNetworkDBPath;

@@ -25,6 +25,8 @@ namespace NEM_Review_Client.Forms
             Fill(cbPreferedDatabase, DatabaseController.GetDatabaseOptions(), _properties.PreferedDatabase);
             tbNetworkDBPath.Text = _properties.NrNetworkDBPath;
             tbWebDBUrl.Text = _properties.NrWebDBUrl;
+            tbPortableDBPath.Text = _properties.NrPortableDBPath;
+            ckAutoUpdatePortDB.Checked = _properties.AutoUpdatePortDB;
         }
 
         public void SetTab(OptionsTab tab)
@@ -100,11 +102,14 @@ namespace NEM_Review_Client.Forms
                 _properties.TabCloseAction = tabCloseAction;
             }
             _properties.ShowToolBar = ckShowToolBar.Checked;
+            _properties.NrPortableDBPath = tbPortableDBPath.Text;
+            _properties.AutoUpdatePortDB = ckAutoUpdatePortDB.Checked;
 
             var databaseChanged = false;
             if (tbNetworkDBPath.Text != _properties.NrNetworkDBPath)
             {
-                _properties.NrNetworkDBPath = tbNetworkDBPath.Text;
+                // Through the settings, so the cached details of the old file are dropped.
+                DatabaseStatus.GetDBStatus(DatabaseType.Network).Settings.DBPath = tbNetworkDBPath.Text;
                 databaseChanged = true;
             }
             if (tbWebDBUrl.Text != _properties.NrWebDBUrl)

@@ -196,7 +196,7 @@ namespace NEM_Review_Client.Utility {
 					Type t = typeof(MapiMailMessage.MAPIHelperInterop.MapiRecipDesc);
 				
 					int increment = Marshal.SizeOf(t);
-					int current = (int) this._handle;
+					IntPtr current = this._handle;
 
 					for (int i = 0; i < this._count; i++)
 					{
@@ -868,7 +868,7 @@ namespace NEM_Review_Client.Utility {
 			{
 				Type  t = typeof(MapiFileDescriptor);
 				int size = Marshal.SizeOf(t);
-				int current = (int) message.Files;
+				IntPtr current = message.Files;
 
 				for (int i = 0; i < message.FileCount; i++)
 				{

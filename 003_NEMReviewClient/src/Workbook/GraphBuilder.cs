@@ -158,9 +158,12 @@ namespace NEM_Review_Client.Workbook
         #endregion IGraphDates Members
 
         #region IGraphDetails Members
+        /// <summary>
+        /// Until the user names the chart, it is named by the title its designer gives it.
+        /// </summary>
         public string Name
         {
-            get => name;
+            get => string.IsNullOrEmpty(name) ? ChartTitle : name;
             set => name = value;
         }
 
@@ -435,7 +438,8 @@ namespace NEM_Review_Client.Workbook
                 Read("StartDate", v => StartDate = TextToDate(v));
                 Read("EndDate", v => EndDate = TextToDate(v));
 
-                foreach (XmlElement child in savedSettings.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "SeriesBuilder"))
+                // Every child is a series builder, whatever its element name.
+                foreach (XmlElement child in savedSettings.ChildNodes.OfType<XmlElement>())
                 {
                     SeriesBuilder sb = LoadSeriesBuilder(child, saveFileVersion);
                     if (sb == null)
@@ -460,6 +464,9 @@ namespace NEM_Review_Client.Workbook
         private SeriesBuilder LoadSeriesBuilder(XmlElement element, Version saveFileVersion)
         {
             string typeName = element.GetAttribute("Type");
+            // A series element without a Type is of this builder's own kind.
+            if (typeName.Length == 0)
+                typeName = GetSeriesOptions()[0].GetSeriesBuilder().GetType().ToString();
             // As in ResearchItem: files older than 3.0 name the types under an older namespace.
             if (saveFileVersion < Project.SaveFileVersion3_0)
                 typeName = typeName.Replace("NEM_Review_Query.Projects", "NEM_Review_Client.Workbook");

@@ -42,8 +42,8 @@ namespace NEM_Review_Client.Controls.ComparisonProject
             // 
             // MonthsInYear
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            // Not scaled: MonthSelector counts 40 pixels (34 and the margins) for each year.
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.Transparent;
             this.Controls.Add(this.flpMonths);
             this.Controls.Add(this.lblYear);

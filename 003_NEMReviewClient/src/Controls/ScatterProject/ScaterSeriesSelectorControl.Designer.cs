@@ -37,6 +37,7 @@ namespace NEM_Review_Client.Controls.ScatterProject
             // btnSelect
             // 
             this.btnSelect.Dock = System.Windows.Forms.DockStyle.Right;
+            this.btnSelect.ForeColor = System.Drawing.SystemColors.ControlText;
             this.btnSelect.Location = new System.Drawing.Point(555, 0);
             this.btnSelect.Name = "btnSelect";
             this.btnSelect.Size = new System.Drawing.Size(80, 26);

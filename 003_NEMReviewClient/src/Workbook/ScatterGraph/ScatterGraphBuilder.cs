@@ -168,9 +168,10 @@ namespace NEM_Review_Client.Workbook.ScatterGraph
 
         public override object Clone()
         {
-            // The new instance already holds two placeholders from its constructor, and the copied
-            // series are added after them.
+            // The placeholder the constructor adds is removed first, as Load does, so the copied
+            // series keep their X and Y places.
             ScatterGraphBuilder graph = new ScatterGraphBuilder();
+            graph.SeriesBuilders.Clear();
 
             graph._chartTitle = _chartTitle;
             graph.author = author;
