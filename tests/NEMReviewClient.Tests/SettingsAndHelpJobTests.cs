@@ -51,6 +51,8 @@ namespace NEMReviewClient.Tests
                 properties.Options = options;
                 InUse.SetValue(null, inUse);
                 Failed.SetValue(null, listeners);
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
             }
         }
 
