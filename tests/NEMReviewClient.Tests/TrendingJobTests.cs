@@ -112,6 +112,7 @@ namespace NEMReviewClient.Tests
             Assert.Equal("Market Data between " + DateTime.Today.AddDays(-2).ToShortDateString() + " and " + DateTime.Today.ToShortDateString() + "*", tab.Text);
 
             F<CheckButton>(tab, "ckDesignView").PerformClick();
+            Assert.Equal(GraphView.Design, tab.CurrentView);
             F<ComboBox>(F<Control>(F<GraphBuilderControl>(tab, "graphBuilderControl"), "tgaoAdvancedSettings"), "ddlResolution").SelectedItem = "Day";
             Assert.Equal(new[] { 3, 3 }, ShowChart(tab, "cbGraphView"));
         }
@@ -144,7 +145,10 @@ namespace NEMReviewClient.Tests
             Item(tab).Request.ActionUpdateReported += (s, e) => aborted |= e.State == ActionUpdateReportedEventArgs.ActionState.Aborted;
 
             F<SimpleButton>(tab, "sbGraphViewBottom").PerformClick();
-            F<Button>(F<Waiting>(tab, "wWorking"), "btnCancel").PerformClick();
+            Waiting waiting = F<Waiting>(tab, "wWorking");
+            Button cancel = F<Button>(waiting, "btnCancel");
+            Assert.True(waiting.Visible && waiting.ClientRectangle.Contains(cancel.Bounds));
+            cancel.PerformClick();
             PumpUntil(() => aborted);
 
             Assert.True(aborted);
