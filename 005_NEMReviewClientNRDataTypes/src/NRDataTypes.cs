@@ -607,14 +607,6 @@ namespace NEM_Review_Client.NRDataTypes
         [DisplayName("Everything", "")]
         [ValidAggregations(Aggregation.Max, Aggregation.Mean, Aggregation.Median, Aggregation.Min, Aggregation.Total)]
         Everything,
-        /// <summary>
-        /// Resolutions that callers name but DataTableOperations does not group by.
-        /// </summary>
-        Hourly,
-        FiveMinute,
-        FifteenMinute,
-        OneMinute,
-        SemiYearly,
     }
 
     /// <summary>

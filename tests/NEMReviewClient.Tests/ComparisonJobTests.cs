@@ -50,7 +50,7 @@ namespace NEMReviewClient.Tests
         }
 
         [Fact]
-        public void ComparedDaysAreDrawnAsOneSubSeriesEachWithItsOwnDaysRows()
+        public void ComparedDaysAreDrawnAsOneSubSeriesEachOfThatDaysHalfHours()
         {
             Loading.LoadStartData();
             using (var main = new NEM_Review())
@@ -73,7 +73,7 @@ namespace NEMReviewClient.Tests
                 for (int i = 0; i < 3; i++)
                 {
                     List<DateTime> rows = series[i].SeriesData.Rows.Cast<DataRow>().Select(r => (DateTime)r["SettlementDate"]).ToList();
-                    Assert.NotEmpty(rows);
+                    Assert.Equal(48, rows.Distinct().Count());
                     Assert.All(rows, r => Assert.InRange(r, days[i].AddMinutes(30), days[i].AddDays(1)));
                 }
                 // The tab's item would otherwise stay in the shared project and ask to be saved.

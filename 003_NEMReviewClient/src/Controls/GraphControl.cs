@@ -115,9 +115,9 @@ namespace NEM_Review_Client.Controls
                     axisToChange.Increment = Utils.GetDateTimeStep(DateTimeSteps.OneDay);
                     axisToChange.Labels.DateTimeFormat = "dd/MM/yyyy";
                     break;
-                case Resolution.Hourly:
+                case Resolution.TimeOfDay:
                     axisToChange.Increment = Utils.GetDateTimeStep(DateTimeSteps.OneHour);
-                    // Hourly labels show only a 12-hour clock time with AM/PM, without the date.
+                    // Time of day labels show only a 12-hour clock time with AM/PM, without the date.
                     axisToChange.Labels.DateTimeFormat = "hh:mm tt";
                     break;
                 case Resolution.DayOfWeek:

@@ -577,7 +577,7 @@ namespace NEM_Review_Client.Workbook
 		{
 			switch (resolution)
 			{
-				// Quarterly totals use the yearly unit, just as the sub-hourly resolutions share
+				// Quarterly totals use the yearly unit, just as trading periods, days of the week and everything share
 				// the plain per-MW unit.
 				case Resolution.CallendarYear: 
 				case Resolution.Quarter: 
@@ -588,11 +588,11 @@ namespace NEM_Review_Client.Workbook
 					return Unit.DollarspMWWeek;
 				case Resolution.Day: 
 					return Unit.DollarspMWDay;
-				case Resolution.Hourly: 
+				case Resolution.TimeOfDay: 
 					return Unit.DollarspMWh;
 				case Resolution.TradingPeriod: 
-				case Resolution.FiveMinute: 
-				case Resolution.OneMinute: 
+				case Resolution.DayOfWeek: 
+				case Resolution.Everything: 
 					return Unit.DollarspMW;
 			}
 

@@ -38,13 +38,13 @@ namespace NEM_Review_Client.Controls.ComparisonProject
             _teeChart.Series.Clear(true);
             _teeChart.Axes.Custom.Clear(true);
             bool SimilarResolutions = false;
-            NRDataTypes.Resolution Resolution = NRDataTypes.Resolution.TradingPeriod;
+            NRDataTypes.Resolution Resolution = NRDataTypes.Resolution.Everything;
 
             foreach (Workbook.Series s in _graph.SeriesCollection)
             {
-                if (Resolution == NRDataTypes.Resolution.TradingPeriod)
+                if (Resolution == NRDataTypes.Resolution.Everything)
                 {
-                    if (s.Resolution == NRDataTypes.Resolution.TradingPeriod || s.Resolution == NRDataTypes.Resolution.FiveMinute || s.Resolution == NRDataTypes.Resolution.FifteenMinute)
+                    if (s.Resolution == NRDataTypes.Resolution.TradingPeriod || s.Resolution == NRDataTypes.Resolution.Day || s.Resolution == NRDataTypes.Resolution.Week)
                     {
                         Resolution = s.Resolution;
                     }

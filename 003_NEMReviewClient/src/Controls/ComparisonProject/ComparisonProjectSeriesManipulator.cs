@@ -110,7 +110,7 @@ namespace NEM_Review_Client.Controls.ComparisonProject
                 else if (rbCompareWeeks.Checked)
                     return (Resolution)AttributeHandler.GetEnumFromDisplayName((String)ddlWeeksResolution.SelectedItem, typeof(Resolution));
                 else if (rbDayOnDay.Checked)
-                    return Resolution.Day;
+                    return Resolution.TimeOfDay;
                 else if (rbMonthOnMonth.Checked)
                     return (Resolution)AttributeHandler.GetEnumFromDisplayName((String)ddlMonthsResolution.SelectedItem, typeof(Resolution));
                 else if (rbPeakVsOffPeak.Checked)
@@ -191,16 +191,16 @@ namespace NEM_Review_Client.Controls.ComparisonProject
             #region Offpeak
 
             ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Day));
-            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Week));
+            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.DayOfWeek));
             ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Month));
-            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.CallendarYear));
+            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.MonthOfYear));
             ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Quarter));
-            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Day));
+            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.TimeOfDay));
             ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.TradingPeriod));
             ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Week));
-            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.SemiYearly));
+            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.FinancialYear));
             ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.CallendarYear));
-            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.FiveMinute));
+            ddlOffPeakResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Everything));
 
             ddlOffPeakResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.TradingPeriod);
 
@@ -209,27 +209,27 @@ namespace NEM_Review_Client.Controls.ComparisonProject
             #region Years
 
             ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Day));
-            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Week));
+            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.DayOfWeek));
             ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Month));
-            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.CallendarYear));
+            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.MonthOfYear));
             ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Quarter));
-            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Day));
+            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.TimeOfDay));
             ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.TradingPeriod));
             ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Week));
-            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.FiveMinute));
+            ddlYearsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Everything));
 
-            ddlYearsResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.CallendarYear);
+            ddlYearsResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.MonthOfYear);
 
             #endregion
 
             #region Months
 
             ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Day));
-            ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Week));
-            ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Day));
+            ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.DayOfWeek));
+            ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.TimeOfDay));
             ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.TradingPeriod));
             ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Week));
-            ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.FiveMinute));
+            ddlMonthsResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Everything));
 
             ddlMonthsResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.Day);
 
@@ -238,19 +238,19 @@ namespace NEM_Review_Client.Controls.ComparisonProject
             #region Weeks
 
             ddlWeeksResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Day));
-            ddlWeeksResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Week));
-            ddlWeeksResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Day));
+            ddlWeeksResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.DayOfWeek));
+            ddlWeeksResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.TimeOfDay));
             ddlWeeksResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.TradingPeriod));
-            ddlWeeksResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.FiveMinute));
+            ddlWeeksResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Everything));
 
-            ddlWeeksResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.Week);
+            ddlWeeksResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.DayOfWeek);
 
             #endregion 
 
             #region Days
 
-            ddlDaysResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.Day));
-            ddlDaysResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.Day);
+            ddlDaysResolution.Items.Add(AttributeHandler.GetDisplayName(Resolution.TimeOfDay));
+            ddlDaysResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.TimeOfDay);
 
             #endregion 
         }
@@ -343,7 +343,7 @@ namespace NEM_Review_Client.Controls.ComparisonProject
             else if (span <= TimeSpan.FromDays(365 * 3))
                 ddlOffPeakResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.Quarter);
             else
-                ddlOffPeakResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.SemiYearly);
+                ddlOffPeakResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.FinancialYear);
         }
 
         private void CompareRadioButtons_CheckedChanged(object sender, EventArgs e)
@@ -385,7 +385,7 @@ namespace NEM_Review_Client.Controls.ComparisonProject
 
                 // Entering month mode always resets the resolution to AWEEK, which refills the
                 // aggregation list.
-                ddlMonthsResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.Week);
+                ddlMonthsResolution.SelectedItem = AttributeHandler.GetDisplayName(Resolution.DayOfWeek);
 
                 expandedSize = pnlMonthOnMonth.Bottom;
                 expanded = true;
@@ -1027,7 +1027,7 @@ namespace NEM_Review_Client.Controls.ComparisonProject
 
                 // The date range is added to the graph name only for these three resolutions.
                 // Resolution reads ddlOffPeakResolution here.
-                if (Resolution == Resolution.Week || Resolution == Resolution.CallendarYear || Resolution == Resolution.Day)
+                if (Resolution == Resolution.DayOfWeek || Resolution == Resolution.MonthOfYear || Resolution == Resolution.TimeOfDay)
                 {
                     AddToGraphName = "(" + nardOffPeakDatesPicker.DateRange.ToString() + ")";
                 }
