@@ -93,16 +93,39 @@ namespace NEMReviewClient.Tests
             var rows = new TrendingDataTable();
             foreach (int price in new[] { 50, 10, 80, 30, 70, 20, 60, 40 })
                 rows.AddTrendingRow(DateTime.Today.AddMinutes(30 * price), price);
+            List<DistributionSeriesBuilder> bands = Bands(rows, mode, value);
+
+            Assert.Equal(limits.Select(l => (double)l), bands.SelectMany(b => new[] { b.RangeMin, b.RangeMax }));
+            Assert.Equal(counts, Counts(bands, rows));
+        }
+
+        // Equal widths from 27.06 to 959.57 in 10 bands: 27.06 + 10 * 93.251 falls just short of
+        // the maximum, which the top band must still count.
+        [Fact]
+        public void EqualRangeBandsCountTheLargestValue()
+        {
+            var rows = new TrendingDataTable();
+            rows.AddTrendingRow(DateTime.Today.AddMinutes(30), 27.06);
+            rows.AddTrendingRow(DateTime.Today.AddMinutes(60), 959.57);
+
+            Assert.Equal(new[] { 1, 0, 0, 0, 0, 0, 0, 0, 0, 1 }, Counts(Bands(rows, DistributionBandsMode.EqualRange, 10), rows));
+        }
+
+        private static List<DistributionSeriesBuilder> Bands(TrendingDataTable rows, DistributionBandsMode mode, double value)
+        {
             var builder = new DistributionGraphBuilder { DistributionBandsMode = mode, NumberOfBandsOrBandSize = value };
             new CreateCorrectPreBuildEvent().DoAction(builder);
             var action = builder.PreGraphCreationEvents.OfType<CreateDistributionsSeriesBuildersAction>().Single();
-
             List<DistributionSeriesBuilder> bands = action.CreateSeriesBuilders(action.CalculateBandRanges(rows, action.NumberOfRangesOrRangeSize), new DistributionSeriesBuilder(null));
             typeof(CreateDistributionsSeriesBuildersAction).GetMethod("SetColoursAndRangeInclusionModes", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(action, new object[] { bands });
-            MethodInfo inBand = typeof(DistributionSeriesBuilder).GetMethod("CheckValueInRange", BindingFlags.Instance | BindingFlags.NonPublic);
+            return bands;
+        }
 
-            Assert.Equal(limits.Select(l => (double)l), bands.SelectMany(b => new[] { b.RangeMin, b.RangeMax }));
-            Assert.Equal(counts, bands.Select(b => rows.Rows.Cast<TrendingRow>().Sum(r => (int)(double)inBand.Invoke(b, new object[] { r.Value }))));
+        // How many of the rows each band's builder counts.
+        private static IEnumerable<int> Counts(List<DistributionSeriesBuilder> bands, TrendingDataTable rows)
+        {
+            MethodInfo inBand = typeof(DistributionSeriesBuilder).GetMethod("CheckValueInRange", BindingFlags.Instance | BindingFlags.NonPublic);
+            return bands.Select(b => rows.Rows.Cast<TrendingRow>().Sum(r => (int)(double)inBand.Invoke(b, new object[] { r.Value }))).ToList();
         }
 
         [Fact]

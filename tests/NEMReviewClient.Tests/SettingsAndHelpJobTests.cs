@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -88,6 +89,31 @@ namespace NEMReviewClient.Tests
                     Assert.Equal(DatabaseType.Web, Field<ComboBox>(options, "cbPreferedDatabase").SelectedItem);
                     Assert.True(Field<CheckBox>(options, "ckAutoUpdatePortDB").Checked);
                 }
+            });
+        }
+
+        // A fresh options file prefers the Network database; a new web address alone keeps the
+        // web database in use, with no warning, and the program reads from that address.
+        [Fact]
+        public void NewWebAddressAloneKeepsTheWebDatabaseInUse()
+        {
+            Isolated(folder =>
+            {
+                InUse.SetValue(null, DatabaseType.Web);
+                string url = CommonProperties.GetInstance().NrWebDBUrl.Replace("localhost", "127.0.0.1");
+                var warnings = new List<string>();
+                using (var options = new Options())
+                using (var answer = new Timer { Interval = 200 })
+                {
+                    answer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != options).ToList().ForEach(f => { warnings.Add(f.Text); f.Close(); });
+                    answer.Start();
+                    options.Show();
+                    Field<TextBox>(options, "tbWebDBUrl").Text = url;
+                    Click(options, "btnOK");
+                }
+                Assert.Empty(warnings);
+                Assert.Equal(DatabaseType.Web, InUse.GetValue(null));
+                Assert.Equal(url, CommonProperties.GetInstance().NrWebDBUrl);
             });
         }
 

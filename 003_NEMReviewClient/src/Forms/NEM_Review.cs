@@ -858,11 +858,13 @@ namespace NEM_Review_Client.Forms
         private void tsmiSave_Click(object sender, EventArgs e)
         {
             SaveAction();
+            UpdateDetails();
         }
 
         private void tsmiSaveAs_Click(object sender, EventArgs e)
         {
             SaveAsAction();
+            UpdateDetails();
         }
 
         /// <summary>
@@ -959,7 +961,7 @@ namespace NEM_Review_Client.Forms
 
         private void tsmiShowSettlementDates_Click(object sender, EventArgs e)
         {
-            (xtcMainTabs.SelectedTabPage as AnalysisTab).UnitFormattingVisible = !tsmiShowFormatting.Checked;
+            (xtcMainTabs.SelectedTabPage as AnalysisTab).UnitFormattingVisible = tsmiShowFormatting.Checked;
         }
         #endregion
 

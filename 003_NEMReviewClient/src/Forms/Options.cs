@@ -106,6 +106,7 @@ namespace NEM_Review_Client.Forms
             _properties.AutoUpdatePortDB = ckAutoUpdatePortDB.Checked;
 
             var databaseChanged = false;
+            var preferenceChanged = false;
             if (tbNetworkDBPath.Text != _properties.NrNetworkDBPath)
             {
                 // Through the settings, so the cached details of the old file are dropped.
@@ -120,19 +121,21 @@ namespace NEM_Review_Client.Forms
             if (cbPreferedDatabase.SelectedItem is DatabaseType preferedDatabase && preferedDatabase != _properties.PreferedDatabase)
             {
                 _properties.PreferedDatabase = preferedDatabase;
-                databaseChanged = true;
+                databaseChanged = preferenceChanged = true;
             }
 
             if (databaseChanged)
             {
+                // A new address or path is checked on the database in use; only a new preference switches.
+                var database = preferenceChanged ? _properties.PreferedDatabase : DatabaseController.GetDatabaseInUse();
                 try
                 {
-                    DatabaseController.UseDatabase(_properties.PreferedDatabase);
+                    DatabaseController.UseDatabase(database);
                 }
                 catch (Exception ex)
                 {
-                    _logger.Warning(ex, "Could not switch to the {Database} database.", _properties.PreferedDatabase);
-                    MessageBox.Show(this, $"The options are saved, but NEM-Review could not switch to the {_properties.PreferedDatabase} database now: {ex.Message}",
+                    _logger.Warning(ex, "Could not switch to the {Database} database.", database);
+                    MessageBox.Show(this, $"The options are saved, but NEM-Review could not switch to the {database} database now: {ex.Message}",
                         "Options", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
             }

@@ -24,7 +24,8 @@ namespace NEM_Review_Client.Workbook.DistributionGraph.PreGraphCreationActions
 			{
 				BandRange range = new BandRange();
 				range.Min = min+(i - 1) * incrementSize;
-				range.Max = min+i * incrementSize;
+				// The last band ends at the maximum itself, which min + n * width can miss by a rounding.
+				range.Max = i == numberOfRanges ? max : min+i * incrementSize;
 				ranges.Add(range);
 			}
 			return ranges;
