@@ -577,8 +577,8 @@ namespace NEM_Review_Client.Workbook
 		{
 			switch (resolution)
 			{
-				// Quarterly totals use the yearly unit, just as trading periods, days of the week and everything share
-				// the plain per-MW unit.
+				// Quarterly totals use the yearly unit, just as trading periods, days of the week and
+				// everything share the plain per-MW unit.
 				case Resolution.CallendarYear: 
 				case Resolution.Quarter: 
 					return Unit.DollarspMWYear;
