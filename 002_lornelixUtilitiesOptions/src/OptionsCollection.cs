@@ -120,8 +120,8 @@ namespace lornelix.Utilities.Options
         /// </summary>
         private void saveOptions()
         {
-            // Any failure during the save is caught at the end of this method, so the in-memory
-            // value stays changed even when the file is not written.
+            // Any failure during the save is passed on to the caller as an OptionsNotSavedException; the
+            // in-memory value stays changed even when the file is not written.
             try
             {
                 //Make sure we can save [Can't open a file for writing without a directory existing]
@@ -170,8 +170,9 @@ namespace lornelix.Utilities.Options
                     catch { }
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                throw new OptionsNotSavedException("The options could not be saved to " + OptionsDirectory + ".", e);
             }
         }
 
@@ -262,6 +263,11 @@ namespace lornelix.Utilities.Options
                 catch (InvalidCastException)
                 {
                     //If this fails, then it's time to create a new options file rather than attempt to load the old one.
+                    return new OptionsCollection(optionsDirectory, optionsName);
+                }
+                catch (InvalidOperationException)
+                {
+                    //A corrupt or truncated file cannot be read, so start with a new options collection.
                     return new OptionsCollection(optionsDirectory, optionsName);
                 }
             }

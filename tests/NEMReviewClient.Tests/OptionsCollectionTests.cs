@@ -26,10 +26,17 @@ namespace NEMReviewClient.Tests
         }
 
         [Fact]
-        public void LoadingAnAbsentFileGivesAnEmptyCollection()
+        public void LoadingAnAbsentOrCorruptFileGivesAnEmptyCollection()
         {
             var loaded = OptionsCollection.LoadOptionsCollection(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), "None");
             Assert.Empty(loaded.Options);
+
+            string directory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            new OptionsCollection(directory, "Cut").SetOption("ShowToolBar", true);
+            string file = directory + "\\Cut.options";
+            File.WriteAllText(file, File.ReadAllText(file).Substring(0, 40));
+
+            Assert.Empty(OptionsCollection.LoadOptionsCollection(directory, "Cut").Options);
         }
     }
 }
