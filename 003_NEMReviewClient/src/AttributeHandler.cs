@@ -235,10 +235,11 @@ namespace NEM_Review_Client
         }
 
         /// <summary>
-        /// Taken from the first item that needs it and never refreshed, so a later database switch
-        /// keeps the old version.
+        /// Taken from the first item that needs it and refreshed when the database in use changes.
         /// </summary>
         private static Version _cachedCurrentDBVersion;
+
+        private static DatabaseType _cachedDBInUse;
 
         public static bool IsPermitted(Enum itemToCheck, out string reason)
         {
@@ -254,14 +255,15 @@ namespace NEM_Review_Client
             {
                 try
                 {
-                    if (_cachedCurrentDBVersion == null)
+                    DatabaseType dbInUse = DatabaseController.GetDatabaseInUse();
+                    if (_cachedCurrentDBVersion == null || _cachedDBInUse != dbInUse)
                     {
                         logger.Information("Caching the version of the currently connected database.");
-                        DatabaseType dbInUse = DatabaseController.GetDatabaseInUse();
 
                         DatabaseStatus currentDB = DatabaseStatus.GetDBStatus(dbInUse);
 
                         _cachedCurrentDBVersion = currentDB.GetVersion();
+                        _cachedDBInUse = dbInUse;
                     }
 
                     bool versionPermitted = _cachedCurrentDBVersion >= attribute.DatabaseVersionRequired;
@@ -278,7 +280,7 @@ namespace NEM_Review_Client
                 {
                     logger.Warning(ex, "{ItemToCheck} is not permitted because error occurred during database version validation.", GetDisplayName(itemToCheck));
                     // Any failure while reading the database version counts as not permitted. The
-                    // cache stays null, so the next call tries again.
+                    // cache is not updated, so the next call tries again.
                     return false;
                 }
             }
