@@ -116,9 +116,9 @@ namespace NEM_Review_Client.Controls.ComparisonProject
                 return;
             }
 
-            // This checks the committed builder, not the working copy, and the check runs before
-            // UpdateGraphBuilder copies the edits across.
-            if (GraphBuilder.SeriesBuilders.Count == 0)
+            // This checks the working copy, since the check runs before UpdateGraphBuilder copies
+            // the edits across.
+            if (_FakeComparisonGraphBuilder.SeriesBuilders.Count == 0)
             {
                 MessageBox.Show("Please select a series to graph");
                 return;
