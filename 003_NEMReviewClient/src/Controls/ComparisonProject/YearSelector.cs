@@ -85,17 +85,17 @@ namespace NEM_Review_Client.Controls.ComparisonProject {
             return button;
         }
         /// <summary>
-        /// The date goes to the list of the current mode, whichever panel the button sits in.
+        /// The date goes to the list of the panel the button sits in, whatever the current mode.
         /// </summary>
         private void yearButton_CheckedChanged(object sender, EventArgs e) {
             if (((CheckButton)sender).Checked) {
-                if (callendarMode) {
+                if (((DateTime)((CheckButton)sender).Tag).Month == 1) {
                     callendarYears.Add((DateTime)((CheckButton)sender).Tag);
                 } else {
                     financialYears.Add((DateTime)((CheckButton)sender).Tag);
                 }
             } else {
-                if (callendarMode) {
+                if (((DateTime)((CheckButton)sender).Tag).Month == 1) {
                     callendarYears.Remove((DateTime)((CheckButton)sender).Tag);
                 } else {
                     financialYears.Remove((DateTime)((CheckButton)sender).Tag);
