@@ -187,7 +187,7 @@ namespace NEM_Review_Client.Controls.DistributionProject
         public override async Task UpdateGraph()
         {
             // Nothing is committed and the graph is not rebuilt when there is no series.
-            if (GraphBuilder.SeriesBuilders.Count == 0)
+            if (_fakeDistributionGraphBuilder.SeriesBuilders.Count == 0)
             {
                 MessageBox.Show("Please select a series to graph");
                 return;
