@@ -104,10 +104,10 @@ namespace NEM_Review_Client.Controls.ScatterProject
 
             //Check whether the graph can deal with a logarithmic axis. TeeChart may crash with negative values.
             logarithmicAvailable = ((_teeChart.Axes.Left.MinYValue >= 0) && (_teeChart.Axes.Right.MinYValue >= 0) && (_teeChart.Axes.Bottom.MinXValue >= 0));
-            // Reapplies the saved logarithmic setting whether or not logarithmicAvailable is true.
-            _teeChart.Axes.Left.Logarithmic = makeLogarithmic;
-            _teeChart.Axes.Right.Logarithmic = makeLogarithmic;
-            _teeChart.Axes.Bottom.Logarithmic = makeLogarithmic;
+            // Reapplies the saved logarithmic setting only when logarithmicAvailable is true.
+            _teeChart.Axes.Left.Logarithmic = makeLogarithmic && logarithmicAvailable;
+            _teeChart.Axes.Right.Logarithmic = makeLogarithmic && logarithmicAvailable;
+            _teeChart.Axes.Bottom.Logarithmic = makeLogarithmic && logarithmicAvailable;
         }
 
         /// <inheritdoc/>
