@@ -279,12 +279,12 @@ namespace NEM_Review_Client.Controls.ScatterProject
 
         public override async Task UpdateGraph()
         {
-            // The check runs against the committed builder, so both axes must already be set there
-            // before UpdateGraphBuilder runs.
-            if ( _realScatterGraphBuilder.XSeries == null || 
-                 _realScatterGraphBuilder.YSeries == null ||
-                 _realScatterGraphBuilder.XSeries.Equals(ScatterSeriesBuilder.EmptySeries) ||
-                 _realScatterGraphBuilder.YSeries.Equals(ScatterSeriesBuilder.EmptySeries) )
+            // The check runs against the pending clone, since the chosen series only reach the
+            // committed builder when UpdateGraphBuilder runs.
+            if ( _fakeScatterGraphBuilder.XSeries == null || 
+                 _fakeScatterGraphBuilder.YSeries == null ||
+                 _fakeScatterGraphBuilder.XSeries.Equals(ScatterSeriesBuilder.EmptySeries) ||
+                 _fakeScatterGraphBuilder.YSeries.Equals(ScatterSeriesBuilder.EmptySeries) )
             {
                 MessageBox.Show("Please select the X and Y Series to graph");
                 return;
