@@ -321,7 +321,7 @@ namespace NEM_Review_Client.Controls
 					// be parsed back to an enum, e.g. "Daily Maximum" with prefix "Daily" becomes
 					// "Maximum". "Default" is not an enum name; it only switches a trending
 					// builder to its default aggregation.
-					string correctedAggregation = ((string)e.Value).Replace(addedText + " ", "");
+					string correctedAggregation = ((string)e.Value).StartsWith(addedText + " ", StringComparison.Ordinal) ? ((string)e.Value).Substring(addedText.Length + 1) : (string)e.Value;
                     if (correctedAggregation == "Default")
                     {
                         (builder as Workbook.TrendingGraph.TrendingSeriesBuilder).IsUsingDefaultAggregation = true;
