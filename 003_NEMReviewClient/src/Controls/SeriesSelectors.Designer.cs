@@ -116,6 +116,10 @@ namespace NEM_Review_Client.Controls
             xtcSeriesSelectors.TabPages.Clear();
             this.selectorCollection.Clear();
             unselectSeries = null;
+            this.selectedEntity = null;
+            this.selectedDataset = NRDataSet.None;
+            this.ForeColor = System.Drawing.Color.Red;
+            this.Text = "No Series Selected";
             foreach (Workbook.SeriesOptions options in this._graphBuilder.GetSeriesOptions())
             {
                 createTab(options);
