@@ -182,6 +182,9 @@ namespace NEM_Review_Client.Controls.TrendingProject
 
         private void ddlAggregation_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Skips passes where the list has no selection, such as while it is being refilled.
+            if (this.ddlAggregation.SelectedItem == null)
+                return;
             // relay the event
             this.doAggregationChanged();
         }
