@@ -131,12 +131,12 @@ namespace NEM_Review_Client.Controls.TrendingProject
         #region Overriden Methods
 
         /// <summary>
-        /// The check reads the committed builder's series, so a series chosen but not yet applied
-        /// does not count; with none the user is told and nothing is updated.
+        /// The check reads the editing builder's series, so a series chosen but not yet applied
+        /// counts; with none the user is told and nothing is updated.
         /// </summary>
         public override async Task UpdateGraph()
         {
-            if (GraphBuilder.SeriesBuilders.Count == 0)
+            if (_fakeTrendingGraphBuilder.SeriesBuilders.Count == 0)
             {
                 MessageBox.Show("Please select a series to graph");
                 return;
