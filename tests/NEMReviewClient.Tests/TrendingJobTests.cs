@@ -194,6 +194,21 @@ namespace NEMReviewClient.Tests
         }
 
         /// <summary>
+        /// A negated mask that excludes public holidays keeps all the holiday's half hours, for a
+        /// generator's revenue as for a region's price.
+        /// </summary>
+        [Fact]
+        public void NegatedMaskKeepsThePublicHolidayOfAGenerator()
+        {
+            DatabaseEntity alpha = DatabaseEntityLoader.GetUnitsEntities().First(u => u.ToString() == "ALPHA1");
+            TrendingDataTable rows = DataRetriever.GetRetriever(NRDataSet.GeneratorRevenue).RetrieveData(alpha, DateTime.Today.AddDays(-7), DateTime.Today,
+                new DateTime(2000, 1, 1, 0, 30, 0), new DateTime(2000, 1, 2), Days.All, Months.All, PublicHoliday.Exclude, Resolution.TradingPeriod, Aggregation.RawData, true);
+
+            Assert.Equal(new[] { DateTime.Today.AddDays(-3) }, rows.Rows.Cast<TrendingRow>().Select(r => r.SettlementDate.AddMinutes(-30).Date).Distinct());
+            Assert.Equal(48, rows.Rows.Count);
+        }
+
+        /// <summary>
         /// Each daily (or time-of-day) value is the aggregate of its half hours; a total of MW is in
         /// MWh, half the sum.
         /// </summary>
