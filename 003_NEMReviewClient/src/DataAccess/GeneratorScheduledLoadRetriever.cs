@@ -45,7 +45,7 @@ namespace NEM_Review_Client.DataAccess
             {
                 realDaysMask = (Days)AllDays;
                 realEndTime = new DateTime(2000, 1, 2, 0, 0, 0);
-                realPublicHol = PublicHoliday.Exclude;
+                realPublicHol = PublicHoliday.Leave;
                 realMonthsMask = (Months)AllMonths;
                 realStartTime = new DateTime(2000, 1, 1, 0, 30, 0); //30 mins slop factor for readings on 00:00
             }
