@@ -614,7 +614,7 @@ namespace NEM_Review_Client.Forms
         private void tbFilter_TextChanged(object sender, EventArgs e)
         {
             tlUnitInformation.BeginUpdate();
-            foreach (TreeListNode node in GetLeafs())
+            foreach (TreeListNode node in GetLeafs() ?? new List<TreeListNode>())
             {
                 FilterHelper(node);
             }
