@@ -211,6 +211,8 @@ namespace NEM_Review_Client.Workbook.ComparisonGraph
             builder.StartTime = this.StartTime;
             builder.name = this.name;
             builder.NegateMasks = this.NegateMasks;
+            builder.DateRangeType = this.DateRangeType;
+            builder.RelativeUnits = this.RelativeUnits;
             return builder;
         }
 
@@ -335,10 +337,11 @@ namespace NEM_Review_Client.Workbook.ComparisonGraph
                     // if shifting leapyear to a non leapyear
                     // then the resulting date will be invalid
                     // so move February dates to the 28th
-                    if (row.SettlementDate.Month == 2)
+                    if (row.SettlementDate.Month == 2 &&
+                        row.SettlementDate.Day > DateTime.DaysInMonth(row.SettlementDate.Year, 2))
                     {
-                        // Every February row is moved, not only the 29th: a row on 10 February
-                        // also lands on the 28th.
+                        // Only a day past the end of February is moved; other February rows
+                        // keep their day.
                         row.SettlementDate =
                             row.SettlementDate.AddDays(28 - row.SettlementDate.Day);
                     }
@@ -347,16 +350,17 @@ namespace NEM_Review_Client.Workbook.ComparisonGraph
             }
             else if (this.resolution == Resolution.Month)
             {
-                // Shifts by a fixed time span, not by calendar months. Example: this series starts
-                // 2019-03-01 and the earliest is 2019-01-01, so 59 days come off and 2019-03-15
+                // Shifts by whole calendar months. Example: this series starts
+                // 2019-03-01 and the earliest is 2019-01-01, so two months come off and 2019-03-15
                 // becomes 2019-01-15.
-                TimeSpan timeToShift =
-                    this.StartDateTime -
+                DateTime earliest =
                     (this.GraphBuilder as ComparisonGraphBuilder).GetEarliestDate();
+                int monthsToAdd = (earliest.Year - this.StartDateTime.Year) * 12 +
+                                  earliest.Month - this.StartDateTime.Month;
 
                 foreach (TrendingRow row in series.SeriesData.Rows)
                 {
-                    row.SettlementDate = row.SettlementDate.Subtract(timeToShift);
+                    row.SettlementDate = row.SettlementDate.AddMonths(monthsToAdd);
                 }
             }
             else if (this.resolution == Resolution.Week)
@@ -364,22 +368,31 @@ namespace NEM_Review_Client.Workbook.ComparisonGraph
                 DateTime earliest =
                     (this.GraphBuilder as ComparisonGraphBuilder).GetEarliestDate();
 
-                // Maps each weekday onto its date in the first week from earliest. Only the first
-                // row with a given weekday moves; later rows with that weekday keep their dates. A
-                // moved row also takes earliest's time of day and keeps its weekday, so a pass for
+                // Maps each weekday onto its date in the first week from earliest. The first row
+                // with a given weekday moves there; later rows with that weekday move by the same
+                // number of days. The first row also takes earliest's time of day. A
+                // moved row keeps its weekday, so a pass for
                 // another day never picks it up. Example: earliest Monday 2020-01-06 moves a row
                 // on Wednesday 2019-07-17 to Wednesday 2020-01-08.
                 for (int i = 0; i < 7; i++)
                 {
                     DateTime newStartTime = earliest.AddDays(i);
                     DayOfWeek dayOfWeek = newStartTime.DayOfWeek;
+                    int? daysToAdd = null;
 
                     foreach (TrendingRow row in series.SeriesData.Rows)
                     {
                         if (row.SettlementDate.DayOfWeek == dayOfWeek)
                         {
-                            row.SettlementDate = newStartTime;
-                            break;
+                            if (daysToAdd == null)
+                            {
+                                daysToAdd = (newStartTime.Date - row.SettlementDate.Date).Days;
+                                row.SettlementDate = newStartTime;
+                            }
+                            else
+                            {
+                                row.SettlementDate = row.SettlementDate.AddDays(daysToAdd.Value);
+                            }
                         }
                     }
                 }
