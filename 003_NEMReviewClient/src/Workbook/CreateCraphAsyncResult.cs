@@ -5,8 +5,8 @@ using System.Threading;
 namespace NEM_Review_Client.Workbook
 {
     /// <summary>
-    /// Holds a result that is already finished. The wait handle is created unsignalled and never
-    /// set, so waiting on it blocks; check IsCompleted instead.
+    /// Holds a result that is already finished. The wait handle is created signalled,
+    /// so waiting on it returns at once.
     /// </summary>
     public class CreateCraphAsyncResult : IAsyncResult
     {
@@ -18,7 +18,7 @@ namespace NEM_Review_Client.Workbook
         public CreateCraphAsyncResult(Graph result)
         {
             asyncState = result;
-            waitHandle = new AutoResetEvent(false);
+            waitHandle = new ManualResetEvent(true);
             completedSycnhronously = true;
             isCompleted = true;
         }
