@@ -70,8 +70,7 @@ namespace NEM_Review_Client.Controls.DistributionProject
             rbEqualRange.Checked = graphBuilder.DistributionBandsMode == DistributionBandsMode.EqualRange;
             rbSpecificRange.Checked = graphBuilder.DistributionBandsMode == DistributionBandsMode.SpecificRange;
             ShowValueKind();
-            // A new chart has no count yet and keeps the default. Workbooks read the value back as
-            // a whole number, so only whole numbers are offered.
+            // A new chart has no count yet and keeps the default. Only whole numbers are offered.
             if (graphBuilder.NumberOfBandsOrBandSize > 0)
             {
                 double value = Math.Round(graphBuilder.NumberOfBandsOrBandSize);

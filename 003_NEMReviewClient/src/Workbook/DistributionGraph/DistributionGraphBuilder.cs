@@ -125,9 +125,8 @@ namespace NEM_Review_Client.Workbook.DistributionGraph
             if(saveFileVerion >= Project.SaveFileVersion3_0)
             {
                 DistributionBandsMode = (DistributionBandsMode)int.Parse(savedSettings.GetAttribute("DistributionBandsMode"));
-                // The band size is parsed as a whole number even though it is saved as a double,
-                // so a fractional saved value does not load.
-                NumberOfBandsOrBandSize = int.Parse(savedSettings.GetAttribute("BandSize"));
+                // The band size is parsed as a double, the same way it is saved.
+                NumberOfBandsOrBandSize = double.Parse(savedSettings.GetAttribute("BandSize"));
             }
             else
             {
