@@ -122,6 +122,7 @@ namespace NEM_Review_Client.Workbook.DistributionGraph
 			output.type = type;
 			output.rangeMax = rangeMax;
 			output.rangeMin = rangeMin;
+			output.RangeInclusionMode = RangeInclusionMode;
 			return output;
 		}
 
