@@ -25,6 +25,9 @@ namespace NEM_Review_Client.Workbook
             get
             {
                 //Get all the information types of the database
+                if (this.baseItems.Count == 0)
+                    return new List<DatabaseObjectTypes>();
+
                 List<DatabaseObjectTypes> returnList = new List<DatabaseObjectTypes>(this.baseItems[0].InformationTypes);
 
                 //Remove all the ones that have already been grouped
@@ -58,6 +61,9 @@ namespace NEM_Review_Client.Workbook
             get
             {
                 //Get all the information types of the database
+                if (this.baseItems.Count == 0)
+                    return new List<DatabaseObjectTypes>();
+
                 List<DatabaseObjectTypes> returnList =
                     new List<DatabaseObjectTypes>(this.GetDatabaseEntityWithMostInformationTypes().InformationTypes);
 
@@ -440,11 +446,20 @@ namespace NEM_Review_Client.Workbook
 
         ~GroupedDatabaseEntities()
         {
-            this.Dispose();
+            this.Dispose(false);
         }
 
         public void Dispose()
         {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        private void Dispose(bool disposing)
+        {
+            if (!disposing)
+                return;
+
             // At Depth 0 both fields are the same list, so the second Clear has nothing left to
             // remove.
             this.topLevelItems.Clear();
