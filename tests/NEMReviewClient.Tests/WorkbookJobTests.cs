@@ -232,7 +232,8 @@ namespace NEMReviewClient.Tests
         /// <summary>
         /// A file of version 2.2 (old type names, numbers for data sets, a rolling range, a unit by
         /// an old id, series builders with their Type) and one of the current version shaped as
-        /// the format notes give it (series elements named freely, without a Type).
+        /// the format notes give it (series elements named freely, without a Type). A chart of a
+        /// kind that this version does not know is skipped.
         /// </summary>
         [Theory]
         [InlineData("2.2", "NEM_Review_Query.Projects.TrendingGraph.TrendingGraphBuilder", "SeriesBuilder Type=\"NEM_Review_Query.Projects.TrendingGraph.TrendingSeriesBuilder\"", "21", "1", "Rolling=\"True\" RollingTime=\"3.00:00:00\"", "ALPHA1|99")]
@@ -246,7 +247,8 @@ namespace NEMReviewClient.Tests
                 + $"<GraphBuilder Type=\"{builderType}\" Name=\"Old\" Aggregation=\"0\" {dates}>"
                 + $"<{series} {seriesAttributes} Color=\"-65536\" DataSet=\"{price}\" DatabaseObject=\"{{Region|NSW1|1}}\" Stack=\"1\" />"
                 + $"<{series} {seriesAttributes} Color=\"-16744448\" DataSet=\"{output}\" DatabaseObject=\"{{GeneratorUnit|{unit}}}\" Stack=\"2\" />"
-                + "</GraphBuilder><FormattingInfo info=\"No Formatting\" /></ResearchItem></NEMReviewSaveFile>");
+                + "</GraphBuilder><FormattingInfo info=\"No Formatting\" /></ResearchItem>"
+                + "<ResearchItem Hidden=\"False\"><GraphBuilder Type=\"NEM_Review_Client.Workbook.LaterGraphBuilder\" Name=\"Later\" /></ResearchItem></NEMReviewSaveFile>");
 
             Task load = null;
             Answering("OK", () => load = Project.LoadProject(File_("old.nrf")));

@@ -105,6 +105,8 @@ namespace NEM_Review_Client.Workbook
 						type = type.Replace("NEM_Review_Query.Projects", "NEM_Review_Client.Workbook");
 
 					var requestType = Type.GetType(type);
+					if (requestType == null)
+						continue;
 					// A resolved type that is not a GraphBuilder is rejected before it is
 					// constructed; the type must also have a public parameterless constructor.
 					if (requestType != null && !typeof(GraphBuilder).IsAssignableFrom(requestType))
