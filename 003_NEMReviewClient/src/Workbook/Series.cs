@@ -745,7 +745,7 @@ namespace NEM_Review_Client.Workbook
 			{
 				// Each builder's owner is changed, and then the collection disposes itself
 				// whatever value was assigned.
-				foreach (var sb in seriesBuilders)
+				foreach (var sb in new List<SeriesBuilder>(seriesBuilders))
 					sb.GraphBuilder = value;
 
 				Dispose();
@@ -996,7 +996,7 @@ namespace NEM_Review_Client.Workbook
 			get => graph;
 			set
 			{
-				foreach (var s in series)
+				foreach (var s in new List<Series>(series))
 					s.Graph = value;
 
 				Dispose();
