@@ -37,8 +37,8 @@ namespace NEM_Review_Client.NRDatabase
         private static DateTime? _cachedMostRecentDate;
 
         /// <summary>
-        /// Cached after the first read for the database in use; switching databases does not clear
-        /// it, so the first value found stays.
+        /// Cached after the first read for the database in use; choosing a database through
+        /// UseDatabase clears it, so the next read comes from that source.
         /// </summary>
         public static DateTime MostRecentDate => (DateTime)(_cachedMostRecentDate ?? (_cachedMostRecentDate = DatabaseStatus.GetDBStatus(_databaseTypeInUse).GetMRD()));
 
@@ -114,6 +114,7 @@ namespace NEM_Review_Client.NRDatabase
             if (databaseType != DatabaseType.Web && version < dbMinVersionNumber)
                 throw new InvalidOperationException("The database version is below the minimum required version.");
             _databaseTypeInUse = databaseType;
+            _cachedMostRecentDate = null;
         }
 
         public static void CopyPortableDatabase(string pathToCopyTo)
