@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.OleDb;
+using System.Globalization;
 using NEM_Review_Client.NRDataTypes;
 
 namespace NEM_Review_Client.NRDatabase
@@ -52,11 +53,11 @@ namespace NEM_Review_Client.NRDatabase
                 {
                     // Access date literals are month first and drop the time, e.g. 5 March 2021
                     // 14:30 gives #03/05/2021#.
-                    return "#" + ((DateTime)value).ToString("MM/dd/yyyy") + "#";
+                    return "#" + ((DateTime)value).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#";
                 }
                 else
                 {
-                    return "#" + DateTime.Today.ToString("MM/dd/yyyy") + "#";
+                    return "#" + DateTime.Today.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#";
                 }
             }
             // Null matches no branch and fails on GetType instead.
