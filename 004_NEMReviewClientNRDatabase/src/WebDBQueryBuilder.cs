@@ -52,7 +52,7 @@ namespace NEM_Review_Client.NRDatabase
             }
             else if (value is int || value is short || value is long || value is byte || value is float)
             {
-                return value.ToString();//long vals -9,223,372,036,854,775,808 and 9,223,372,036,854,775,807
+                return ((IFormattable)value).ToString(null, CultureInfo.InvariantCulture);//long vals -9,223,372,036,854,775,808 and 9,223,372,036,854,775,807
                                         //smalldata Specifies that a column or parameter contains a value that uses data stored in SQL Server.
                                         //Values can be 1 or 0, null, and -2,147,483,648 to +2,147,483,648
             }
