@@ -22,7 +22,7 @@ namespace NEM_Review_Client.NRDataTypes
 			this.Children = new List<DatabaseEntity>();
 		}
 
-		public ChildBearingDatabaseEntity(DatabaseEntity entity) : this(entity.EntityInformation, entity.PrimaryDBType) { }
+		public ChildBearingDatabaseEntity(DatabaseEntity entity) : this(new List<DatabaseObject>(entity.EntityInformation), entity.PrimaryDBType) { }
 
 		public void AddChild(DatabaseEntity child)
 		{
