@@ -186,9 +186,8 @@ namespace NEM_Review_Client.NRDataTypes
 
 		public override int GetHashCode()
 		{
-			// The hash includes names, which Equals ignores, so two equal entities whose names
-			// differ get different hashes.
-			return ReduceToString().GetHashCode();
+			// The hash uses only the primary type and primary ID, which Equals also compares.
+			return PrimaryDBType.GetHashCode() ^ PrimaryDBID.GetHashCode();
 		}
 
 		public override string ToString()
