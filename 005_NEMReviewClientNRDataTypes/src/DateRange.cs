@@ -135,9 +135,9 @@ namespace NEM_Review_Client.NRDataTypes
 
         public static DateRange CurrentWeek(DateTime date, DayOfWeek firstDayOfWeek)
         {
-            // Keeps the time of day from date. If date already falls on firstDayOfWeek, the week
+            // Drops the time of day from date. If date already falls on firstDayOfWeek, the week
             // starts on that date.
-            DateTime startDate = date;
+            DateTime startDate = date.Date;
             while (startDate.DayOfWeek != firstDayOfWeek)
             {
                 startDate = startDate.AddDays(-1);
