@@ -31,8 +31,8 @@ namespace NEM_Review_Client.NRUtilities
                 {
                     for (int i = 0; i < table.Columns.Count; i++)
                     {
-                        // Commas are removed from names and values instead of being quoted, so the
-                        // column count stays correct but data changes.
+                        // Commas are removed from names instead of being quoted, so the
+                        // column count stays correct but names change.
                         StringBuilder sb = new StringBuilder(table.Columns[i].ColumnName);
                         sb.Replace(COMMA, String.Empty);
                         s.Write(sb.ToString());
@@ -50,10 +50,11 @@ namespace NEM_Review_Client.NRUtilities
                             if (dr.ItemArray[i] != null)
                             {
                                 StringBuilder sb = new StringBuilder(dr.ItemArray[i].ToString());
-                                sb = sb.Replace(COMMA, String.Empty);
-                                // Only values containing a newline are wrapped in quotes, and any
-                                // quotes already inside them are not escaped.
-                                if (sb.ToString().Contains("\n"))
+                                bool quote = sb.ToString().IndexOfAny(new[] { ',', '"', '\n', '\r' }) >= 0;
+                                sb = sb.Replace("\"", "\"\"");
+                                // Values containing a comma, quote or line break are wrapped in
+                                // quotes, and quotes already inside them are doubled.
+                                if (quote)
                                     s.Write("\"{0}\"", sb.ToString());
                                 else
                                     s.Write(sb.ToString());

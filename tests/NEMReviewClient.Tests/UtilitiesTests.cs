@@ -75,7 +75,7 @@ namespace NEMReviewClient.Tests
         }
 
         [Fact]
-        public void CsvExportWritesHeaderAndRowsWithoutCommas()
+        public void CsvExportDropsHeaderCommasAndQuotesValuesWithCommas()
         {
             var table = new DataTable();
             table.Columns.Add("Region,Name");
@@ -87,7 +87,7 @@ namespace NEMReviewClient.Tests
             CSVWriter.ExportFromTable(table, path);
 
             string n = Environment.NewLine;
-            Assert.Equal("RegionName,Value" + n + "NSW Sydney,15" + n + "\"Line\nTwo\"," + n, File.ReadAllText(path));
+            Assert.Equal("RegionName,Value" + n + "\"NSW, Sydney\",15" + n + "\"Line\nTwo\"," + n, File.ReadAllText(path));
         }
 
         [Theory]
