@@ -87,5 +87,7 @@ namespace Steema.TeeChart.Drawing.GL
 		public static extern IntPtr wglCreateContext(IntPtr hdc) ;
 		[DllImport(LIBRARY_OPENGL)]
 		public static extern bool wglMakeCurrent(IntPtr hdc, IntPtr hglrc) ;
+		[DllImport(LIBRARY_OPENGL)]
+		public static extern bool wglDeleteContext(IntPtr hglrc) ;
 	}
 }

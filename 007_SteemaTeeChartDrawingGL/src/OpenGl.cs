@@ -39,6 +39,17 @@ namespace Steema.TeeChart.Drawing.GL
 				Imports.DeleteObject(hBitmap) ;
 				hBitmap = IntPtr.Zero ;
 			}
+			ReleaseRenderContext();
+		}
+
+		private void ReleaseRenderContext()
+		{
+			if (handleRenderContext != IntPtr.Zero)
+			{
+				Imports.wglDeleteContext(handleRenderContext);
+				handleRenderContext = IntPtr.Zero;
+				FirstContext = true;
+			}
 		}
 
 		public virtual bool Create(IntPtr fDC, int width, int height)
@@ -55,8 +66,7 @@ namespace Steema.TeeChart.Drawing.GL
 			// The bitmap must be selected into fDC before the pixel format is set, so that
 			// rendering lands in it.
 			Imports.SelectObject(fDC, hBitmap);
-			SetPixelFormat(fDC, bitCount);
-			return true;
+			return SetPixelFormat(fDC, bitCount);
 		}
 
 		private IntPtr hDC = IntPtr.Zero ;
@@ -192,9 +202,10 @@ namespace Steema.TeeChart.Drawing.GL
 			{
 				// Refills pfd with the format actually chosen.
 				Imports.DescribePixelFormat(fDC,pixelFormat,40,pfd) ;
+				ReleaseRenderContext();
 				handleRenderContext = Imports.wglCreateContext(fDC) ;
-				// Only the first context created is made current. Later ones are stored but not
-				// activated.
+				// Only the first context created since the previous one was released is made
+				// current.
 				if ((FirstContext) && (handleRenderContext != IntPtr.Zero))
 				{
 					Imports.wglMakeCurrent(fDC, handleRenderContext);
