@@ -233,8 +233,8 @@ namespace NEM_Review_Client.Controls.ComparisonProject
                 logarithmicAvailable = false;
             }
 
-            _teeChart.Axes.Left.Logarithmic = makeLogarithmic;
-            _teeChart.Axes.Right.Logarithmic = makeLogarithmic;
+            _teeChart.Axes.Left.Logarithmic = makeLogarithmic && logarithmicAvailable;
+            _teeChart.Axes.Right.Logarithmic = makeLogarithmic && logarithmicAvailable;
         }
 
         public override void ToggleDescription(bool show)

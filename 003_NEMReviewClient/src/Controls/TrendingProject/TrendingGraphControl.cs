@@ -441,10 +441,10 @@ namespace NEM_Review_Client.Controls.TrendingProject
             {
                 logarithmicAvailable = false;
             }
-            // Reapplies the stored choice after every rebuild, whether or not it is currently
+            // Reapplies the stored choice after every rebuild, only when it is currently
             // available.
-            _teeChart.Axes.Left.Logarithmic = makeLogarithmic;
-            _teeChart.Axes.Right.Logarithmic = makeLogarithmic;
+            _teeChart.Axes.Left.Logarithmic = makeLogarithmic && logarithmicAvailable;
+            _teeChart.Axes.Right.Logarithmic = makeLogarithmic && logarithmicAvailable;
         }
 
         /// <summary>
