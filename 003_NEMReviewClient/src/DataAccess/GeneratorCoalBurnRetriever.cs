@@ -40,7 +40,7 @@ namespace NEM_Review_Client.DataAccess
                 // The end is put one day after the start so midnight reads as the end of the day,
                 // not its start.
                 retrieveEndTime = new DateTime(2000, 1, 2, 0, 0, 0);
-                retrieveHolTreatment = PublicHoliday.Exclude;
+                retrieveHolTreatment = PublicHoliday.Leave;
                 retrieveMonthsMask = Months.January | Months.February | Months.March | Months.April | Months.May | Months.June | Months.July | Months.August | Months.September | Months.October | Months.November | Months.December;
                 // Together with the end above, this spans the whole day from the 00:30 period
                 // through midnight.

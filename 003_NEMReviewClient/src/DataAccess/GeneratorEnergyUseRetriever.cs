@@ -48,7 +48,7 @@ namespace NEM_Review_Client.DataAccess
             {
                 realDaysMask = (Days)AllDays;
                 realEndTime = new DateTime(2000, 1, 2, 0, 0, 0);
-                realPublicHol = PublicHoliday.Exclude;
+                realPublicHol = PublicHoliday.Leave;
                 realMonthsMask = (Months)AllMonths;
                 // Only the time of day matters here: 00:30 on one day through 00:00 on the next
                 // covers all 48 half-hour readings.

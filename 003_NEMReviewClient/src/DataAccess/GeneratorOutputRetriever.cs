@@ -69,7 +69,7 @@ namespace NEM_Review_Client.DataAccess
             {
                 realDaysMask = (Days)AllDays;
                 realEndTime = new DateTime(2000, 1, 2, 0, 0, 0);
-                realPublicHol = PublicHoliday.Exclude;
+                realPublicHol = PublicHoliday.Leave;
                 realMonthsMask = (Months)AllMonths;
                 // The times run from 00:30 to 00:00 on the following day, which covers every
                 // half-hour slot.
