@@ -1,4 +1,4 @@
-// Stand-in (issue 5) for the third-party suite's editor buttons, named by the series editor's
+// Stand-in for the third-party suite's editor buttons, named by the series editor's
 // designer code.
 namespace DevExpress.XtraEditors.Controls;
 

@@ -1,4 +1,4 @@
-// Stand-in (issue 5) for the third-party suite's buttons, group box and range track bar, on
+// Stand-in for the third-party suite's buttons, group box and range track bar, on
 // Windows Forms Button, Panel and Control: skinned flat buttons, toggle buttons with radio groups,
 // a captioned container and a two-thumb track bar.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in (issue 5) for the third-party suite's LookAndFeel: the skin name is stored and read
+// Stand-in for the third-party suite's LookAndFeel: the skin name is stored and read
 // back, and turned into a small colour palette for the stand-in controls.
 using System;
 using System.Drawing;

@@ -1,4 +1,4 @@
-// Stand-in (issue 5) for the third-party suite's in-place editor descriptions ("repository
+// Stand-in for the third-party suite's in-place editor descriptions ("repository
 // items"). They only describe an editor; the tree list opens the matching Windows Forms control.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in (issue 5) for the third-party tab control's close-button arguments and hit test.
+// Stand-in for the third-party tab control's close-button arguments and hit test.
 using System;
 
 namespace DevExpress.XtraTab.ViewInfo;

@@ -1,4 +1,4 @@
-// Stand-in (issue 5) for the third-party tree list used by the series editor and the generator
+// Stand-in for the third-party tree list used by the series editor and the generator
 // catalogue: the node tree of TreeListNode.cs shown through a read-only DataGridView (indented
 // first column with +/- glyphs), with Windows Forms editors opened over the clicked cell.
 using System;

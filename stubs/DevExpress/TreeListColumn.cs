@@ -1,4 +1,4 @@
-// Stand-in (issue 5) for the third-party tree list's columns: caption, field name, editor, width,
+// Stand-in for the third-party tree list's columns: caption, field name, editor, width,
 // visibility and order, sorting, and the column collection.
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stand-in (issue 5) for the third-party tree list's unbound column type.
+// Stand-in for the third-party tree list's unbound column type.
 namespace DevExpress.XtraTreeList.Data;
 
 public enum UnboundColumnType

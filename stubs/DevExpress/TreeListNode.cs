@@ -1,4 +1,4 @@
-// Stand-in (issue 5) for the third-party tree list's nodes: a real tree (parent, children, next
+// Stand-in for the third-party tree list's nodes: a real tree (parent, children, next
 // sibling, ids in creation order) holding one value per column.
 using System.Collections;
 using System.Collections.Generic;

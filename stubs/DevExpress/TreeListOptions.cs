@@ -1,4 +1,4 @@
-// Stand-in (issue 5) for the third-party tree list's events, options and drag mode.
+// Stand-in for the third-party tree list's events, options and drag mode.
 using System;
 using DevExpress.Utils;
 using DevExpress.XtraTreeList.Columns;

@@ -1,4 +1,4 @@
-// Stand-in (issue 5) for the third-party suite's appearance helpers: the Appearance objects the
+// Stand-in for the third-party suite's appearance helpers: the Appearance objects the
 // designers fill in, and the enums the screens name.
 using System.Drawing;
 

@@ -1,4 +1,4 @@
-// Stand-in (issue 5) for the third-party tab control of the main window and the series selectors,
+// Stand-in for the third-party tab control of the main window and the series selectors,
 // on TabControl/TabPage: owner-drawn headers with images and a close button, and a
 // SelectedPageChanged raised once for each real change of the selected page.
 using System;

@@ -17,7 +17,7 @@ using Xunit;
 namespace NEMReviewClient.Tests
 {
     /// <summary>
-    /// Chronological Sub-Series (J10): a new tab, NSW Target Demand picked in the series selector,
+    /// Chronological Sub-Series: a new tab, NSW Target Demand picked in the series selector,
     /// one comparison mode, then Graph View through the tab.
     /// </summary>
     [Collection("Web database")]

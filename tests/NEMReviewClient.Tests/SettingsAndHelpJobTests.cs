@@ -17,7 +17,7 @@ using Xunit;
 namespace NEMReviewClient.Tests
 {
     /// <summary>
-    /// Issue 19 (options, database status and drop-out) and issue 20 (help, feedback, error and
+    /// Options, database status and drop-out; help, feedback, error and
     /// crash reports). The options are swapped for a collection in a folder of the test's own.
     /// </summary>
     [Collection("Web database")]
