@@ -1,5 +1,5 @@
 // Stand-in for the maker's LorneLix library (not available here): AssemblyHelpers, written from
-// its caller 003 Program.cs (Migrate).
+// its caller NEMReviewClient Program.cs (Migrate).
 using System;
 using System.IO;
 
@@ -15,7 +15,7 @@ namespace LorneLix
         /// <summary>
         /// The machine-wide data folder of the product: CommonApplicationData\NEM Review
         /// (C:\ProgramData\NEM Review on Windows, /usr/share/NEM Review under Mono). It is the
-        /// folder 006 CommonProperties.ApplicationData resolves to when the configuration's
+        /// folder NEMReviewClient.NRUtilities CommonProperties.ApplicationData resolves to when the configuration's
         /// ApplicationData is "[Application Data]/NEM Review". The folder is not created here.
         /// </summary>
         public static string GetCommonApplicationDataDirectory()

@@ -1,5 +1,5 @@
 // Stand-in for the SerilogTimings package (not served here): the timed operation that
-// LoggerOperationExtensions.TimeOperation returns. Written from its one caller, 004 NRDatabase.cs.
+// LoggerOperationExtensions.TimeOperation returns. Written from its one caller, NEMReviewClient.NRDatabase NRDatabase.cs.
 using System;
 using System.Diagnostics;
 using System.Linq;

@@ -1,5 +1,5 @@
 // Stand-in for the maker's LorneLix.Desktop library (not available here): desktop logging on
-// Serilog and Serilog.Sinks.File, written from its callers 003 Program.cs, FeedbackManager.cs and
+// Serilog and Serilog.Sinks.File, written from its callers NEMReviewClient Program.cs, FeedbackManager.cs and
 // NEM_Review.cs. `Logging` is a type (called as LorneLix.Desktop.Logging.X), so there is no
 // namespace LorneLix.Desktop.Logging.
 using System;

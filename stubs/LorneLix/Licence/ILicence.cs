@@ -1,5 +1,5 @@
 // Stand-in for the maker's LorneLix.Licence library (not available here): the licence data,
-// written from its callers 004 LorneLix/Licence/GRLicence.cs and 003 (Program.Licence, NEM_Review).
+// written from its callers NEMReviewClient.NRDatabase LorneLix/Licence/GRLicence.cs and NEMReviewClient (Program.Licence, NEM_Review).
 using System;
 
 namespace LorneLix.Licence

@@ -1,5 +1,5 @@
 // Stand-in for the SerilogTimings package (not served here): the ILogger extensions that
-// 004 NRDatabase.cs calls (`using (_logger.TimeOperation(template, args...))`).
+// NEMReviewClient.NRDatabase NRDatabase.cs calls (`using (_logger.TimeOperation(template, args...))`).
 using Serilog;
 
 namespace SerilogTimings.Extensions

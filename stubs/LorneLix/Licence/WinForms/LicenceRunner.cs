@@ -1,5 +1,5 @@
 // Stand-in for the maker's LorneLix.Licence.WinForms library (not available here): the licence
-// runner, written from its caller 003 Program.cs. It asks the licence-server stand-in, which
+// runner, written from its caller NEMReviewClient Program.cs. It asks the licence-server stand-in, which
 // always refuses; so it never holds a licence.
 using System;
 using System.Windows.Forms;

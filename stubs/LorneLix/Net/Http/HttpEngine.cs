@@ -1,5 +1,5 @@
 // Stand-in for the maker's LorneLix.Net library (not available here): HttpEngine, written from
-// its caller 004 NRDatabase.cs (WebDBInterface.ExecuteQuery).
+// its caller NEMReviewClient.NRDatabase NRDatabase.cs (WebDBInterface.ExecuteQuery).
 using System;
 using System.Reflection;
 using System.Runtime.ExceptionServices;

@@ -1,5 +1,5 @@
 // Stand-in for the maker's LorneLix.Web library (not available here): the attribute that the
-// generated proxy 004 WebDatabaseService.cs puts on ReadData_BZip2.
+// generated proxy NEMReviewClient.NRDatabase WebDatabaseService.cs puts on ReadData_BZip2.
 using System;
 using System.Web.Services.Protocols;
 
