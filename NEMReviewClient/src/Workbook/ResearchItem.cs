@@ -109,7 +109,7 @@ namespace NEM_Review_Client.Workbook
 						continue;
 					// A resolved type that is not a GraphBuilder is rejected before it is
 					// constructed; the type must also have a public parameterless constructor.
-					if (requestType != null && !typeof(GraphBuilder).IsAssignableFrom(requestType))
+					if (!typeof(GraphBuilder).IsAssignableFrom(requestType))
 						throw new InvalidCastException("Type '" + type + "' is not a GraphBuilder.");
 
 					var constructor = requestType

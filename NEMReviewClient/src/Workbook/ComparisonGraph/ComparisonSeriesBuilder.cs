@@ -332,19 +332,9 @@ namespace NEM_Review_Client.Workbook.ComparisonGraph
 
                 foreach (TrendingRow row in series.SeriesData.Rows)
                 {
+                    // AddYears moves 29 February to the 28th in a year that is not a leap year;
+                    // other February rows keep their day.
                     row.SettlementDate = row.SettlementDate.AddYears(yearsToAdd);
-
-                    // if shifting leapyear to a non leapyear
-                    // then the resulting date will be invalid
-                    // so move February dates to the 28th
-                    if (row.SettlementDate.Month == 2 &&
-                        row.SettlementDate.Day > DateTime.DaysInMonth(row.SettlementDate.Year, 2))
-                    {
-                        // Only a day past the end of February is moved; other February rows
-                        // keep their day.
-                        row.SettlementDate =
-                            row.SettlementDate.AddDays(28 - row.SettlementDate.Day);
-                    }
                 }
 
             }
