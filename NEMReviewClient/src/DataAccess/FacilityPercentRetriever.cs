@@ -31,9 +31,9 @@ namespace NEM_Review_Client.DataAccess
             Months monthsMask, PublicHoliday holTreatment, Resolution resolution, Aggregation aggregate, 
             bool negateMask)
         {
-            // Average and median are passed straight to both retrievers, so each side is
-            // aggregated before the percentage is taken.
-            if (aggregate == Aggregation.Mean || aggregate == Aggregation.Median)
+            // Average is passed straight to both retrievers, so each side is averaged before the
+            // percentage is taken.
+            if (aggregate == Aggregation.Mean)
             {
                 TrendingDataTable demand = new FacilityDemandRetriever().RetrieveData(identifier, 
                     startDate, endDate, startTime, endTime, daysMask, monthsMask, 
