@@ -3,15 +3,20 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraTab;
 using NEM_Review_Client;
 using NEM_Review_Client.Controls;
+using NEM_Review_Client.Controls.ComparisonProject;
+using NEM_Review_Client.DataAccess;
 using NEM_Review_Client.Forms;
 using NEM_Review_Client.NRDatabase;
+using NEM_Review_Client.NRDataTypes;
 using NEM_Review_Client.Workbook;
+using NEM_Review_Client.Workbook.ComparisonGraph;
 using Xunit;
 
 namespace NEMReviewClient.Tests
@@ -107,6 +112,42 @@ namespace NEMReviewClient.Tests
                 Assert.Equal(new[] { "Please make sure all the graph settings are set" }, shown);
                 Assert.Null(((ResearchItem)Field(tab, "_ResearchItem")).Result);
                 Project.CloseProject();
+            }
+        }
+
+        /// <summary>
+        /// A saved comparison of years, months, weeks or peak against off-peak opens in its mode
+        /// with the resolution and aggregation it was saved with, not the mode's defaults.
+        /// </summary>
+        [Theory]
+        [InlineData("rbYearOnYear", "2025-01-01", "2025-12-31", false)]
+        [InlineData("rbMonthOnMonth", "2025-02-01", "2025-02-28", false)]
+        [InlineData("rbCompareWeeks", "2025-02-01", "2025-02-07", false)]
+        [InlineData("rbPeakVsOffPeak", "2025-02-01", "2025-02-07", true)]
+        public void OpenedComparisonKeepsItsResolutionAndAggregation(string mode, string start, string end, bool peak)
+        {
+            Loading.LoadStartData();
+            var graph = new ComparisonGraphBuilder();
+            foreach (bool negate in peak ? new[] { false, true } : new[] { false })
+            {
+                var series = new ComparisonSeriesBuilder(graph) { DataSet = NRDataSet.FacilityDemand, DefiningObjects = DatabaseEntityLoader.GetFacilitiesEntity().First(r => r.ToString() == "NSW"),
+                    StartDateTime = DateTime.Parse(start, CultureInfo.InvariantCulture), EndDateTime = DateTime.Parse(end, CultureInfo.InvariantCulture), Name = negate ? "Off Peak" : "Peak", NegateMasks = negate, Aggregation = Aggregation.Max, Resolution = Resolution.TimeOfDay };
+                if (peak)
+                {
+                    series.StartTime = new DateTime(2000, 1, 1, 9, 30, 0);
+                    series.EndTime = new DateTime(2000, 1, 1, 17, 0, 0);
+                }
+                graph.SeriesBuilders.Add(series);
+            }
+
+            using (var tab = new AnalysisTab())
+            {
+                tab.SetResearchItem(new ResearchItem(graph), GraphView.Design);
+                var manipulator = (ComparisonProjectSeriesManipulator)Field(Field(tab, "graphBuilderControl"), "cpsmSeriesManipulator");
+
+                Assert.True(((RadioButton)Field(manipulator, mode)).Checked);
+                Assert.Equal(Resolution.TimeOfDay, manipulator.Resolution);
+                Assert.Equal(Aggregation.Max, manipulator.Aggregation);
             }
         }
     }

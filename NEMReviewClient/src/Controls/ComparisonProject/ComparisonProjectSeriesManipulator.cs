@@ -733,10 +733,11 @@ namespace NEM_Review_Client.Controls.ComparisonProject
                     {
                         ysYears.SelectYear(c.StartDateTime);
                     }
-                    // Aggregation and resolution come from the first builder only, and are applied
-                    // to every series.
-                    ddlYearsAggregation.SelectedItem = AttributeHandler.GetDisplayName(newSeriesBuilders[0].Aggregation);
+                    // Resolution and aggregation come from the first builder only, and are applied
+                    // to every series. The resolution goes first, as choosing it refills the
+                    // aggregation list with its default.
                     ddlYearsResolution.SelectedItem = AttributeHandler.GetDisplayName(newSeriesBuilders[0].Resolution);
+                    ddlYearsAggregation.SelectedItem = AttributeHandler.GetDisplayName(newSeriesBuilders[0].Aggregation);
                 }
                 else if (isMonthOnMonth && isPeakTimes)
                 {
@@ -745,8 +746,8 @@ namespace NEM_Review_Client.Controls.ComparisonProject
                     {
                         msMonths.SelectMonth(c.StartDateTime.Year, c.StartDateTime.Month);
                     }
-                    ddlMonthsAggregation.SelectedItem = AttributeHandler.GetDisplayName(newSeriesBuilders[0].Aggregation);
                     ddlMonthsResolution.SelectedItem = AttributeHandler.GetDisplayName(newSeriesBuilders[0].Resolution);
+                    ddlMonthsAggregation.SelectedItem = AttributeHandler.GetDisplayName(newSeriesBuilders[0].Aggregation);
                 }
                 else if (isCompareWeeks && isPeakTimes)
                 {
@@ -755,8 +756,8 @@ namespace NEM_Review_Client.Controls.ComparisonProject
                     {
                         wsWeeks.SelectWeek(c.StartDateTime, c.EndDateTime);
                     }
-                    ddlWeeksAggregation.SelectedItem = AttributeHandler.GetDisplayName(newSeriesBuilders[0].Aggregation);
                     ddlWeeksResolution.SelectedItem = AttributeHandler.GetDisplayName(newSeriesBuilders[0].Resolution);
+                    ddlWeeksAggregation.SelectedItem = AttributeHandler.GetDisplayName(newSeriesBuilders[0].Aggregation);
                 }
                 else if (isDayOnDay && isPeakTimes)
                 {
@@ -772,8 +773,8 @@ namespace NEM_Review_Client.Controls.ComparisonProject
                     nardOffPeakDatesPicker.DateRangeType = newSeriesBuilders[0].DateRangeType;
                     nardOffPeakDatesPicker.RelativeUnits = newSeriesBuilders[0].RelativeUnits;
                     nardOffPeakDatesPicker.DateRange = new DateRange(newSeriesBuilders[0].StartDateTime, newSeriesBuilders[0].EndDateTime);
-                    ddlOffPeakAggregation.SelectedItem = AttributeHandler.GetDisplayName(newSeriesBuilders[0].Aggregation);
                     ddlOffPeakResolution.SelectedItem = AttributeHandler.GetDisplayName(newSeriesBuilders[0].Resolution);
+                    ddlOffPeakAggregation.SelectedItem = AttributeHandler.GetDisplayName(newSeriesBuilders[0].Aggregation);
                 }
                 else
                 {
