@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using System.Xml;
 using DevExpress.XtraEditors;
 using NEM_Review_Client.Controls;
 using NEM_Review_Client.DataAccess;
@@ -148,6 +150,34 @@ namespace NEMReviewClient.Tests
             Assert.Empty(builder.SeriesBuilders.OfType<TrendingSeriesBuilder>());
             Assert.Null(graph.ActualDataSeries);
             Assert.Equal(4, graph.SeriesCollection.Count);
+        }
+
+        /// <summary>
+        /// A workbook saved where the decimal separator is a comma opens with the same band size
+        /// and band limits where it is a point.
+        /// </summary>
+        [Fact]
+        public void BandSizeAndLimitsOpenUnderAnotherDecimalSeparator()
+        {
+            var builder = new DistributionGraphBuilder { DistributionBandsMode = DistributionBandsMode.SpecificRange, NumberOfBandsOrBandSize = 12.5 };
+            builder.SeriesBuilders.Add(new DistributionSeriesBuilder(builder) { DataSet = NRDataSet.RegionPoolPrice, DefiningObjects = DatabaseEntityLoader.GetRegionIdentifiers().First(r => r.ToString() == "NSW1"), RangeMin = 10.25, RangeMax = 22.75 });
+            var loaded = new DistributionGraphBuilder();
+            CultureInfo kept = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-FR");
+                XmlElement saved = builder.Save(new XmlDocument());
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-AU");
+                loaded.Load(saved, Project.SaveFileVersion6_3_150);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = kept;
+            }
+
+            Assert.Equal(12.5, loaded.NumberOfBandsOrBandSize);
+            var band = (DistributionSeriesBuilder)loaded.SeriesBuilders.Single();
+            Assert.Equal(new[] { 10.25, 22.75 }, new[] { band.RangeMin, band.RangeMax });
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using NEM_Review_Client.NRDatabase;
 using NEM_Review_Client.NRDataTypes;
@@ -104,7 +105,7 @@ namespace NEM_Review_Client.Workbook.DistributionGraph
 
             element.SetAttribute("IncludeActualData", IncludeActualDataSeries.ToString());
             element.SetAttribute("DistributionBandsMode", ((int)DistributionBandsMode).ToString());
-            element.SetAttribute("BandSize", NumberOfBandsOrBandSize.ToString());
+            element.SetAttribute("BandSize", NumberOfBandsOrBandSize.ToString(CultureInfo.InvariantCulture));
 
             return element;
         }
@@ -125,8 +126,9 @@ namespace NEM_Review_Client.Workbook.DistributionGraph
             if(saveFileVerion >= Project.SaveFileVersion3_0)
             {
                 DistributionBandsMode = (DistributionBandsMode)int.Parse(savedSettings.GetAttribute("DistributionBandsMode"));
-                // The band size is parsed as a double, the same way it is saved.
-                NumberOfBandsOrBandSize = double.Parse(savedSettings.GetAttribute("BandSize"));
+                // The band size is saved with a decimal point; a comma in an older file is read as
+                // one.
+                NumberOfBandsOrBandSize = double.Parse(savedSettings.GetAttribute("BandSize").Replace(',', '.'), CultureInfo.InvariantCulture);
             }
             else
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.Text;
 using System.Xml;
 using NEM_Review_Client.DataAccess;
@@ -280,19 +281,19 @@ namespace NEM_Review_Client.Workbook.DistributionGraph
 		{
 			if (!base.Load(savedElement,saveFileVersion)) return false;
 			
-			// double.Parse uses the current culture, and Save writes with ToString() in the
-			// current culture. A file saved under one decimal separator may fail to load, or load
-			// wrong, under another.
-			this.RangeMax = double.Parse(savedElement.GetAttribute("RangeMax"));
-			this.RangeMin = double.Parse(savedElement.GetAttribute("RangeMin"));
+			// Save writes the limits with a decimal point. Older files wrote them in the saving
+			// machine's culture, where a comma is always the decimal separator, as no group
+			// separators were written.
+			this.RangeMax = double.Parse(savedElement.GetAttribute("RangeMax").Replace(',', '.'), CultureInfo.InvariantCulture);
+			this.RangeMin = double.Parse(savedElement.GetAttribute("RangeMin").Replace(',', '.'), CultureInfo.InvariantCulture);
 
 			return true;
 		}
 		public override void Save(ref XmlElement savedElement)
 		{
 			base.Save(ref savedElement);
-			savedElement.SetAttribute("RangeMax", this.RangeMax.ToString());
-			savedElement.SetAttribute("RangeMin", this.RangeMin.ToString());
+			savedElement.SetAttribute("RangeMax", this.RangeMax.ToString(CultureInfo.InvariantCulture));
+			savedElement.SetAttribute("RangeMin", this.RangeMin.ToString(CultureInfo.InvariantCulture));
 		}
 		#endregion
 	}
