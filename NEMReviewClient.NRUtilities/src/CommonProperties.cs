@@ -159,9 +159,9 @@ namespace NEM_Review_Client.NRUtilities
         /// </summary>
         public DateTime NemStart
         {
-            // The configured value has to be written exactly as dd/MM/yyyy, or ParseExact throws a
-            // FormatException.
-            get { return DateTime.ParseExact(this[_nemstart], "dd/MM/yyyy", System.Globalization.DateTimeFormatInfo.CurrentInfo); }
+            // The configured value has to be written exactly as dd/MM/yyyy, with slashes in any
+            // culture, or ParseExact throws a FormatException.
+            get { return DateTime.ParseExact(this[_nemstart], "dd/MM/yyyy", System.Globalization.DateTimeFormatInfo.InvariantInfo); }
         }
 
         /// <summary>
@@ -184,9 +184,8 @@ namespace NEM_Review_Client.NRUtilities
         {
             get
             {
-                // This getter reads only the configuration, so a value put in Options through the
-                // setter is never returned here.
-                return this.GetProperty<string>(_accessconnectionstringtemplate, string.Empty);
+                // A value put in Options through the setter overrides the configured value.
+                return (String)this.Options.GetOption(_accessconnectionstringtemplate, this.GetProperty<string>(_accessconnectionstringtemplate, string.Empty));
 
             }
             set { this.Options[_accessconnectionstringtemplate] = value; }

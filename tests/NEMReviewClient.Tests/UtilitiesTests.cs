@@ -18,7 +18,8 @@ namespace NEMReviewClient.Tests
         public void ReadsTheConfigurationFileAndKeepsOptionsSetThroughIt()
         {
             CommonProperties properties = CommonProperties.GetInstance();
-            string saved = properties.NrWebDBUrl;
+            string saved = properties.NrWebDBUrl, template = properties.AccessConnectionStringTemplate;
+            CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
             try
             {
                 Assert.Equal("http://localhost:8731/WebDatabaseService.asmx", properties["WebDBUrl"]);
@@ -27,10 +28,17 @@ namespace NEMReviewClient.Tests
                 Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "/NEM Review/Recovery.nrf", properties.RecoveredFileSavePath);
                 properties.NrWebDBUrl = "http://localhost:1/WebDatabaseService.asmx";
                 Assert.Equal("http://localhost:1/WebDatabaseService.asmx", properties.NrWebDBUrl);
+                properties.AccessConnectionStringTemplate = "Data Source={0};Mode=Read";
+                Assert.Equal("Data Source={0};Mode=Read", properties.AccessConnectionStringTemplate);
+                // The configured start date reads the same under a culture of another calendar.
+                System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("th-TH");
+                Assert.Equal(new DateTime(1998, 12, 13), properties.NemStart);
             }
             finally
             {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
                 properties.NrWebDBUrl = saved;
+                properties.AccessConnectionStringTemplate = template;
             }
         }
 
