@@ -17,6 +17,7 @@ using NEM_Review_Client.Forms;
 using NEM_Review_Client.NRDataTypes;
 using NEM_Review_Client.NRUtilities;
 using NEM_Review_Client.Workbook;
+using NEM_Review_Client.Workbook.GeneratorOutages;
 using NEM_Review_Client.Workbook.TrendingGraph;
 using Steema.TeeChart;
 using Xunit;
@@ -202,6 +203,31 @@ namespace NEMReviewClient.Tests
             }
         }
 
+        /// <summary>
+        /// A file that another program holds open is not written: the user is told, and the
+        /// waiting box closes.
+        /// </summary>
+        [Fact]
+        public void ExportToALockedFileSaysSoAndClosesTheWaitingBox()
+        {
+            using (NEM_Review main = MainWindow())
+            using (var locked = new FileStream(Path.GetTempFileName(), FileMode.Open, FileAccess.ReadWrite, FileShare.None, 4096, FileOptions.DeleteOnClose))
+            {
+                main.Show();
+                var tab = (AnalysisTab)Call(main, "addTab");
+                tab.SetResearchItem(BuiltItem(Color.Red, Color.Green), GraphView.Chart);
+                var dialog = Field<SaveFileDialog>(tab, "sfdExportLocation");
+                dialog.FileName = locked.Name;
+                dialog.FilterIndex = 1;
+                var shown = new List<string>();
+
+                Answering(f => { shown.Add(Field<string>(f, "msgbox_text")); f.Close(); }, () => Call(tab, "ExportCSV", null, EventArgs.Empty));
+
+                Assert.Single(shown);
+                Assert.False(Field<Control>(tab, "wWorking").Visible);
+            }
+        }
+
         [Fact]
         public void CopyChartAsImagePutsTheChartOnTheClipboard()
         {
@@ -243,10 +269,25 @@ namespace NEMReviewClient.Tests
             Assert.Equal(Color.LightYellow.ToArgb(), Chart(loadedTab).Walls.Color.ToArgb());
         }
 
-        [Fact]
-        public void RenamedTabKeepsItsNameWhenTheWorkbookIsSaved()
+        /// <summary>
+        /// A chart's tab, and a unit availability tab, which has no designer.
+        /// </summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void RenamedTabKeepsItsNameWhenTheWorkbookIsSaved(bool availability)
         {
-            AnalysisTab tab = ChartTab(BuiltItem(Color.Red, Color.Green));
+            ResearchItem item = availability ? null : BuiltItem(Color.Red, Color.Green);
+            if (availability)
+            {
+                var builder = new GeneratorGraphBuilder { Name = "Availability" };
+                var series = new GeneratorSeriesBuilder(builder) { DefiningObjects = DatabaseEntityLoader.GetUnitsEntities().First(u => u.ToString() == "ALPHA1") };
+                builder.SeriesBuilders.Add(series);
+                series.AddDatabaseEntity(series.DefiningObjects);
+                item = new ResearchItem(builder) { Result = Pump(builder.CreateGraph()), SaveThis = false };
+                Project.CurrentProject.AddResearchItem(item);
+            }
+            AnalysisTab tab = ChartTab(item);
             string file = Path.GetTempFileName();
 
             Answering(rename => { rename.Controls.Find("tbTitle", true)[0].Text = "Renamed"; Press(rename, "OK"); }, tab.RenameTab);
@@ -255,6 +296,7 @@ namespace NEMReviewClient.Tests
 
             Assert.Equal("Renamed", tab.Text);
             Assert.Equal("Renamed", tab.MenuItem.Text);
+            Assert.Equal("Renamed", item.Request.Name);
         }
 
         [Fact]

@@ -231,6 +231,9 @@ namespace NEM_Review_Client.Controls
             catch (System.IO.IOException ex)
             {
                 _logger.Error(ex, "Error");
+                this.doActionUpdateReported(new ActionUpdateReportedEventArgs(101));
+                wWorking.ToggleProgressBar(true);
+                MessageBox.Show("The data could not be exported: " + ex.Message);
             }
         }
 
@@ -1203,29 +1206,30 @@ namespace NEM_Review_Client.Controls
         /// <summary>
         /// The dialog shows the builder name, or the tab text when that name is empty. A new title
         /// goes to both builder copies so a later commit cannot restore the old name, and to the
-        /// built graph, whose name the tab shows again after a save. This method
-        /// uses graphBuilderControl directly, so it expects a designable tab.
+        /// built graph, whose name the tab shows again after a save. A tab with no designer has
+        /// only the request's copy.
         /// </summary>
         public void RenameTab()
         {
             if (this._ResearchItem != null)
             {
                 String oldName = "";
-                if(this.graphBuilderControl.GraphBuilder.Name == "")
+                if(this._ResearchItem.Request.Name == "")
                 {
                     oldName = this.Text;
                 }
                 else
                 {
-                    oldName = this.graphBuilderControl.GraphBuilder.Name;
+                    oldName = this._ResearchItem.Request.Name;
                 }
                 
                 Forms.TabRename renameForm = new Forms.TabRename(oldName);
                 DialogResult result = renameForm.ShowDialog();
                 if (result.Equals(DialogResult.OK))
                 {
-                    this.graphBuilderControl.UncommitedGraphBuilder.Name = renameForm.NewTitle;
-                    this.graphBuilderControl.GraphBuilder.Name = renameForm.NewTitle;
+                    if (this.graphBuilderControl != null)
+                        this.graphBuilderControl.UncommitedGraphBuilder.Name = renameForm.NewTitle;
+                    this._ResearchItem.Request.Name = renameForm.NewTitle;
                     if (this._ResearchItem.Result != null)
                         this._ResearchItem.Result.Name = renameForm.NewTitle;
                     this.Text = renameForm.NewTitle;
