@@ -277,8 +277,12 @@ namespace NEMReviewClient.Tests
         [InlineData(true)]
         public void RenamedTabKeepsItsNameWhenTheWorkbookIsSaved(bool availability)
         {
-            ResearchItem item = availability ? null : BuiltItem(Color.Red, Color.Green);
-            if (availability)
+            ResearchItem item;
+            if (!availability)
+            {
+                item = BuiltItem(Color.Red, Color.Green);
+            }
+            else
             {
                 var builder = new GeneratorGraphBuilder { Name = "Availability" };
                 var series = new GeneratorSeriesBuilder(builder) { DefiningObjects = DatabaseEntityLoader.GetUnitsEntities().First(u => u.ToString() == "ALPHA1") };

@@ -210,7 +210,7 @@ namespace NEMReviewClient.Tests
 
         /// <summary>
         /// Each daily (or time-of-day) value is the aggregate of its half hours; a total of MW is in
-        /// MWh, half the sum. A region's demand as a percentage of its availability is taken per
+        /// MWh, half the sum. A facility's demand as a percentage of its availability is taken per
         /// half hour before the aggregate.
         /// </summary>
         [Theory]
@@ -222,9 +222,9 @@ namespace NEMReviewClient.Tests
         [InlineData(Resolution.Day, Aggregation.Median, NRDataSet.FacilityPercentDemand, "NSW")]
         public void RowsResolveToTheAggregateOfTheirHalfHours(Resolution resolution, Aggregation aggregation, NRDataSet dataSet, string entity)
         {
-            DatabaseEntity alpha = DatabaseEntityLoader.GetUnitsEntities().Concat(DatabaseEntityLoader.GetFacilitiesEntity()).First(u => u.ToString() == entity);
+            DatabaseEntity identifier = DatabaseEntityLoader.GetUnitsEntities().Concat(DatabaseEntityLoader.GetFacilitiesEntity()).First(u => u.ToString() == entity);
             DataRetriever retriever = DataRetriever.GetRetriever(dataSet);
-            TrendingDataTable Rows(Resolution r, Aggregation a) => retriever.RetrieveData(alpha, DateTime.Today.AddDays(-2), DateTime.Today,
+            TrendingDataTable Rows(Resolution r, Aggregation a) => retriever.RetrieveData(identifier, DateTime.Today.AddDays(-2), DateTime.Today,
                 new DateTime(2000, 1, 1, 0, 30, 0), new DateTime(2000, 1, 2), Days.All, Months.All, PublicHoliday.Include, r, a, false);
             Func<double[], double> aggregate = new Dictionary<Aggregation, Func<double[], double>>
             {
